@@ -1,0 +1,10 @@
+namespace Bentley.Structural.Ism.Api_4_0
+{
+	public interface IIsmCircleTieRebar : IIsmPerpendicularRebar
+	{
+		/// <summary>
+		/// Diameter of the circular tie.
+		/// </summary>
+		double? Diameter  { get; set; }
+	}
+}

@@ -1,0 +1,26 @@
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using Microsoft.VisualC;
+
+/// <summary>
+/// Opaque 8-byte native value. Copy and release go only through the paired native helpers below,
+/// never by plain assignment.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+[MiscellaneousBits(64)]
+[DebugInfoInPDB]
+internal struct NativeHandle01
+{
+    private long m_value;
+
+    public static unsafe void CopyFrom(NativeHandle01* @this, NativeHandle01* rhs)
+    {
+        Module1.ekv(@this, rhs);
+    }
+
+    public static unsafe void Release(NativeHandle01* @this)
+    {
+        Module1.ekw(@this);
+    }
+}

@@ -1,0 +1,24 @@
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using Microsoft.VisualC;
+
+/// <summary>
+/// Opaque 8-byte native value. Copy and release go only through the paired native helpers below,
+/// never by plain assignment.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass, MiscellaneousBits(64), DebugInfoInPDB]
+internal struct NativeHandle14
+{
+    private long m_value;
+
+    public static unsafe void CopyFrom(NativeHandle14* @this, NativeHandle14* rhs)
+    {
+        Module1.efd(@this, rhs);
+    }
+
+    public static unsafe void Release(NativeHandle14* @this)
+    {
+        Module1.efe(@this);
+    }
+}
