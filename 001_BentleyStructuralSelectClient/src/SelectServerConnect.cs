@@ -11,7 +11,7 @@ namespace Bentley.Structural.SelectClient
     internal delegate bool BoolOperation();
 
     // LicenseType enum
-    public enum SelectLicenseType {Unknown, Commercial, Academic, HomeUse, Error = -1};
+    public enum SelectLicenseType {Unknown, Commercial, Academic, HomeUse, Trial, Evaluation, Error = -1};
 
     // License Type operation returning enum above
     internal delegate SelectLicenseType LicenseTypeOperation();
