@@ -55,6 +55,9 @@ namespace Bentley.Structural.Concept
             UpdateIsmFromConcept,
             UpdateIsmFromRss,
             Verification,
+            // The names the application uses (Module1.5.cs): the modes between these two take a story id.
+            FilterByDefaultIsmStory = InfoOnly,
+            FilterByLevel = Verification,
         }
 
         /// <summary>
@@ -65,12 +68,14 @@ namespace Bentley.Structural.Concept
         {
             KeepSupportMembers = 0,
             RemoveSupportMembers,
+            IncludeSupportMembers = KeepSupportMembers,
         }
 
         public enum FilterBalanceLoadCase
         {
             KeepBalanceLoadCase = 0,
             RemoveBalanceLoadCase,
+            IncludeOnlyBalanceLoadCases = KeepBalanceLoadCase,
         }
 
         public enum FilterWaitForDebug

@@ -1,0 +1,9 @@
+namespace Bentley.Structural.Ism.Api_4_0
+{
+    /// <summary>
+    /// Parallel bars placed around a rectangle.
+    /// </summary>
+    public interface IIsmRectangleParallelRebar : IIsmParallelRebar
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Bentley.Structural.Ism.Api_4_0
+{
+    /// <summary>
+    /// How the loads of a load case are analysed.
+    /// </summary>
+    public enum IsmAnalysisKind
+    {
+        Factored = 1,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Bentley.Structural.Ism.Api_4_0
+{
+    /// <summary>
+    /// Coating of rebar.
+    /// </summary>
+    public enum IsmRebarCoating
+    {
+    }
+}
