@@ -7,7 +7,6 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Geometry;
 using Ism = Bentley.Structural.Ism.Api_4_0;
 
-using IsmApi = Bentley.Structural.Ism.Api_4_0.Api;
 
 internal unsafe partial class Module1
 {
@@ -616,8 +615,8 @@ internal unsafe partial class Module1
         // units as the point, not already converted. For example, point (1.2, 3.4) with zVal 0.5
         // and unitScale 1000 gives (1200, 3400, 500).
         return IsmApi.GetApi().GeometryApi.NewPoint3D(
-            GetCoordinateX(GetPointCoordinates((NativeRecord20*)point2D)) * unitScale,
-            GetCoordinateY(GetPointCoordinates((NativeRecord20*)point2D)) * unitScale,
+            GetPointX(GetPoint2D((NativeRecord20*)point2D)) * unitScale,
+            GetPointY(GetPoint2D((NativeRecord20*)point2D)) * unitScale,
             zVal * unitScale);
     }
 

@@ -15,22 +15,22 @@ using IsmUtil = Bentley.Structural.Concept.IsmUtil;
 internal partial class Module1
 {
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+    [DllImport(LoadStagesDll, CallingConvention = CallingConvention.Cdecl)]
     internal extern static double Min(double p0, double p1);
 
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+    [DllImport(LoadStagesDll, CallingConvention = CallingConvention.Cdecl)]
     internal unsafe extern static void SortWithNativeComparator(AComparator* p0);
 
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+    [DllImport(LoadStagesDll, CallingConvention = CallingConvention.Cdecl)]
     internal extern static double Abs(double p0);
 
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
+    [DllImport(LoadStagesDll, CallingConvention = CallingConvention.Cdecl)]
     [return: MarshalAs(UnmanagedType.U1)]
     internal extern static bool IsWithinTolerance(double p0, double p1, double p2);
 
