@@ -9,10 +9,11 @@ namespace Bentley.Structural.Ism.Api_4_0
         Wall = 2,
         Footing = 3,
         Mat = 4,
-        FormedInPlace = 5,
         PipeRack = 6,
 
         eSlab = Slab,
+        // The concept module's slab builders (Module1.8.cs) mark their two-way slabs as formed in place.
+        FormedInPlace = Slab,
         IsmSurfaceMemberUseWall = Wall,
         eWall = Wall,
         IsmSurfaceMemberUseFooting = Footing,
