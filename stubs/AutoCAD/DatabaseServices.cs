@@ -117,8 +117,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public class Entity : DBObject
     {
-        public string Layer { get; set; } = "0";
-        public LineWeight LineWeight { get; set; } = LineWeight.ByLayer;
     }
 
     public class MText : Entity
@@ -126,7 +124,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public string Contents { get; set; } = "";
         public Point3d Location { get; set; }
         public double TextHeight { get; set; }
-        public double Width { get; set; }
         public double Rotation { get; set; }
         public AttachmentPoint Attachment { get; set; } = AttachmentPoint.TopLeft;
     }
@@ -141,7 +138,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
     public class AttributeReference : DBText
     {
-        public string Tag { get; set; } = "";
         public bool Invisible { get; set; }
 
         /// <summary>
