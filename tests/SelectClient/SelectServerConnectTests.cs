@@ -165,7 +165,7 @@ namespace Tests.SelectClient
             File.Copy(Path.Combine(OutputFolder, "LicenseTool.exe"), Path.Combine(toolFolder, "LicenseTool.exe"));
             new SelectServerConnect(SelectServerConnect.Mode.Strict).LaunchLicenseManager(toolFolder);
             string marker = Path.Combine(toolFolder, "LicenseTool.ran");
-            for (int wait = 0; wait < 300 && !File.Exists(marker); wait++) { Thread.Sleep(100); }
+            for (int wait = 0; wait < 300 && !(File.Exists(marker) && File.ReadAllText(marker).EndsWith(Environment.NewLine)); wait++) { Thread.Sleep(100); }
             Assert.StartsWith("LicenseTool ran as process", File.ReadAllText(marker));
             Directory.Delete(toolFolder, true);
 
