@@ -52,12 +52,11 @@ using System.Collections.Generic;
                 // Each rebar is cast to IIsmPerpendicularRebar to reach its layout path; a rebar
                 // that does not implement it throws.
                 IIsmLineSegment3D path = CastToLineSegment3D(((IIsmPerpendicularRebar) rebar).LayoutPath);
-                // The plan projection is taken before the null check, so To2D receives null
-                // whenever the layout path is not a line segment.
-                IIsmLineSegment2D path_2d = Bentley.Structural.Concept.IsmUtil.To2D(path);
-                
+                // A rebar without a layout path is skipped; the plan projection is taken only
+                // for a path.
                 if (path != null)
                 {
+                    IIsmLineSegment2D path_2d = Bentley.Structural.Concept.IsmUtil.To2D(path);
                     // Matches within the tolerances 0.0001 and 0.01; every rebar that matches is
                     // kept, so duplicates at one location all appear.
                     if ( path_2d.Equals(location, 0.0001, 0.01) )
@@ -75,10 +74,9 @@ using System.Collections.Generic;
             foreach (IIsmRectangleTieRebar rebar in rebarsToSearch)
             {
                 IIsmLineSegment3D path = CastToLineSegment3D(((IIsmPerpendicularRebar) rebar).LayoutPath);
-                IIsmLineSegment2D path_2d = Bentley.Structural.Concept.IsmUtil.To2D(path);
-                
                 if (path != null)
                 {
+                    IIsmLineSegment2D path_2d = Bentley.Structural.Concept.IsmUtil.To2D(path);
                     if ( path_2d.Equals(location, 0.0001, 0.01) )
                     results.Add(rebar);
                 }
@@ -94,10 +92,9 @@ using System.Collections.Generic;
             foreach (IIsmOpenUTieRebar rebar in rebarsToSearch)
             {
                 IIsmLineSegment3D path = CastToLineSegment3D(((IIsmPerpendicularRebar) rebar).LayoutPath);
-                IIsmLineSegment2D path_2d = Bentley.Structural.Concept.IsmUtil.To2D(path);
-                
                 if (path != null)
                 {
+                    IIsmLineSegment2D path_2d = Bentley.Structural.Concept.IsmUtil.To2D(path);
                     if ( path_2d.Equals(location, 0.0001, 0.01) )
                     results.Add(rebar);
                 }

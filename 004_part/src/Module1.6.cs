@@ -424,7 +424,7 @@ internal partial class Module1
 			xAxis = IsmApi.GetApi().GeometryApi.NewPoint3D(1, 0, 0);
 			if (IsmUtil.IsWall(surfMember))
 			{
-				float dVectorZDistanceSoFar = 0.0f; // smaller z distance wins
+				float dVectorZDistanceSoFar = float.MaxValue; // smaller z distance wins
 				IList<IIsmPoint3D> pointList = surfMember.GetPlanarBoundary().ControlPoints();
 				for (int iIndex0 = 0; iIndex0 < pointList.Count; iIndex0++)
 				{
