@@ -41,13 +41,6 @@ namespace Tests.Concept
             }
         }
 
-        // The engine makes the model data; its constructor is private to the module.
-        static ValueType ModelData(IIsmModel model, IIsmStory story)
-        {
-            return (ValueType)typeof(ManagedAppModelData).GetConstructors(BindingFlags.NonPublic | BindingFlags.Instance)[0]
-                .Invoke(new object[] { model, model, story, ExportControl.Export, ExportControl.Export });
-        }
-
         static EngineObject Engine(params object[] namesAndValues)
         {
             var engineObject = new EngineObject();
@@ -263,7 +256,7 @@ namespace Tests.Concept
             grade.Name = "Gr60";
             model.AddConcrete(null).Name = "Gr40";
             IIsmRectangleTieRebar rebar = model.AddCurveMember(null).AddRectangleTieRebar(null);
-            ValueType data = ModelData(model, null);
+            ValueType data = ModelObjectTests.ModelData(model);
             EngineObject transverse = Engine("Material", "Gr60");
             transverse.BarIds.AddRange(new[] { "a", "b" });
 
@@ -440,7 +433,7 @@ namespace Tests.Concept
             loadCase.LoadCause = (IsmLoadCause)130;
             loadCase.AnalysisKind = IsmAnalysisKind.Factored;
             loadCase.IncludesSelfWeightLoads = true;
-            ValueType data = ModelData(model, null);
+            ValueType data = ModelObjectTests.ModelData(model);
             int count = model.GetObjects().Count;
 
             EngineObject engineConcrete = Engine("CompressiveStrengthTest", IsmConcreteCompressiveStrengthTest.Cylinder, "CompressiveStrength", 30.2,

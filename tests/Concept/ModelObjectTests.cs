@@ -60,7 +60,7 @@ namespace Tests.Concept
         }
 
         // The engine makes the model data (its constructor is the engine's) for one working model.
-        static ManagedAppModelData ModelData(IIsmModel model)
+        internal static ManagedAppModelData ModelData(IIsmModel model)
         {
             return (ManagedAppModelData)Activator.CreateInstance(typeof(ManagedAppModelData), BindingFlags.NonPublic | BindingFlags.Instance, null,
                 new object[] { model, model, null, ExportControl.Export, ExportControl.Export }, null);
