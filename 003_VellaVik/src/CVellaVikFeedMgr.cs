@@ -33,8 +33,7 @@ namespace VellaVik
         private string strFeedURL;
         private CBentleyFeed m_FeedItems;
         /// <summary>
-        /// Parser state persists across loads because it is a field and is never reset. A later
-        /// load starts in whatever state the previous document left it in.
+        /// Parser state; each read of a document starts it again from NotHandled.
         /// </summary>
         private FeedItemEnums CurrentFeedItemEnum;
         private bool ShowMessageBoxes;
@@ -65,7 +64,7 @@ namespace VellaVik
 
         /// <summary>
         /// Shared body of both paths. A null address raises the event and then throws; on the
-        /// worker thread that exception is not caught here.
+        /// worker thread the background start catches that exception.
         /// </summary>
         private void LoadRssFeed()
         {
@@ -125,13 +124,14 @@ namespace VellaVik
             //save the parameters
             this.strFeedURL = URL;
 
-            // Only creating and starting the thread is guarded. Errors inside LoadRssFeed surface
-            // on the worker thread, not here.
+            // Only creating and starting the thread is guarded here. The load reports its own
+            // outcome through the event, so an error inside LoadRssFeed (a null address) ends
+            // only the worker thread and not the whole process.
             try
             {
                 //Kick off the thread in the management class...not in the DLL or it caused Being hung at close
                 Thread myThread = null;
-                myThread = new Thread(new ThreadStart(LoadRssFeed));
+                myThread = new Thread(delegate() { try { LoadRssFeed(); } catch (System.Exception) { } });
                 myThread.Start();
             }
             catch (System.Exception error)
@@ -281,6 +281,9 @@ namespace VellaVik
 
             //NOTE: IF THE STRUCTURE OF THE FEED DIFFERS CODE WILL NEED TO BE MODIFIED TO RECOGNIZE IT
             CBentleyFeedItem item = null;
+            this.CurrentFeedItemEnum = FeedItemEnums.NotHandled_Enum;
+            // The reader is closed however the read ends, also on a network or XML error.
+            using (r)
             while (r.Read())
             {
                 // The parsed listing gets a line break for every node except end tags and
@@ -293,9 +296,8 @@ namespace VellaVik
                         sOutput += GetIndent(nIndent);
                         sOutput += string.Format("CDATA: {0}", r.Value);
 
-                        // A CDATA channel description is saved only when the state is still
-                        // rss_description; plain-text channel descriptions fall to the Text
-                        // handler, which has no case for that state.
+                        // A CDATA channel description is saved when the state is still
+                        // rss_description; a plain-text one is saved by the Text handler.
                         if (this.CurrentFeedItemEnum == FeedItemEnums.rss_description_Enum)
                         {
                             this.m_FeedItems.description = r.Value;
@@ -368,6 +370,9 @@ namespace VellaVik
                                 this.CurrentFeedItemEnum = FeedItemEnums.Author_Enum;
                             else if (true == r.Name.Equals("comments"))
                                 this.CurrentFeedItemEnum = FeedItemEnums.Comments_Enum;
+                            // The text of any other child of an item belongs to no field.
+                            else if (item != null)
+                                this.CurrentFeedItemEnum = FeedItemEnums.Text_Enum;
                         }
                         else if (true == r.Name.Equals("rss"))
                         {
@@ -409,8 +414,7 @@ namespace VellaVik
 
 
                         // Attributes are listed one level deeper than their element. nIndent goes
-                        // back down at EndElement; an empty element gets no EndElement, so the
-                        // indent drifts upward.
+                        // back down at EndElement, or here for an empty element, which has none.
                         ++nIndent;
                         while (r.MoveToNextAttribute())
                         {
@@ -430,6 +434,9 @@ namespace VellaVik
                                 this.CurrentFeedItemEnum = FeedItemEnums.rss_channel_title_Enum;
                             }
                         }
+                        r.MoveToElement();
+                        if (r.IsEmptyElement)
+                            --nIndent;
 
                         break;
                     case XmlNodeType.EndElement:
@@ -450,9 +457,8 @@ namespace VellaVik
                         sOutput += GetIndent(nIndent);
                         sOutput += string.Format("TEXT: {0}", r.Value);
 
-                        // Text goes to the current entry whenever one exists. The field that
-                        // receives it depends on the last recognised element, so text inside an
-                        // unrecognised child lands in the previous field.
+                        // Text goes to the current entry whenever one exists, into the field of
+                        // the last element; text inside an unrecognised child (Text) is dropped.
                         if (item != null)
                         {
                             switch (this.CurrentFeedItemEnum)
@@ -498,6 +504,11 @@ namespace VellaVik
                             {
                                 case FeedItemEnums.rss_channel_title_Enum:
                                     this.m_FeedItems.title = r.Value;
+                                    this.CurrentFeedItemEnum = FeedItemEnums.NotHandled_Enum;
+                                    item = null;
+                                    break;
+                                case FeedItemEnums.rss_description_Enum:
+                                    this.m_FeedItems.description = r.Value;
                                     this.CurrentFeedItemEnum = FeedItemEnums.NotHandled_Enum;
                                     item = null;
                                     break;
@@ -693,11 +704,13 @@ namespace VellaVik
             RegistryKey appIDKey = Registry.ClassesRoot.CreateSubKey("AppID\\{" + appID + "}");
             appIDKey.SetValue(null, "VellaVik");
             appIDKey.SetValue("DllSurrogate", "", RegistryValueKind.String);
+            appIDKey.Close();
 
             RegistryKey classGuidKey = Registry.ClassesRoot.CreateSubKey("CLSID\\{" + classGuidString + "}");
 
             // Set the AppID value for this class
             classGuidKey.SetValue("AppID", "{" + appID + "}");
+            classGuidKey.Close();
         }
     }
 }

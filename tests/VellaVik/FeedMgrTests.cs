@@ -27,6 +27,7 @@ namespace Tests.VellaVik
             Assert.Equal("2.0", feed.version);
             Assert.Equal("Structural News", feed.title);
             Assert.Equal("http://example.org/news", feed.link);
+            Assert.Equal("Releases and notes", feed.description);
             Assert.Equal(2, feed.Count);
             var second = feed[1];
             Assert.Equal(new[] { "First release", "http://example.org/news/1", "The first item", "ann@example.org", "Releases", "news-1", "Tue, 18 Sep 2007 18:11:10 EST" },
@@ -46,6 +47,8 @@ namespace Tests.VellaVik
             Assert.Contains("ATTR: version='2.0'", feed.parsedFeedString);
             Assert.Contains("TEXT: Second release", feed.parsedFeedString);
             Assert.Equal(EVellaVikFeedLoadResult.Complete.ToString(), string.Join(",", seen));
+            // A second load on the same manager parses the document afresh.
+            AssertFeed(mgr.GetRssFeedSynch(Feed));
         }
 
         [Fact]
@@ -91,6 +94,22 @@ namespace Tests.VellaVik
                 Assert.Equal(EVellaVikFeedLoadResult.Complete, result);
                 Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, worker);
                 AssertFeed(mgr.GetBentleyFeed());
+            }
+            // A null address is reported, and the process lives on. A plain program shows it: the test host
+            // keeps a worker thread's unhandled exception from ending the process.
+            string program = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NullAddressInBackground.exe");
+            var options = new System.CodeDom.Compiler.CompilerParameters(new[] { typeof(CVellaVikFeedMgr).Assembly.Location }, program) { GenerateExecutable = true };
+            Assert.Empty(new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(options,
+                "class P { static void Main() { var m = new VellaVik.CVellaVikFeedMgr(); var e = new System.Threading.ManualResetEvent(false);" +
+                " m.NotifyLoadStatus += r => { System.Console.WriteLine(r); e.Set(); }; m.GetRssFeedASynch(null);" +
+                " e.WaitOne(); System.Threading.Thread.Sleep(500); System.Console.WriteLine(\"alive\"); } }").Errors);
+            var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + program + "\"") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            using (var process = System.Diagnostics.Process.Start(start))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                Assert.True(process.WaitForExit(30000));
+                Assert.Equal("URL_Is_null" + Environment.NewLine + "alive" + Environment.NewLine, output);
+                Assert.Equal(0, process.ExitCode);
             }
         }
 
