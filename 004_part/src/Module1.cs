@@ -151,13 +151,13 @@ internal partial class Module1
 	internal unsafe static Matrix3d CreateOcsToWorldMatrix(Vector3d* ocsNormal, double ocsElevation)
 	{
 		Matrix3d result;
-		// The elevation is an offset along Z, applied after the plane-to-world transform.
+		// The elevation is an offset along the object's own Z, applied before the plane-to-world transform.
 		Vector3d dispVector = new Vector3d(0.0, 0.0, ocsElevation);
 		Matrix3d matrix3d = Matrix3d.Displacement(dispVector);
 		result = Matrix3d.PlaneToWorld(*ocsNormal);
-		// The right-hand matrix acts first: points are rotated into the plane of ocsNormal, then
-		// shifted by the elevation.
-		return matrix3d * result;
+		// The right-hand matrix acts first: points are shifted by the elevation, then rotated
+		// into the plane of ocsNormal, so the elevation runs along the normal.
+		return result * matrix3d;
 	}
 
 	/// <summary>

@@ -189,6 +189,8 @@ namespace Tests.Concept
             Assert.Equal(new Point3d(1, 2, 5), OcsToWorld(new Vector3d(0, 0, 1), 5, new Point3d(1, 2, 0)));
             // Normal along world X: the plane's X axis is world Z x normal = world Y, its Y axis world Z.
             Assert.Equal(new Point3d(3, 1, 2), OcsToWorld(new Vector3d(2, 0, 0), 0, new Point3d(1, 2, 3)));
+            // The elevation runs along the normal.
+            Assert.Equal(new Point3d(4, 1, 2), OcsToWorld(new Vector3d(2, 0, 0), 4, new Point3d(1, 2, 0)));
             // Normal along -Z, near the world Z axis: X axis = world Y x normal = -X.
             Assert.Equal(new Point3d(-1, 2, -3), OcsToWorld(new Vector3d(0, 0, -1), 0, new Point3d(1, 2, 3)));
         }
