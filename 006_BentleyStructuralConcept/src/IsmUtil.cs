@@ -141,8 +141,9 @@ namespace Bentley.Structural.Concept
         // based on the previous boundary and new generative inputs.
         public static IIsmCurve3D ComputeNewSurfaceBoundary(IIsmCurve3D oldBoundary, double? avgThickness, IsmPlacementSurface? oldPlacement, double? oldAvgOffset, IsmPlacementSurface? newPlacement, double? newAvgOffset)
         {
-            // Builds a new boundary by moving the old one along its own normal. The distance is
-            // the change in offset plus the change in placement surface, scaled by the thickness.
+            // Builds a new boundary by moving the old one along its own normal, so that the member
+            // stays in place: the offset's change is taken back, and the change in placement
+            // surface is scaled by the thickness.
             IIsmPoint3D normalVector = ComputeNormalVector(oldBoundary);
 
             // A missing thickness is taken as 500.0. A missing placement is taken as eDefault,
@@ -165,7 +166,7 @@ namespace Bentley.Structural.Concept
             // bottom surface (fraction 1), and offsets unchanged, the distance is 200 * (0 - 1) =
             // -200. The sign is relative to the boundary normal, whose direction depends on the
             // order of the boundary points.
-            double totalOffset = newOff - oldOff + (thickness * (placeOffsetFromTop - newPlaceOffsetFromTop));
+            double totalOffset = oldOff - newOff + (thickness * (placeOffsetFromTop - newPlaceOffsetFromTop));
             return OffsetCurve3D(oldBoundary, normalVector, totalOffset);
         }
 
@@ -239,9 +240,9 @@ namespace Bentley.Structural.Concept
             double height = (extent.Top - extent.Bottom);
 
             // The range is taken at the start point's Z only. For example, with Z = 3000, a height
-            // of 600 and a fraction of 1.0, the range is 3000 - 600 = 2400 up to 3000 + 0 = 3000.
-            return new Range(member.Location.StartPoint.Z - (height * lengthFromTopFraction),
-                             member.Location.StartPoint.Z + (height * (1.0 - lengthFromTopFraction)));
+            // of 600 and a fraction of 1.0 (bottom), the range is 3000 - 0 = 3000 up to 3000 + 600 = 3600.
+            return new Range(member.Location.StartPoint.Z - (height * (1.0 - lengthFromTopFraction)),
+                             member.Location.StartPoint.Z + (height * lengthFromTopFraction));
         }
 
         public static IIsmShape2D GetFirstShape(this IIsmSection section)

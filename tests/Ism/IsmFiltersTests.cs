@@ -70,6 +70,11 @@ namespace Tests.Ism
             // Elevation ranges: a beam around its centre placement point, a slab above its bottom placement surface.
             Range beamRange = beam.GetElevationRange();
             Assert.Equal(new[] { 2.7, 3.3 }, new[] { beamRange.Min, beamRange.Max }, new Tolerant());
+            // A beam placed by its top hangs below its line.
+            beam.PlacementPoint = IsmSectionPlacementPoint.TopCenter;
+            beamRange = beam.GetElevationRange();
+            Assert.Equal(new[] { 2.4, 3.0 }, new[] { beamRange.Min, beamRange.Max }, new Tolerant());
+            beam.PlacementPoint = IsmSectionPlacementPoint.MiddleCenter;
             slab.PlacementSurface = IsmPlacementSurface.Bottom;
             Range slabRange = slab.GetElevationRange();
             Assert.Equal(new[] { 3.0, 3.2 }, new[] { slabRange.Min, slabRange.Max }, new Tolerant());
@@ -97,7 +102,8 @@ namespace Tests.Ism
             Assert.Equal(new[] { 0.0, 0.0, 1.0 }, new[] { normal.X, normal.Y, normal.Z }, new Tolerant());
             var raised = boundary.OffsetCurve3D(normal, 0.5);
             Assert.Equal(3.5, raised.StartPoint.Z, 9);
-            Assert.Equal(3.5, IsmUtil.ComputeNewSurfaceBoundary(boundary, 0.2, IsmPlacementSurface.eTopSurface, 0.0, IsmPlacementSurface.eTopSurface, 0.5).EndPoint.Z, 9);
+            // A larger offset moves the boundary back, so the slab stays where it is.
+            Assert.Equal(2.5, IsmUtil.ComputeNewSurfaceBoundary(boundary, 0.2, IsmPlacementSurface.eTopSurface, 0.0, IsmPlacementSurface.eTopSurface, 0.5).EndPoint.Z, 9);
             // A wall cut at mid height gives its plan line, turned to agree with the wall's normal (0, -1, 0).
             var wallBoundary = api.GeometryApi.NewClosedPolyline3D(new[] { IsmTestHost.Point(0, 0, 0), IsmTestHost.Point(4, 0, 0), IsmTestHost.Point(4, 0, 3), IsmTestHost.Point(0, 0, 3) });
             var cut = IsmUtil.ComputeCurve3DElevationIntersection(wallBoundary, 1.5);
