@@ -38,6 +38,8 @@ namespace Bentley.Structural.SelectClient
         public string LastError { get {return this.m_lastError.Value;} }
         
         private StreamWriter m_logWriter = null;
+        // Serialises writes to the log and its closing in Dispose.
+        private readonly Object m_logWriterLock = new Object();
 
         private bool InTolerantMode { get { return this.m_mode == Mode.Tolerant; } }
         private bool Logging { get { return this.m_logWriter != null; } }
@@ -452,13 +454,12 @@ namespace Bentley.Structural.SelectClient
             {
                 // appends the process id as a string timestamp to ensure local uniqueness
                 string path = Path.GetDirectoryName(logName);
-                char s = Path.DirectorySeparatorChar;
                 string nameWithOutExtension = Path.GetFileNameWithoutExtension(logName);
                 int processID = Process.GetCurrentProcess().Id;
                 string extension = Path.GetExtension(logName);
                 // With C:\logs\lm.txt and process 4321 this gives C:\logs\lm_4321.txt, so
-                // concurrent processes write separate files.
-                string uniqueName = string.Format("{0}{1}{2}_{3}{4}", path, s, nameWithOutExtension, processID, extension);
+                // concurrent processes write separate files; a bare lm.txt gives lm_4321.txt in the current folder.
+                string uniqueName = Path.Combine(path, string.Format("{0}_{1}{2}", nameWithOutExtension, processID, extension));
 
                 // with AutoFlush==true each string will be written as soon as "Write" is done
                 this.m_logWriter = File.AppendText(uniqueName);
@@ -476,8 +477,8 @@ namespace Bentley.Structural.SelectClient
 
         private void Log(int indent, string message)
         {
-            // Called from several threads, including inside and outside the lock, with no
-            // synchronisation of its own.
+            // Called from several threads, including inside and outside the lock; the write
+            // itself takes the log's own lock.
             if (message == null || this.m_logWriter == null) { return; }
 
             string indentString = "";
@@ -491,7 +492,10 @@ namespace Bentley.Structural.SelectClient
             // apart.
             string final = string.Format("{0}[{1}]: {2}{3}", timeStr, Thread.CurrentThread.ManagedThreadId, indentString, message);
 
-            this.m_logWriter.WriteLine(final);
+            lock (this.m_logWriterLock)
+            {
+                if (this.m_logWriter != null) { this.m_logWriter.WriteLine(final); }
+            }
         }
 
         // ============== End Public Interface =================
@@ -689,12 +693,15 @@ namespace Bentley.Structural.SelectClient
                 }
                 this.m_productLicenses.Clear();
 
-                // Closed inside the lock so no wrapped operation can log to a closed writer.
-                if (this.m_logWriter != null)
+                // Closed inside both locks so no operation or other thread can log to a closed writer.
+                lock (this.m_logWriterLock)
                 {
-                    this.m_logWriter.Flush();
-                    this.m_logWriter.Close();
-                    this.m_logWriter = null;
+                    if (this.m_logWriter != null)
+                    {
+                        this.m_logWriter.Flush();
+                        this.m_logWriter.Close();
+                        this.m_logWriter = null;
+                    }
                 }
             }
         }
