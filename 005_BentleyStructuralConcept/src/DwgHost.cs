@@ -120,9 +120,9 @@ namespace Bentley.Structural.Concept
         {
             var codeBase = assembly.EscapedCodeBase;
             // EscapedCodeBase keeps characters such as spaces and '#' escaped, so the URI parses;
-            // the path is then decoded back to its real characters.
+            // the path is then decoded back to its real characters (a '+' stays a '+').
             var path = new Uri(codeBase).AbsolutePath;
-            var decodedPath = HttpUtility.UrlDecode(path);
+            var decodedPath = Uri.UnescapeDataString(path);
             // Uri paths use forward slashes, so they are turned back into the platform separator.
             return decodedPath.Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar);
         }
