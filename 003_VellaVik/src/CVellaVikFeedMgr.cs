@@ -560,7 +560,6 @@ namespace VellaVik
 
 
             }
-            r.Close();
 
             // Stores the final entry, which no following <item> would otherwise flush.
             if (item != null)

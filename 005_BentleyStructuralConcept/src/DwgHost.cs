@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Web;
 
 using _Geometry = Autodesk.AutoCAD.Geometry;
 using _DatabaseServices = Autodesk.AutoCAD.DatabaseServices;
