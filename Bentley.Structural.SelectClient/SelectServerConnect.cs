@@ -420,10 +420,9 @@ namespace Bentley.Structural.SelectClient
 
         public static void KillProcessLater(int millisecondDelay)
         {
-            int dueTime = millisecondDelay;
             // Kept in a static field so the timer is not collected before it fires; a second call
             // replaces the reference without stopping the earlier timer.
-            s_killProcessTimer = new Timer(KillProcess, null, dueTime, Timeout.Infinite);
+            s_killProcessTimer = new Timer(KillProcess, null, millisecondDelay, Timeout.Infinite);
         }
 
         private static void KillProcess(Object state)
@@ -642,8 +641,7 @@ namespace Bentley.Structural.SelectClient
             {
                 // Null or malformed input throws here; in Strict mode that exception reaches the
                 // caller.
-                Guid retVal = Guid.Parse(guidString);
-                return retVal;
+                return Guid.Parse(guidString);
             }
             catch (Exception e)
             {
