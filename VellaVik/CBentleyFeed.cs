@@ -105,7 +105,7 @@ namespace VellaVik
             }
             internal set
             {
-            this.   strDocs = value;
+                this.strDocs = value;
             }
         }
         public string generator
@@ -167,8 +167,7 @@ namespace VellaVik
         public int Count
         {
             get {
-                int Cnt = this.FeedItems.Count;
-                return Cnt;
+                return this.FeedItems.Count;
             }
         }
       
@@ -184,7 +183,7 @@ namespace VellaVik
                 // text "Index2 > FeedItemCount2".
                 if (Index < this.FeedItems.Count)
                 {
-                    return (IBentleyFeedItem)this.FeedItems[Index];
+                    return this.FeedItems[Index];
                 }
                 else
                 {

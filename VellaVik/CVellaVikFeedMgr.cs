@@ -31,7 +31,7 @@ namespace VellaVik
     public class CVellaVikFeedMgr : IVellaVikFeedMgr
     {
         private string strFeedURL;
-        private CBentleyFeed m_FeedItems;
+        private CBentleyFeed m_Feed;
         /// <summary>
         /// Parser state; each read of a document starts it again from NotHandled.
         /// </summary>
@@ -58,7 +58,7 @@ namespace VellaVik
    
             LoadRssFeed();
 
-            return m_FeedItems;
+            return m_Feed;
             
         }
 
@@ -130,8 +130,7 @@ namespace VellaVik
             try
             {
                 //Kick off the thread in the management class...not in the DLL or it caused Being hung at close
-                Thread myThread = null;
-                myThread = new Thread(delegate() { try { LoadRssFeed(); } catch (System.Exception) { } });
+                Thread myThread = new Thread(delegate() { try { LoadRssFeed(); } catch (System.Exception) { } });
                 myThread.Start();
             }
             catch (System.Exception error)
@@ -159,7 +158,7 @@ namespace VellaVik
         [DispId(4)]
         public IBentleyFeed GetBentleyFeed()
         {
-            return m_FeedItems;
+            return m_Feed;
         }
         [DispId(5)]
         public void ShowMessages(bool Show)
@@ -197,7 +196,7 @@ namespace VellaVik
             // the old data.
             try
             {
-                m_FeedItems = new CBentleyFeed();
+                m_Feed = new CBentleyFeed();
 
                 //preserve the text for doc purposes
                 this.GetFeedText(URL);
@@ -300,7 +299,7 @@ namespace VellaVik
                         // rss_description; a plain-text one is saved by the Text handler.
                         if (this.CurrentFeedItemEnum == FeedItemEnums.rss_description_Enum)
                         {
-                            this.m_FeedItems.description = r.Value;
+                            this.m_Feed.description = r.Value;
                             this.CurrentFeedItemEnum = FeedItemEnums.NotHandled_Enum;
                             item = null;
                         }
@@ -327,7 +326,7 @@ namespace VellaVik
                             //store away the current item and create a new one
                             if (item != null)
                             {
-                                m_FeedItems.Add(ref item);
+                                m_Feed.Add(ref item);
                                 item = null;
                             }
 
@@ -425,7 +424,7 @@ namespace VellaVik
                             // name.
                             if (this.CurrentFeedItemEnum == FeedItemEnums.rss_Enum)
                             {
-                                this.m_FeedItems.version = r.Value;
+                                this.m_Feed.version = r.Value;
                                 this.CurrentFeedItemEnum = FeedItemEnums.NotHandled_Enum;
                                 item = null;
                             }
@@ -503,37 +502,37 @@ namespace VellaVik
                             switch (this.CurrentFeedItemEnum)
                             {
                                 case FeedItemEnums.rss_channel_title_Enum:
-                                    this.m_FeedItems.title = r.Value;
+                                    this.m_Feed.title = r.Value;
                                     this.CurrentFeedItemEnum = FeedItemEnums.NotHandled_Enum;
                                     item = null;
                                     break;
                                 case FeedItemEnums.rss_description_Enum:
-                                    this.m_FeedItems.description = r.Value;
+                                    this.m_Feed.description = r.Value;
                                     this.CurrentFeedItemEnum = FeedItemEnums.NotHandled_Enum;
                                     item = null;
                                     break;
                                 case FeedItemEnums.rss_link_Enum:
-                                    this.m_FeedItems.link = r.Value;
+                                    this.m_Feed.link = r.Value;
                                     this.CurrentFeedItemEnum = FeedItemEnums.NotHandled_Enum;
                                     item = null;
                                     break;
                                 case FeedItemEnums.rss_pubDate_Enum:
-                                    this.m_FeedItems.pubDate = r.Value;
+                                    this.m_Feed.pubDate = r.Value;
                                     this.CurrentFeedItemEnum = FeedItemEnums.NotHandled_Enum;
                                     item = null;
                                     break;
                                 case FeedItemEnums.rss_lastBuildDate_Enum:
-                                    this.m_FeedItems.lastBuildDate = r.Value;
+                                    this.m_Feed.lastBuildDate = r.Value;
                                     this.CurrentFeedItemEnum = FeedItemEnums.NotHandled_Enum;
                                     item = null;
                                     break;
                                 case FeedItemEnums.rss_docs_Enum:
-                                    this.m_FeedItems.docs = r.Value;
+                                    this.m_Feed.docs = r.Value;
                                     this.CurrentFeedItemEnum = FeedItemEnums.NotHandled_Enum;
                                     item = null;
                                     break;
                                 case FeedItemEnums.rss_generator_Enum:
-                                    this.m_FeedItems.generator = r.Value;
+                                    this.m_Feed.generator = r.Value;
                                     this.CurrentFeedItemEnum = FeedItemEnums.NotHandled_Enum;
                                     item = null;
                                     break;
@@ -564,13 +563,13 @@ namespace VellaVik
             // Stores the final entry, which no following <item> would otherwise flush.
             if (item != null)
             {
-                m_FeedItems.Add(ref item);
+                m_Feed.Add(ref item);
                 item = null;
             }
 
             // Set only after a full read. On an exception the feed keeps whatever entries were
             // already added, and this stays "".
-            this.m_FeedItems.parsedFeedString = sOutput;
+            this.m_Feed.parsedFeedString = sOutput;
         }
 
 
@@ -581,11 +580,11 @@ namespace VellaVik
 
         private bool TestLoadFeed()
         {
-            m_FeedItems = new CBentleyFeed();
+            m_Feed = new CBentleyFeed();
 
 
             MessageBox.Show("collection created");
-            CBentleyFeedItem item = m_FeedItems.Add();
+            CBentleyFeedItem item = m_Feed.Add();
   
             if (item != null)
             {
@@ -608,7 +607,7 @@ namespace VellaVik
                 }
             }
 
-            CBentleyFeedItem item2 = m_FeedItems.Add();
+            CBentleyFeedItem item2 = m_Feed.Add();
             if (item2 != null)
             {
                 item2.author = "Elmer Fud";
@@ -635,14 +634,14 @@ namespace VellaVik
 
             // Guards the two Add calls: any count other than 2 means the collection did not grow
             // as expected.
-            if (this.m_FeedItems.Count != 2)
+            if (this.m_Feed.Count != 2)
              {
                 throw new System.Exception("Test feed items creation failed - count incorrect");
             }
 
             MessageBox.Show("2 items added");
 
-            item = (CBentleyFeedItem)m_FeedItems[0];
+            item = (CBentleyFeedItem)m_Feed[0];
             if (item != null)
             {
                 if ((item.author.Equals("Gomer Pile")) &&
@@ -652,7 +651,7 @@ namespace VellaVik
                     (item.link.Equals("http:\\gomer.pile.com")) &&
                     (item.title.Equals("Gomer Lives!")))
                 {
-                    item = (CBentleyFeedItem)m_FeedItems[1];
+                    item = (CBentleyFeedItem)m_Feed[1];
                     if ((item.author.Equals("Elmer Fud")) &&
                         (item.category.Equals("RSS")) &&
                         (item.comments.Equals("Second test feed item")) &&
