@@ -227,10 +227,10 @@ namespace Bentley.Structural.Concept
             filenameCandidates.Add(tryFilename);
 
             //Extra candidates if the file name is xrefname\xref.dwg
-            var dn = System.IO.Path.GetDirectoryName(tryFilename);
+            var directoryName = System.IO.Path.GetDirectoryName(tryFilename);
             // A relative name such as "xrefname\xref.dwg" also gets tried as bare "xref.dwg",
             // first in the drawing's folder and then as given.
-            if (!string.IsNullOrEmpty(dn))
+            if (!string.IsNullOrEmpty(directoryName))
             {
                 tryFilename = System.IO.Path.GetFileName(tryFilename);
                 filenameCandidates.Add(Path.Combine(m_dwgFileDir, tryFilename));
