@@ -37,12 +37,12 @@ namespace Bentley.Structural.Ism.Api_4_0
         }
 
         //
-        // This private static method deterimines the process execution architecture.
+        // This private static method determines the process execution architecture.
         // This capability is provided in .NET 4.0 using RuntimeEnvironment methods,
         // but IntPtr is used instead to ensure API compilation with .NET 3.5
         // as well as .NET 4.0
         //
-        static ProcessArchitecture GetCurrentProcessArchtecture()
+        static ProcessArchitecture GetCurrentProcessArchitecture()
         {
             // A pointer size of 4 bytes means a 32-bit process, and 8 bytes means a 64-bit
             // process.
@@ -104,7 +104,7 @@ namespace Bentley.Structural.Ism.Api_4_0
                     return;
                 try
                 {
-                    processArch = GetCurrentProcessArchtecture();
+                    processArch = GetCurrentProcessArchitecture();
                     if (processArch == ProcessArchitecture.Undefined)
                         throw new Exception("Unsupported process architecture detected");
 
@@ -217,7 +217,7 @@ namespace Bentley.Structural.Ism.Api_4_0
         public static Boolean IsIsmInstalled()
         {
             // An unknown architecture throws here rather than reporting false.
-            ProcessArchitecture processArch = GetCurrentProcessArchtecture();
+            ProcessArchitecture processArch = GetCurrentProcessArchitecture();
             if (processArch == ProcessArchitecture.Undefined)
                 throw new Exception("Unsupported process architecture detected");
 
@@ -338,7 +338,7 @@ namespace Bentley.Structural.Ism.Api_4_0
             }
         } // InternalGetIsmApi
 
-        static string GetEntryPointAssemblyPath(ProcessArchitecture pa)
+        static string GetEntryPointAssemblyPath(ProcessArchitecture processArch)
         {
             // Allow manual override - just for simplicity of testing
             String assemblyFile = Environment.GetEnvironmentVariable("ISM_ENTRYPOINT_PATH_4_0");
@@ -352,7 +352,7 @@ namespace Bentley.Structural.Ism.Api_4_0
             assemblyFile = Registry.GetValue(@"HKEY_LOCAL_MACHINE\Software\Bentley\ISM", "IsmEntryPointPath_4_0", null) as String;
             // A 64-bit process also checks the Wow6432Node view of the key when the native view
             // has no value.
-            if (assemblyFile == null && pa == ProcessArchitecture.x64)
+            if (assemblyFile == null && processArch == ProcessArchitecture.x64)
                 assemblyFile = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\Bentley\ISM", "IsmEntryPointPath_4_0", null) as String;
 
             return assemblyFile;
