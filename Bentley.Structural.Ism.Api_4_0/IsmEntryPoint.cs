@@ -159,7 +159,7 @@ namespace Bentley.Structural.Ism.Api_4_0
         //
         static void ValidateMethod(
             Type type, string methodName,
-            string[] paramName, Type[] paramType, ParameterAttributes[] paramAttributes,
+            string[] paramNames, Type[] paramTypes, ParameterAttributes[] paramAttributes,
             Type returnType)
         {
             // The lookup is by name only, so the signature is checked field by field below.
@@ -174,25 +174,25 @@ namespace Bentley.Structural.Ism.Api_4_0
             if (0 == (methodAttributes & System.Reflection.MethodAttributes.Static))
                 throw new Exception("Method \"" + methodName + "\" is not static");
 
-            System.Reflection.ParameterInfo[] getInterfaceParams = methodInfo.GetParameters();
+            System.Reflection.ParameterInfo[] methodParams = methodInfo.GetParameters();
             // The counts must agree before the loop, because the loop indexes both arrays with the
             // same i.
-            if (getInterfaceParams.Length != paramName.Length)
+            if (methodParams.Length != paramNames.Length)
                 throw new Exception("Method \"" + methodName + "\" does not have " +
-                    paramName.Length.ToString(CultureInfo.CurrentCulture) + " parameters");
+                    paramNames.Length.ToString(CultureInfo.CurrentCulture) + " parameters");
 
-            for (int i = 0; i < paramName.Length; i++)
+            for (int i = 0; i < paramNames.Length; i++)
             {
-                System.Reflection.ParameterInfo p = getInterfaceParams[i];
+                System.Reflection.ParameterInfo p = methodParams[i];
 
                 // Names are compared exactly, including case. A renamed parameter in the
                 // implementation fails validation even if the types match.
-                if (!p.Name.Equals(paramName[i]))
+                if (!p.Name.Equals(paramNames[i]))
                     throw new Exception("Method \"" + methodName + "\" parameter name mis-match: \"" +
-                        paramName[i] + "\" vs. \"" + p.Name + "\"");
-                if (!p.ParameterType.Equals(paramType[i]))
+                        paramNames[i] + "\" vs. \"" + p.Name + "\"");
+                if (!p.ParameterType.Equals(paramTypes[i]))
                     throw new Exception("Method \"" + methodName + "\" parameter type mis-match: \"" +
-                        paramType[i].ToString() + "\" vs. \"" + p.ParameterType.ToString() + "\"");
+                        paramTypes[i].ToString() + "\" vs. \"" + p.ParameterType.ToString() + "\"");
                 // Every expected attribute is None, so a ref, out or optional parameter is
                 // rejected.
                 if (!p.Attributes.Equals(paramAttributes[i]))
@@ -224,7 +224,7 @@ namespace Bentley.Structural.Ism.Api_4_0
             // Only checks that a path string can be found. The file is neither loaded nor
             // verified, so true does not guarantee that GetIsmApi will succeed.
             return (GetEntryPointAssemblyPath(processArch) != null);
-        } // IsismInstalled
+        } // IsIsmInstalled
 
 
         //
@@ -283,7 +283,7 @@ namespace Bentley.Structural.Ism.Api_4_0
                 {
                 }
             } // lock (s_lock)
-        } // ism entry point
+        } // InternalBackgroundStartup
 
 
         /// <summary>
@@ -311,9 +311,9 @@ namespace Bentley.Structural.Ism.Api_4_0
                     // IIsmApi type.
                     s_cachedApi = (IIsmApi)newImp;
                 }
-                catch (Exception invException)
+                catch (Exception castException)
                 {
-                    throw new Exception("Error casting to IIsmApi - probably a version mis-match between Ism.Api.dll and the installed version", invException);
+                    throw new Exception("Error casting to IIsmApi - probably a version mis-match between Ism.Api.dll and the installed version", castException);
                 }
             }
             catch (TargetInvocationException tie)
