@@ -245,19 +245,17 @@ namespace Bentley.Structural.Ism.Api_4_0
         {
             // Taking the lock means a caller either waits for a background startup already running
             // or creates the api itself. Either way, the cached instance is returned.
-            IIsmApi api;
             lock (s_lock)
             {
                 InternalGetIsmApi();
-                api = s_cachedApi;
+                return s_cachedApi;
             } // lock (s_lock)
-            return api;
         } // ism entry point
 
         public static void BackgroundStartup(string applicationName)
         {
             // Returns at once; the startup work runs on a thread-pool thread.
-            System.Threading.ThreadPool.QueueUserWorkItem((o) => InternalBackgroundStartup(o), applicationName);
+            System.Threading.ThreadPool.QueueUserWorkItem(InternalBackgroundStartup, applicationName);
         }
 
         private static void InternalBackgroundStartup(Object state)
@@ -296,10 +294,9 @@ namespace Bentley.Structural.Ism.Api_4_0
 
             EnsureInitialized();
             const string interfaceName = "IIsmApi";
-            int majorVersion = ApiMajorVersion, minorVersion = ApiMinorVersion;
             // The argument order matches the signature checked in EnsureInitialized: name, major
             // version, minor version.
-            object[] parms = new object[] { interfaceName, majorVersion, minorVersion };
+            object[] parms = new object[] { interfaceName, ApiMajorVersion, ApiMinorVersion };
 
             try
             {
@@ -331,10 +328,6 @@ namespace Bentley.Structural.Ism.Api_4_0
                     ex = ex.InnerException;
                 }
                 throw ex;
-            }
-            catch (Exception)
-            {
-                throw;
             }
         } // InternalGetIsmApi
 
