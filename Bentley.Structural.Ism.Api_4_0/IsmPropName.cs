@@ -469,12 +469,12 @@ namespace Bentley.Structural.Ism.Api_4_0
             FieldInfo[] fields = thisType.GetFields(flags);
             // Pre-sized to the number of fields, which is an upper bound on the names added.
             List<string> names = new List<string>(fields.Length);
-            Type requiredReturnType = typeof(string);
+            Type requiredFieldType = typeof(string);
             foreach (FieldInfo field in fields)
             {
                 // IsLiteral admits only const fields. Static readonly or non-string fields are
                 // skipped.
-                if (field.IsLiteral && field.FieldType.Equals(requiredReturnType))
+                if (field.IsLiteral && field.FieldType.Equals(requiredFieldType))
                 {
                     // This adds the field's name, not its value. The two are identical for every
                     // constant in this class, so either serves as a property name.
