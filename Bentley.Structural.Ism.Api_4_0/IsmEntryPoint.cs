@@ -37,12 +37,12 @@ namespace Bentley.Structural.Ism.Api_4_0
         }
 
         //
-        // This private static method deterimines the process execution architecture.
+        // This private static method determines the process execution architecture.
         // This capability is provided in .NET 4.0 using RuntimeEnvironment methods,
         // but IntPtr is used instead to ensure API compilation with .NET 3.5
         // as well as .NET 4.0
         //
-        static ProcessArchitecture GetCurrentProcessArchtecture()
+        static ProcessArchitecture GetCurrentProcessArchitecture()
         {
             // A pointer size of 4 bytes means a 32-bit process, and 8 bytes means a 64-bit
             // process.
@@ -104,7 +104,7 @@ namespace Bentley.Structural.Ism.Api_4_0
                     return;
                 try
                 {
-                    processArch = GetCurrentProcessArchtecture();
+                    processArch = GetCurrentProcessArchitecture();
                     if (processArch == ProcessArchitecture.Undefined)
                         throw new Exception("Unsupported process architecture detected");
 
@@ -159,7 +159,7 @@ namespace Bentley.Structural.Ism.Api_4_0
         //
         static void ValidateMethod(
             Type type, string methodName,
-            string[] paramName, Type[] paramType, ParameterAttributes[] paramAttributes,
+            string[] paramNames, Type[] paramTypes, ParameterAttributes[] paramAttributes,
             Type returnType)
         {
             // The lookup is by name only, so the signature is checked field by field below.
@@ -174,25 +174,25 @@ namespace Bentley.Structural.Ism.Api_4_0
             if (0 == (methodAttributes & System.Reflection.MethodAttributes.Static))
                 throw new Exception("Method \"" + methodName + "\" is not static");
 
-            System.Reflection.ParameterInfo[] getInterfaceParams = methodInfo.GetParameters();
+            System.Reflection.ParameterInfo[] methodParams = methodInfo.GetParameters();
             // The counts must agree before the loop, because the loop indexes both arrays with the
             // same i.
-            if (getInterfaceParams.Length != paramName.Length)
+            if (methodParams.Length != paramNames.Length)
                 throw new Exception("Method \"" + methodName + "\" does not have " +
-                    paramName.Length.ToString(CultureInfo.CurrentCulture) + " parameters");
+                    paramNames.Length.ToString(CultureInfo.CurrentCulture) + " parameters");
 
-            for (int i = 0; i < paramName.Length; i++)
+            for (int i = 0; i < paramNames.Length; i++)
             {
-                System.Reflection.ParameterInfo p = getInterfaceParams[i];
+                System.Reflection.ParameterInfo p = methodParams[i];
 
                 // Names are compared exactly, including case. A renamed parameter in the
                 // implementation fails validation even if the types match.
-                if (!p.Name.Equals(paramName[i]))
+                if (!p.Name.Equals(paramNames[i]))
                     throw new Exception("Method \"" + methodName + "\" parameter name mis-match: \"" +
-                        paramName[i] + "\" vs. \"" + p.Name + "\"");
-                if (!p.ParameterType.Equals(paramType[i]))
+                        paramNames[i] + "\" vs. \"" + p.Name + "\"");
+                if (!p.ParameterType.Equals(paramTypes[i]))
                     throw new Exception("Method \"" + methodName + "\" parameter type mis-match: \"" +
-                        paramType[i].ToString() + "\" vs. \"" + p.ParameterType.ToString() + "\"");
+                        paramTypes[i].ToString() + "\" vs. \"" + p.ParameterType.ToString() + "\"");
                 // Every expected attribute is None, so a ref, out or optional parameter is
                 // rejected.
                 if (!p.Attributes.Equals(paramAttributes[i]))
@@ -217,14 +217,14 @@ namespace Bentley.Structural.Ism.Api_4_0
         public static Boolean IsIsmInstalled()
         {
             // An unknown architecture throws here rather than reporting false.
-            ProcessArchitecture processArch = GetCurrentProcessArchtecture();
+            ProcessArchitecture processArch = GetCurrentProcessArchitecture();
             if (processArch == ProcessArchitecture.Undefined)
                 throw new Exception("Unsupported process architecture detected");
 
             // Only checks that a path string can be found. The file is neither loaded nor
             // verified, so true does not guarantee that GetIsmApi will succeed.
             return (GetEntryPointAssemblyPath(processArch) != null);
-        } // IsismInstalled
+        } // IsIsmInstalled
 
 
         //
@@ -245,19 +245,17 @@ namespace Bentley.Structural.Ism.Api_4_0
         {
             // Taking the lock means a caller either waits for a background startup already running
             // or creates the api itself. Either way, the cached instance is returned.
-            IIsmApi api;
             lock (s_lock)
             {
                 InternalGetIsmApi();
-                api = s_cachedApi;
+                return s_cachedApi;
             } // lock (s_lock)
-            return api;
         } // ism entry point
 
         public static void BackgroundStartup(string applicationName)
         {
             // Returns at once; the startup work runs on a thread-pool thread.
-            System.Threading.ThreadPool.QueueUserWorkItem((o) => InternalBackgroundStartup(o), applicationName);
+            System.Threading.ThreadPool.QueueUserWorkItem(InternalBackgroundStartup, applicationName);
         }
 
         private static void InternalBackgroundStartup(Object state)
@@ -283,7 +281,7 @@ namespace Bentley.Structural.Ism.Api_4_0
                 {
                 }
             } // lock (s_lock)
-        } // ism entry point
+        } // InternalBackgroundStartup
 
 
         /// <summary>
@@ -296,10 +294,9 @@ namespace Bentley.Structural.Ism.Api_4_0
 
             EnsureInitialized();
             const string interfaceName = "IIsmApi";
-            int majorVersion = ApiMajorVersion, minorVersion = ApiMinorVersion;
             // The argument order matches the signature checked in EnsureInitialized: name, major
             // version, minor version.
-            object[] parms = new object[] { interfaceName, majorVersion, minorVersion };
+            object[] parms = new object[] { interfaceName, ApiMajorVersion, ApiMinorVersion };
 
             try
             {
@@ -311,9 +308,9 @@ namespace Bentley.Structural.Ism.Api_4_0
                     // IIsmApi type.
                     s_cachedApi = (IIsmApi)newImp;
                 }
-                catch (Exception invException)
+                catch (Exception castException)
                 {
-                    throw new Exception("Error casting to IIsmApi - probably a version mis-match between Ism.Api.dll and the installed version", invException);
+                    throw new Exception("Error casting to IIsmApi - probably a version mis-match between Ism.Api.dll and the installed version", castException);
                 }
             }
             catch (TargetInvocationException tie)
@@ -332,13 +329,9 @@ namespace Bentley.Structural.Ism.Api_4_0
                 }
                 throw ex;
             }
-            catch (Exception)
-            {
-                throw;
-            }
         } // InternalGetIsmApi
 
-        static string GetEntryPointAssemblyPath(ProcessArchitecture pa)
+        static string GetEntryPointAssemblyPath(ProcessArchitecture processArch)
         {
             // Allow manual override - just for simplicity of testing
             String assemblyFile = Environment.GetEnvironmentVariable("ISM_ENTRYPOINT_PATH_4_0");
@@ -352,7 +345,7 @@ namespace Bentley.Structural.Ism.Api_4_0
             assemblyFile = Registry.GetValue(@"HKEY_LOCAL_MACHINE\Software\Bentley\ISM", "IsmEntryPointPath_4_0", null) as String;
             // A 64-bit process also checks the Wow6432Node view of the key when the native view
             // has no value.
-            if (assemblyFile == null && pa == ProcessArchitecture.x64)
+            if (assemblyFile == null && processArch == ProcessArchitecture.x64)
                 assemblyFile = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\Bentley\ISM", "IsmEntryPointPath_4_0", null) as String;
 
             return assemblyFile;
