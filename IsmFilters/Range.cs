@@ -64,14 +64,14 @@ namespace Bentley.Structural.Concept
     {
       // A negative x widens the range instead; Range(2, 8).Inset(3) gives [5, 5], Inset(4) gives
       // null.
-      double n = m_minVal + x;
-      double x2 = m_maxVal - x;
+      double newMin = m_minVal + x;
+      double newMax = m_maxVal - x;
       // Equal ends are allowed, so an inset down to a single value still returns a range.
-      if (n > x2)
+      if (newMin > newMax)
       {
         return null;
       }
-      return new Range(n, x2);
+      return new Range(newMin, newMax);
     }
 
     /// <summary>
