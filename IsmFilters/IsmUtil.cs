@@ -252,8 +252,8 @@ namespace Bentley.Structural.Concept
             IIsmVaryingSection varyingSection = section as IIsmVaryingSection;
             if (varyingSection != null)
             {
-                IList<IIsmVaryingSectionSegment> vssColl = varyingSection.SegmentsInOrder;
-                return GetFirstShape(vssColl[0].StartSection);
+                IList<IIsmVaryingSectionSegment> segments = varyingSection.SegmentsInOrder;
+                return GetFirstShape(segments[0].StartSection);
             }
             IIsmConstantSection constantSection = section as IIsmConstantSection;
             return constantSection.Shape;
@@ -933,10 +933,10 @@ namespace Bentley.Structural.Concept
         {
             // Nice approximations for the math library angles
             double TwoPi = 2.0 * Math.PI;
-            double OHPO = 0.0;
-            double FHPO = Math.PI / 2.0;
-            double TwoFHPO = Math.PI;
-            double ThreeFHPO = 3.0 * Math.PI / 2.0;
+            double Zero = 0.0;
+            double HalfPi = Math.PI / 2.0;
+            double Pi = Math.PI;
+            double ThreeHalvesPi = 3.0 * Math.PI / 2.0;
 
             // Handle arcs that are circles
             if (arc.SweepAngle >= TwoPi || arc.SweepAngle <= -TwoPi)
@@ -966,19 +966,19 @@ namespace Bentley.Structural.Concept
             Extent2D arcExtent = new Extent2D(arc.StartPoint, arc.EndPoint);
 
             // Test to see if the angleRange covers angle 0 or TwoPi
-            if (angleRange.Contains(OHPO) || angleRange.Contains(OHPO + TwoPi))
+            if (angleRange.Contains(Zero) || angleRange.Contains(Zero + TwoPi))
             {
                 arcExtent = arcExtent.AddPoint(arc.Center.X + arc.Radius, arc.Center.Y);
             }
-            if (angleRange.Contains(FHPO) || angleRange.Contains(FHPO + TwoPi))
+            if (angleRange.Contains(HalfPi) || angleRange.Contains(HalfPi + TwoPi))
             {
                 arcExtent = arcExtent.AddPoint(arc.Center.X, arc.Center.Y + arc.Radius);
             }
-            if (angleRange.Contains(TwoFHPO) || angleRange.Contains(TwoFHPO + TwoPi))
+            if (angleRange.Contains(Pi) || angleRange.Contains(Pi + TwoPi))
             {
                 arcExtent = arcExtent.AddPoint(arc.Center.X - arc.Radius, arc.Center.Y);
             }
-            if (angleRange.Contains(ThreeFHPO) || angleRange.Contains(ThreeFHPO + TwoPi))
+            if (angleRange.Contains(ThreeHalvesPi) || angleRange.Contains(ThreeHalvesPi + TwoPi))
             {
                 arcExtent = arcExtent.AddPoint(arc.Center.X, arc.Center.Y - arc.Radius);
             }
@@ -1051,10 +1051,10 @@ namespace Bentley.Structural.Concept
 
             // The direction is normalised here, so only its orientation matters. A zero direction
             // vector cannot be normalised.
-            IIsmPoint3D val = direction.UnitVector().Times(distance);
+            IIsmPoint3D offset = direction.UnitVector().Times(distance);
             for (int i = 0; i < curve.ControlPointCount; ++i)
             {
-                points[i] = curve.ControlPoint(i).Plus(val);
+                points[i] = curve.ControlPoint(i).Plus(offset);
             }
 
             return IsmEntryPoint.GetIsmApi().GeometryApi.NewPolyline3D(points);
@@ -1102,47 +1102,47 @@ namespace Bentley.Structural.Concept
         public static int TraditionalHashCode(string theString)
         {
             int i = 0;
-            int num = 352654597;
-            int num2 = num;
-            int j = theString.Length;
-            while (j > 0)
+            int hash1 = 352654597;
+            int hash2 = hash1;
+            int remaining = theString.Length;
+            while (remaining > 0)
             {
-                int num3 = (int)theString[i];
-                int num4;
+                int char1 = theString[i];
+                int char2;
                 if (i + 1 >= theString.Length)
                 {
-                    num4 = 0;
+                    char2 = 0;
                 }
                 else
                 {
-                    num4 = (int)theString[i + 1];
+                    char2 = theString[i + 1];
                 }
-                int num5 = num3 + (num4 << 16);
-                num = ((num << 5) + num + (num >> 27) ^ num5);
+                int pair1 = char1 + (char2 << 16);
+                hash1 = ((hash1 << 5) + hash1 + (hash1 >> 27) ^ pair1);
                 // When two or fewer characters remain, the loop stops after the first accumulator,
                 // so the second one is only updated for strings that reach a third character.
-                if (j <= 2)
+                if (remaining <= 2)
                 {
                     break;
                 }
-                int num6 = (int)theString[i + 2];
-                int num7;
+                int char3 = theString[i + 2];
+                int char4;
                 if (i + 3 >= theString.Length)
                 {
-                    num7 = 0;
+                    char4 = 0;
                 }
                 else
                 {
-                    num7 = (int)theString[i + 3];
+                    char4 = theString[i + 3];
                 }
-                int num8 = num6 + (num7 << 16);
-                num2 = ((num2 << 5) + num2 + (num2 >> 27) ^ num8);
+                int pair2 = char3 + (char4 << 16);
+                hash2 = ((hash2 << 5) + hash2 + (hash2 >> 27) ^ pair2);
                 i += 4;
-                j -= 4;
+                remaining -= 4;
             }
             // The two accumulators are combined at the end. Integer overflow wraps, unless checked
             // arithmetic is enabled. An empty string skips the loop.
-            return num + num2 * 1566083941;
+            return hash1 + hash2 * 1566083941;
         }
 
         // Project the 3D point down to a 2D point by ignoring the Z ordinate
