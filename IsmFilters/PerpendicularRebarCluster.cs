@@ -28,13 +28,13 @@ namespace Bentley.Structural.Concept
 
     public bool BaseIsStraight()
     {
-        // Compares the raw IsmType code rather than testing the interface type.
-        return (int)BaseRebar.IsmType == 2420 /*IsmStraightPerpendicularRebar*/;
+        // Compares the IsmType code rather than testing the interface type.
+        return BaseRebar.IsmType == IsmObjectType.LinearConfinementRebarLayer /*IsmStraightPerpendicularRebar*/;
     }
     public bool BaseIsRectangularOrOpenU()
     {
-      return ((int)BaseRebar.IsmType == 1860 /*IsmRectangularLink*/
-        || ((int)BaseRebar.IsmType == 1270 /*IsmOpenULink*/));
+      return (BaseRebar.IsmType == IsmObjectType.ContinuousRegionBarMatLayer /*IsmRectangularLink*/
+        || (BaseRebar.IsmType == IsmObjectType.BarMatLayer /*IsmOpenULink*/));
     }
 
 
