@@ -757,11 +757,11 @@ namespace Bentley.Structural.Concept
             }
 
             // Determine connected member story ranges
-            Range connectedBeams, connectedMats, connectedFoundations;
-            IIsmStory connectedStory1, connectedStory2;
+            Range importStoryRange, belowStoryRange, aboveStoryRange;
+            IIsmStory belowStory, aboveStory;
             IsmUtil.GetConnectedStoryRanges(column, connectedMembers, m_importStory,
-                out connectedBeams, out connectedStory1, out connectedMats, out connectedStory2, out connectedFoundations);
-            if (connectedBeams == null)
+                out importStoryRange, out belowStory, out belowStoryRange, out aboveStory, out aboveStoryRange);
+            if (importStoryRange == null)
             {
                 column.Model.RemoveObject(column);
                 return;
@@ -769,14 +769,14 @@ namespace Bentley.Structural.Concept
 
             // Determine stories at end points.
             IIsmStory startStory = IsmUtil.FindStoryIncludingElevation(column.Location.StartPoint.Z, m_importStory,
-                connectedBeams, connectedStory1, connectedMats, connectedStory2, connectedFoundations);
+                importStoryRange, belowStory, belowStoryRange, aboveStory, aboveStoryRange);
             IIsmStory endStory = IsmUtil.FindStoryIncludingElevation(column.Location.EndPoint.Z, m_importStory,
-                connectedBeams, connectedStory1, connectedMats, connectedStory2, connectedFoundations);
+                importStoryRange, belowStory, belowStoryRange, aboveStory, aboveStoryRange);
 
             // Remove begin/end fixities if beam, mat, footing or foundation exists at one/both end points
             bool keepFixities1, keepFixities2;
             IsmUtil.KeepColumnEndFixities(column.Location.StartPoint, column.Location.EndPoint,
-                startStory, endStory, connectedStory1, connectedStory2, out keepFixities1, out keepFixities2);
+                startStory, endStory, belowStory, aboveStory, out keepFixities1, out keepFixities2);
             // The flags are inverted because KeepColumnEndFixities reports which ends to keep,
             // while RemoveCurveMemberFixities takes which ends to clear.
             RemoveCurveMemberFixities(column, !keepFixities1, !keepFixities2);
@@ -1028,16 +1028,16 @@ namespace Bentley.Structural.Concept
 
         protected bool RejectSpanningMember(IIsmObject ismObject)
         {
-            IIsmSpanningMember memb = ismObject as IIsmSpanningMember;
-            if (memb == null)
+            IIsmSpanningMember spanningMember = ismObject as IIsmSpanningMember;
+            if (spanningMember == null)
                 return false;
 
             // Bracing of either direction is always dropped, before any material or geometry
             // check.
-            if (IsmLoadResistance.HorizontalBracing == memb.LoadResistance ||
-                IsmLoadResistance.VerticalBracing == memb.LoadResistance)
+            if (IsmLoadResistance.HorizontalBracing == spanningMember.LoadResistance ||
+                IsmLoadResistance.VerticalBracing == spanningMember.LoadResistance)
                 return true;
-            return RejectSurfaceMember(memb) || RejectCurveMember(memb);
+            return RejectSurfaceMember(spanningMember) || RejectCurveMember(spanningMember);
         }
 
         /// <summary>
@@ -1061,9 +1061,9 @@ namespace Bentley.Structural.Concept
             if (material == null)
             {
                 IsmSurfaceMemberSystemKind kind = systemKind ?? IsmSurfaceMemberSystemKind.Undefined;
-                bool isConcreteSlab = (IsmSurfaceMemberSystemKind.Concrete == kind ||
+                bool isConcreteKind = (IsmSurfaceMemberSystemKind.Concrete == kind ||
                     IsmSurfaceMemberSystemKind.Caisson == kind);
-                return !isConcreteSlab;
+                return !isConcreteKind;
             }
             return RejectNonConcreteMaterial(material);
         }
@@ -1079,38 +1079,38 @@ namespace Bentley.Structural.Concept
                 // Curve members accept two more kinds than surface members: Encased and
                 // PostTensioned.
                 IsmCurveMemberSystemKind kind = systemKind ?? IsmCurveMemberSystemKind.Undefined;
-                bool isConcreteSlab = (IsmCurveMemberSystemKind.Concrete == kind ||
+                bool isConcreteKind = (IsmCurveMemberSystemKind.Concrete == kind ||
                     IsmCurveMemberSystemKind.Caisson == kind || IsmCurveMemberSystemKind.Encased == kind ||
                     IsmCurveMemberSystemKind.PostTensioned == kind);
-                return !isConcreteSlab;
+                return !isConcreteKind;
             }
             return RejectNonConcreteMaterial(material);
         }
 
         protected bool RejectSurfaceMember(IIsmObject ismObject)
         {
-            IIsmSurfaceMember wslb = ismObject as IIsmSurfaceMember;
-            if (wslb == null)
+            IIsmSurfaceMember surfaceMember = ismObject as IIsmSurfaceMember;
+            if (surfaceMember == null)
                 return false;
 
-            if (RejectNotInSubStructure(wslb))
+            if (RejectNotInSubStructure(surfaceMember))
                 return true;
 
-            if (RejectSurfaceMemberMaterialSystemKind(wslb.Material, wslb.SystemKind))
+            if (RejectSurfaceMemberMaterialSystemKind(surfaceMember.Material, surfaceMember.SystemKind))
                 return true;
 
             // RSS will not import non-planar Surface Members.  PTR#760300
-            if (RejectSurfaceMemberRegion(wslb) || !wslb.IsBaseSurfacePlanar())
+            if (RejectSurfaceMemberRegion(surfaceMember) || !surfaceMember.IsBaseSurfacePlanar())
                 return true;
 
-            if (IsmUtil.IsSlabOrFooting(wslb))
+            if (IsmUtil.IsSlabOrFooting(surfaceMember))
             {
-                if (RejectSlab(wslb))
+                if (RejectSlab(surfaceMember))
                     return true;
             }
-            else if (IsmUtil.IsWall(wslb))
+            else if (IsmUtil.IsWall(surfaceMember))
             {
-                if (RejectWall(wslb))
+                if (RejectWall(surfaceMember))
                     return true;
             }
             else
@@ -1406,15 +1406,15 @@ namespace Bentley.Structural.Concept
 
             // A curve load is accepted on a line segment, or on a polyline with at most two
             // points. Any other location type, or a polyline with more points, is rejected.
-            IIsmLineSegment3D l3d = curveLoad.Location as IIsmLineSegment3D;
-            if (l3d == null)
+            IIsmLineSegment3D lineSegment = curveLoad.Location as IIsmLineSegment3D;
+            if (lineSegment == null)
             {
-                IIsmPolyline3D p3d = curveLoad.Location as IIsmPolyline3D;
+                IIsmPolyline3D polyline = curveLoad.Location as IIsmPolyline3D;
                 // IIsmPolyLine[Force]MemberLoad was introduced at ISM 3.0 for CONCEPT to Rebar
                 // strength design support (PTR#793874).
 
                 // Verify that Polyline object describes a line segment.
-                if (p3d == null || p3d.PointCount > 2)
+                if (polyline == null || polyline.PointCount > 2)
                     return true;
             }
 
@@ -1432,8 +1432,8 @@ namespace Bentley.Structural.Concept
             if (surfLoad.Location == null)
                 return true;
             // Only polyline locations are accepted for surface loads.
-            IIsmPolyline3D r3d = surfLoad.Location as IIsmPolyline3D;
-            if (r3d == null)
+            IIsmPolyline3D polyline = surfLoad.Location as IIsmPolyline3D;
+            if (polyline == null)
                 return true;
             // Keep load if member is Wall or Slab/Mat
             return false;
@@ -1549,16 +1549,16 @@ namespace Bentley.Structural.Concept
 
         protected bool RejectOpenUTieRebar(IIsmRebar rebar)
         {
-            IIsmOpenUTieRebar ppRebar = rebar as IIsmOpenUTieRebar;
-            if (ppRebar == null)
+            IIsmOpenUTieRebar openUTieRebar = rebar as IIsmOpenUTieRebar;
+            if (openUTieRebar == null)
                 return false;
             else return false;
         }
 
         protected bool RejectRectangleTieRebar(IIsmRebar rebar)
         {
-            IIsmRectangleTieRebar ppRebar = rebar as IIsmRectangleTieRebar;
-            if (ppRebar == null)
+            IIsmRectangleTieRebar rectangleTieRebar = rebar as IIsmRectangleTieRebar;
+            if (rectangleTieRebar == null)
                 return false;
             else
                 return false;
@@ -1566,8 +1566,8 @@ namespace Bentley.Structural.Concept
 
         protected bool RejectStraightPerpendicularRebar(IIsmRebar rebar)
         {
-            IIsmStraightPerpendicularRebar ppRebar = rebar as IIsmStraightPerpendicularRebar;
-            if (ppRebar == null)
+            IIsmStraightPerpendicularRebar straightRebar = rebar as IIsmStraightPerpendicularRebar;
+            if (straightRebar == null)
                 return false;
             else
                 return false;
