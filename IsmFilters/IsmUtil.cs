@@ -328,14 +328,14 @@ namespace Bentley.Structural.Concept
             {
                 if (node.TouchesStory(importStory))
                 {
-                    Range tempRange = new Range(node.Location.Z);
+                    Range nodeRange = new Range(node.Location.Z);
                     if (importStoryRange == null)
                     {
-                        importStoryRange = tempRange;
+                        importStoryRange = nodeRange;
                     }
                     else
                     {
-                        importStoryRange = importStoryRange.Union(tempRange);
+                        importStoryRange = importStoryRange.Union(nodeRange);
                     }
                 }
             }
@@ -363,24 +363,24 @@ namespace Bentley.Structural.Concept
                         continue;
                     }
 
-                    Range tempRange = new Range(node.Location.Z);
+                    Range nodeRange = new Range(node.Location.Z);
                     // For each side, the story kept is the one whose node elevation is closest to
                     // the import story. A node whose elevation equals the import range's midpoint
                     // is assigned to neither side.
-                    if (tempRange.MidPoint < importStoryRange.MidPoint)
+                    if (nodeRange.MidPoint < importStoryRange.MidPoint)
                     {
-                        if (belowStoryRange == null || (tempRange.MidPoint > belowStoryRange.MidPoint))
+                        if (belowStoryRange == null || (nodeRange.MidPoint > belowStoryRange.MidPoint))
                         {
                             belowStory = touchedStory;
-                            belowStoryRange = tempRange;
+                            belowStoryRange = nodeRange;
                         }
                     }
-                    else if (tempRange.MidPoint > importStoryRange.MidPoint)
+                    else if (nodeRange.MidPoint > importStoryRange.MidPoint)
                     {
-                        if (aboveStoryRange == null || (tempRange.MidPoint < aboveStoryRange.MidPoint))
+                        if (aboveStoryRange == null || (nodeRange.MidPoint < aboveStoryRange.MidPoint))
                         {
                             aboveStory = touchedStory;
-                            aboveStoryRange = tempRange;
+                            aboveStoryRange = nodeRange;
                         }
                     }
                 }
@@ -404,8 +404,8 @@ namespace Bentley.Structural.Concept
                     // Inset(-25.0) is applied before the test, so an elevation just outside a
                     // story's node range can still match it. A null story is skipped, but a
                     // non-null story must come with a non-null range.
-                    Range tempRange = ranges[i].Inset(-25.0);
-                    if (tempRange.Contains(elevation))
+                    Range widenedRange = ranges[i].Inset(-25.0);
+                    if (widenedRange.Contains(elevation))
                     {
                         return stories[i];
                     }
