@@ -2,8 +2,8 @@ namespace Bentley.Structural.Ism.Api_4_0
 {
     /// <summary>
     /// The kind of an ISM object (IIsmObject.IsmType). The codes are those that the keeper list of
-    /// StandardConceptFilter gives; PerpendicularRebarCluster compares 2420, 1860 and 1270 by number. Each
-    /// kind is one value; the other spellings that the files use are aliases of it.
+    /// StandardConceptFilter gives. Each kind is one value; the other spellings that the files use are
+    /// aliases of it.
     /// </summary>
     public enum IsmObjectType
     {
