@@ -16,11 +16,11 @@ internal struct NativeHandle01
 
     public static unsafe void CopyFrom(NativeHandle01* @this, NativeHandle01* rhs)
     {
-        Module1.ekv(@this, rhs);
+        Module1.CopyNativeHandle01(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle01* @this)
     {
-        Module1.ekw(@this);
+        Module1.ReleaseNativeHandle01(@this);
     }
 }

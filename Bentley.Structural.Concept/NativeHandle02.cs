@@ -14,11 +14,11 @@ internal struct NativeHandle02
 
     public static unsafe void CopyFrom(NativeHandle02* @this, NativeHandle02* rhs)
     {
-        Module1.ecp(@this, rhs);
+        Module1.CopyNativeHandle02(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle02* @this)
     {
-        Module1.ecq(@this);
+        Module1.ReleaseNativeHandle02(@this);
     }
 }

@@ -15,11 +15,11 @@ internal struct NativeHandle03
 
     public static unsafe void CopyFrom(NativeHandle03* @this, NativeHandle03* rhs)
     {
-        Module1.els(@this, rhs);
+        Module1.CopyNativeHandle03(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle03* @this)
     {
-        Module1.elt(@this);
+        Module1.ReleaseNativeHandle03(@this);
     }
 }

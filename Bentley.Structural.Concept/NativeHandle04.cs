@@ -15,11 +15,11 @@ internal struct NativeHandle04
 
     public static unsafe void CopyFrom(NativeHandle04* @this, NativeHandle04* rhs)
     {
-        Module1.ecm(@this, rhs);
+        Module1.CopyNativeHandle04(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle04* @this)
     {
-        Module1.ecn(@this);
+        Module1.ReleaseNativeHandle04(@this);
     }
 }

@@ -15,11 +15,11 @@ internal struct NativeHandle05
 
     public static unsafe void CopyFrom(NativeHandle05* @this, NativeHandle05* rhs)
     {
-        Module1.edd(@this, rhs);
+        Module1.CopyNativeHandle05(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle05* @this)
     {
-        Module1.ede(@this);
+        Module1.ReleaseNativeHandle05(@this);
     }
 }

@@ -14,11 +14,11 @@ internal struct NativeHandle06
 
     public static unsafe void CopyFrom(NativeHandle06* @this, NativeHandle06* rhs)
     {
-        Module1.eeb(@this, rhs);
+        Module1.CopyNativeHandle06(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle06* @this)
     {
-        Module1.eec(@this);
+        Module1.ReleaseNativeHandle06(@this);
     }
 }

@@ -14,11 +14,11 @@ internal struct NativeHandle07
 
     public static unsafe void CopyFrom(NativeHandle07* @this, NativeHandle07* rhs)
     {
-        Module1.ecx(@this, rhs);
+        Module1.CopyNativeHandle07(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle07* @this)
     {
-        Module1.ecy(@this);
+        Module1.ReleaseNativeHandle07(@this);
     }
 }

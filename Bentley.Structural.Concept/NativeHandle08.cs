@@ -14,11 +14,11 @@ internal struct NativeHandle08
 
     public static unsafe void CopyFrom(NativeHandle08* @this, NativeHandle08* rhs)
     {
-        Module1.elu(@this, rhs);
+        Module1.CopyNativeHandle08(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle08* @this)
     {
-        Module1.elv(@this);
+        Module1.ReleaseNativeHandle08(@this);
     }
 }

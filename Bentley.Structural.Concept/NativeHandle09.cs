@@ -15,11 +15,11 @@ internal struct NativeHandle09
 
     public static unsafe void CopyFrom(NativeHandle09* @this, NativeHandle09* rhs)
     {
-        Module1.eet(@this, rhs);
+        Module1.CopyNativeHandle09(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle09* @this)
     {
-        Module1.eeu(@this);
+        Module1.ReleaseNativeHandle09(@this);
     }
 }

@@ -15,11 +15,11 @@ internal struct NativeHandle10
 
     public static unsafe void CopyFrom(NativeHandle10* @this, NativeHandle10* rhs)
     {
-        Module1.eev(@this, rhs);
+        Module1.CopyNativeHandle10(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle10* @this)
     {
-        Module1.eew(@this);
+        Module1.ReleaseNativeHandle10(@this);
     }
 }

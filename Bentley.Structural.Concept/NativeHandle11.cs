@@ -14,11 +14,11 @@ internal struct NativeHandle11
 
     public static unsafe void CopyFrom(NativeHandle11* @this, NativeHandle11* rhs)
     {
-        Module1.eex(@this, rhs);
+        Module1.CopyNativeHandle11(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle11* @this)
     {
-        Module1.eey(@this);
+        Module1.ReleaseNativeHandle11(@this);
     }
 }

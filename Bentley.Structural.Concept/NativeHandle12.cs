@@ -14,11 +14,11 @@ internal struct NativeHandle12
 
     public static unsafe void CopyFrom(NativeHandle12* @this, NativeHandle12* rhs)
     {
-        Module1.eez(@this, rhs);
+        Module1.CopyNativeHandle12(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle12* @this)
     {
-        Module1.efa(@this);
+        Module1.ReleaseNativeHandle12(@this);
     }
 }

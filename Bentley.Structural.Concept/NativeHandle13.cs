@@ -15,11 +15,11 @@ internal struct NativeHandle13
 
     public static unsafe void CopyFrom(NativeHandle13* @this, NativeHandle13* rhs)
     {
-        Module1.efb(@this, rhs);
+        Module1.CopyNativeHandle13(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle13* @this)
     {
-        Module1.efc(@this);
+        Module1.ReleaseNativeHandle13(@this);
     }
 }

@@ -14,11 +14,11 @@ internal struct NativeHandle14
 
     public static unsafe void CopyFrom(NativeHandle14* @this, NativeHandle14* rhs)
     {
-        Module1.efd(@this, rhs);
+        Module1.CopyNativeHandle14(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle14* @this)
     {
-        Module1.efe(@this);
+        Module1.ReleaseNativeHandle14(@this);
     }
 }

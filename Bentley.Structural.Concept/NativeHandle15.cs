@@ -14,11 +14,11 @@ internal struct NativeHandle15
 
     public static unsafe void CopyFrom(NativeHandle15* @this, NativeHandle15* rhs)
     {
-        Module1.eff(@this, rhs);
+        Module1.CopyNativeHandle15(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle15* @this)
     {
-        Module1.efg(@this);
+        Module1.ReleaseNativeHandle15(@this);
     }
 }

@@ -14,11 +14,11 @@ internal struct NativeHandle16
 
     public static unsafe void CopyFrom(NativeHandle16* @this, NativeHandle16* rhs)
     {
-        Module1.efh(@this, rhs);
+        Module1.CopyNativeHandle16(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle16* @this)
     {
-        Module1.efi(@this);
+        Module1.ReleaseNativeHandle16(@this);
     }
 }

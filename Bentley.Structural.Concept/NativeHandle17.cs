@@ -14,11 +14,11 @@ internal struct NativeHandle17
 
     public static unsafe void CopyFrom(NativeHandle17* @this, NativeHandle17* rhs)
     {
-        Module1.efj(@this, rhs);
+        Module1.CopyNativeHandle17(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle17* @this)
     {
-        Module1.efk(@this);
+        Module1.ReleaseNativeHandle17(@this);
     }
 }

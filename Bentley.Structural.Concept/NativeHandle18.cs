@@ -14,11 +14,11 @@ internal struct NativeHandle18
 
     public static unsafe void CopyFrom(NativeHandle18* @this, NativeHandle18* rhs)
     {
-        Module1.efl(@this, rhs);
+        Module1.CopyNativeHandle18(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle18* @this)
     {
-        Module1.efm(@this);
+        Module1.ReleaseNativeHandle18(@this);
     }
 }

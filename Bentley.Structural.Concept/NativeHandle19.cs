@@ -15,11 +15,11 @@ internal struct NativeHandle19
 
     public static unsafe void CopyFrom(NativeHandle19* @this, NativeHandle19* rhs)
     {
-        Module1.efn(@this, rhs);
+        Module1.CopyNativeHandle19(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle19* @this)
     {
-        Module1.efo(@this);
+        Module1.ReleaseNativeHandle19(@this);
     }
 }

@@ -14,11 +14,11 @@ internal struct NativeHandle20
 
     public static unsafe void CopyFrom(NativeHandle20* @this, NativeHandle20* rhs)
     {
-        Module1.efp(@this, rhs);
+        Module1.CopyNativeHandle20(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle20* @this)
     {
-        Module1.efq(@this);
+        Module1.ReleaseNativeHandle20(@this);
     }
 }

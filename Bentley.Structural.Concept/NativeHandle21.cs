@@ -14,11 +14,11 @@ internal struct NativeHandle21
 
     public static unsafe void CopyFrom(NativeHandle21* @this, NativeHandle21* rhs)
     {
-        Module1.efr(@this, rhs);
+        Module1.CopyNativeHandle21(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle21* @this)
     {
-        Module1.efs(@this);
+        Module1.ReleaseNativeHandle21(@this);
     }
 }

@@ -14,11 +14,11 @@ internal struct NativeHandle22
 
     public static unsafe void CopyFrom(NativeHandle22* @this, NativeHandle22* rhs)
     {
-        Module1.eft(@this, rhs);
+        Module1.CopyNativeHandle22(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle22* @this)
     {
-        Module1.efu(@this);
+        Module1.ReleaseNativeHandle22(@this);
     }
 }

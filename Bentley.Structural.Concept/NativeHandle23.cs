@@ -14,11 +14,11 @@ internal struct NativeHandle23
 
     public static unsafe void CopyFrom(NativeHandle23* @this, NativeHandle23* rhs)
     {
-        Module1.euy(@this, rhs);
+        Module1.CopyNativeHandle23(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle23* @this)
     {
-        Module1.eiw(@this);
+        Module1.ReleaseNativeHandle23(@this);
     }
 }

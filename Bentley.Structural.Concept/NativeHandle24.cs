@@ -14,11 +14,11 @@ internal struct NativeHandle24
 
     public static unsafe void CopyFrom(NativeHandle24* @this, NativeHandle24* rhs)
     {
-        Module1.elw(@this, rhs);
+        Module1.CopyNativeHandle24(@this, rhs);
     }
 
     public static unsafe void Release(NativeHandle24* @this)
     {
-        Module1.elx(@this);
+        Module1.ReleaseNativeHandle24(@this);
     }
 }

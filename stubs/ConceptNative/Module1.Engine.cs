@@ -53,54 +53,54 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void ekv(NativeHandle01* @this, NativeHandle01* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void ekw(NativeHandle01* @this) { EngineObject.Free(@this); }
-    internal static void ecp(NativeHandle02* @this, NativeHandle02* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void ecq(NativeHandle02* @this) { EngineObject.Free(@this); }
-    internal static void els(NativeHandle03* @this, NativeHandle03* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void elt(NativeHandle03* @this) { EngineObject.Free(@this); }
-    internal static void ecm(NativeHandle04* @this, NativeHandle04* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void ecn(NativeHandle04* @this) { EngineObject.Free(@this); }
-    internal static void edd(NativeHandle05* @this, NativeHandle05* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void ede(NativeHandle05* @this) { EngineObject.Free(@this); }
-    internal static void eeb(NativeHandle06* @this, NativeHandle06* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void eec(NativeHandle06* @this) { EngineObject.Free(@this); }
-    internal static void ecx(NativeHandle07* @this, NativeHandle07* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void ecy(NativeHandle07* @this) { EngineObject.Free(@this); }
-    internal static void elu(NativeHandle08* @this, NativeHandle08* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void elv(NativeHandle08* @this) { EngineObject.Free(@this); }
-    internal static void eet(NativeHandle09* @this, NativeHandle09* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void eeu(NativeHandle09* @this) { EngineObject.Free(@this); }
-    internal static void eev(NativeHandle10* @this, NativeHandle10* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void eew(NativeHandle10* @this) { EngineObject.Free(@this); }
-    internal static void eex(NativeHandle11* @this, NativeHandle11* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void eey(NativeHandle11* @this) { EngineObject.Free(@this); }
-    internal static void eez(NativeHandle12* @this, NativeHandle12* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void efa(NativeHandle12* @this) { EngineObject.Free(@this); }
-    internal static void efb(NativeHandle13* @this, NativeHandle13* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void efc(NativeHandle13* @this) { EngineObject.Free(@this); }
-    internal static void efd(NativeHandle14* @this, NativeHandle14* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void efe(NativeHandle14* @this) { EngineObject.Free(@this); }
-    internal static void eff(NativeHandle15* @this, NativeHandle15* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void efg(NativeHandle15* @this) { EngineObject.Free(@this); }
-    internal static void efh(NativeHandle16* @this, NativeHandle16* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void efi(NativeHandle16* @this) { EngineObject.Free(@this); }
-    internal static void efj(NativeHandle17* @this, NativeHandle17* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void efk(NativeHandle17* @this) { EngineObject.Free(@this); }
-    internal static void efl(NativeHandle18* @this, NativeHandle18* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void efm(NativeHandle18* @this) { EngineObject.Free(@this); }
-    internal static void efn(NativeHandle19* @this, NativeHandle19* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void efo(NativeHandle19* @this) { EngineObject.Free(@this); }
-    internal static void efp(NativeHandle20* @this, NativeHandle20* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void efq(NativeHandle20* @this) { EngineObject.Free(@this); }
-    internal static void efr(NativeHandle21* @this, NativeHandle21* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void efs(NativeHandle21* @this) { EngineObject.Free(@this); }
-    internal static void eft(NativeHandle22* @this, NativeHandle22* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void efu(NativeHandle22* @this) { EngineObject.Free(@this); }
-    internal static void euy(NativeHandle23* @this, NativeHandle23* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void eiw(NativeHandle23* @this) { EngineObject.Free(@this); }
-    internal static void elw(NativeHandle24* @this, NativeHandle24* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void elx(NativeHandle24* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle01(NativeHandle01* @this, NativeHandle01* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle01(NativeHandle01* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle02(NativeHandle02* @this, NativeHandle02* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle02(NativeHandle02* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle03(NativeHandle03* @this, NativeHandle03* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle03(NativeHandle03* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle04(NativeHandle04* @this, NativeHandle04* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle04(NativeHandle04* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle05(NativeHandle05* @this, NativeHandle05* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle05(NativeHandle05* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle06(NativeHandle06* @this, NativeHandle06* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle06(NativeHandle06* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle07(NativeHandle07* @this, NativeHandle07* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle07(NativeHandle07* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle08(NativeHandle08* @this, NativeHandle08* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle08(NativeHandle08* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle09(NativeHandle09* @this, NativeHandle09* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle09(NativeHandle09* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle10(NativeHandle10* @this, NativeHandle10* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle10(NativeHandle10* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle11(NativeHandle11* @this, NativeHandle11* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle11(NativeHandle11* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle12(NativeHandle12* @this, NativeHandle12* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle12(NativeHandle12* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle13(NativeHandle13* @this, NativeHandle13* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle13(NativeHandle13* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle14(NativeHandle14* @this, NativeHandle14* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle14(NativeHandle14* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle15(NativeHandle15* @this, NativeHandle15* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle15(NativeHandle15* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle16(NativeHandle16* @this, NativeHandle16* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle16(NativeHandle16* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle17(NativeHandle17* @this, NativeHandle17* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle17(NativeHandle17* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle18(NativeHandle18* @this, NativeHandle18* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle18(NativeHandle18* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle19(NativeHandle19* @this, NativeHandle19* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle19(NativeHandle19* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle20(NativeHandle20* @this, NativeHandle20* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle20(NativeHandle20* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle21(NativeHandle21* @this, NativeHandle21* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle21(NativeHandle21* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle22(NativeHandle22* @this, NativeHandle22* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle22(NativeHandle22* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle23(NativeHandle23* @this, NativeHandle23* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle23(NativeHandle23* @this) { EngineObject.Free(@this); }
+    internal static void CopyNativeHandle24(NativeHandle24* @this, NativeHandle24* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseNativeHandle24(NativeHandle24* @this) { EngineObject.Free(@this); }
 
     #endregion
 
