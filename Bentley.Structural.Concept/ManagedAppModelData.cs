@@ -28,7 +28,7 @@ internal partial struct ManagedAppModelData
     {
         // Reduces the native object to its integer uid, so the maps key on that uid and not on the
         // handle.
-        AddObjectMapping(ismObj.Id, Module1.esn(Module1.eix((NativeRecord34*)cptObj)));
+        AddObjectMapping(ismObj.Id, Module1.GetObjectUid(Module1.GetObjectHandle((NativeRecord34*)cptObj)));
     }
 
     /// <summary>
@@ -54,7 +54,7 @@ internal partial struct ManagedAppModelData
 
     public unsafe void AddObjectMappings(IList<IIsmObject> ismObjs, NativeHandle23* appObj)
     {
-        AddObjectMappings(IsmUtil.GetObjectIds(ismObjs), Module1.esn(Module1.eix((NativeRecord34*)appObj)));
+        AddObjectMappings(IsmUtil.GetObjectIds(ismObjs), Module1.GetObjectUid(Module1.GetObjectHandle((NativeRecord34*)appObj)));
     }
 
     private void AddObjectMappings(IList<string> ismIds, int cptUid)
@@ -67,7 +67,7 @@ internal partial struct ManagedAppModelData
 
     public unsafe void RemoveObjectMapping(IIsmObject ismObj, NativeHandle23* cptObj)
     {
-        RemoveObjectMapping(ismObj.Id, Module1.esn(Module1.eix((NativeRecord34*)cptObj)));
+        RemoveObjectMapping(ismObj.Id, Module1.GetObjectUid(Module1.GetObjectHandle((NativeRecord34*)cptObj)));
     }
 
     /// <summary>
@@ -196,7 +196,7 @@ internal partial struct ManagedAppModelData
     /// </summary>
     public unsafe void RemoveObjectMappings(IList<string> ismIds, NativeHandle23* cptObj)
     {
-        int cptUid = Module1.esn(Module1.eix((NativeRecord34*)cptObj));
+        int cptUid = Module1.GetObjectUid(Module1.GetObjectHandle((NativeRecord34*)cptObj));
         foreach (string ismId in ismIds)
         {
             RemoveObjectMapping(ismId, cptUid);

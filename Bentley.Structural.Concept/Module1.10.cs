@@ -107,7 +107,7 @@ internal partial class Module1
         if (rebarMat == null)
         {
             // The id list is shared by every copy of the boxed model data.
-            appModelData.AddCptRebarIdWithNoMaterial(esn(eix((NativeRecord34*)cptTransRebar)));
+            appModelData.AddCptRebarIdWithNoMaterial(GetObjectUid(GetObjectHandle((NativeRecord34*)cptTransRebar)));
         }
         return rebarMat;
     }

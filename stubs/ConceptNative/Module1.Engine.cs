@@ -106,13 +106,13 @@ internal unsafe partial class Module1
 
     #region Engine objects
 
-    /// <summary>The handle value of the object; esn reads its uid.</summary>
-    internal static void* eix(NativeRecord34* p)
+    /// <summary>The handle value of the object; GetObjectUid reads its uid.</summary>
+    internal static void* GetObjectHandle(NativeRecord34* p)
     {
         return (void*)*(long*)p;
     }
 
-    internal static int esn(void* p)
+    internal static int GetObjectUid(void* p)
     {
         return ((EngineObject)GCHandle.FromIntPtr(new IntPtr(p)).Target).Uid;
     }
