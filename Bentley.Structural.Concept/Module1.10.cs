@@ -158,7 +158,7 @@ internal partial class Module1
 
     /// <summary>
     /// Stores the ids of the ISM objects made for the engine object on it, where the engine reads
-    /// them back (dkv) when the object is exported again.
+    /// them back (GetBarIds) when the object is exported again.
     /// </summary>
     internal static unsafe void ApplyToObjects(NativeHandle23* appObject, IList<string> ids)
     {

@@ -155,35 +155,35 @@ internal partial class Module1
 
     internal static void ResetIsmState()
     {
-        dkn();
+        ResetIsmSessionFlags();
     }
 
-    internal static bool QueryIsmStatus() => dkq();
+    internal static bool QueryIsmStatus() => IsIsmSessionActive();
 
     internal static void SetExportBalanceLoading(bool exportBalanceLoading)
     {
-        dkr(exportBalanceLoading);
+        StoreExportBalanceLoading(exportBalanceLoading);
     }
 
-    internal static bool QueryExportOption() => dks();
+    internal static bool QueryExportOption() => GetExportBalanceLoading();
 
     internal static void SetExportSupportMembers(bool exportSupportMembers)
     {
-        dkt(exportSupportMembers);
+        StoreExportSupportMembers(exportSupportMembers);
     }
 
     /// <summary>
-    /// The application name is set only once per process, guarded by ayt; the API units are reset
-    /// to meters, newtons, kilograms, degrees and kelvin on every call.
+    /// The application name is set only once per process, guarded by IsmApplicationNameSet; the API
+    /// units are reset to meters, newtons, kilograms, degrees and kelvin on every call.
     /// </summary>
     internal static void InitializeApiUnits()
     {
         IIsmApi ismApi = IsmApi.GetApi();
 
-        if (!ayt)
+        if (!IsmApplicationNameSet)
         {
             ismApi.SetApplicationName(dmi());
-            ayt = true;
+            IsmApplicationNameSet = true;
         }
 
         ismApi.SetApiUnits(IsmLengthUnit.IsmLengthUnitMeters,
@@ -195,32 +195,32 @@ internal partial class Module1
 
     internal static void StartIsmSession(bool isAutomatedTest, bool useIsmChangeUI)
     {
-        cwh(isAutomatedTest, useIsmChangeUI);
+        BeginIsmSession(isAutomatedTest, useIsmChangeUI);
     }
 
     internal static void StartIsmChangeUiSession(bool isAutomatedTest, bool useIsmChangeUI)
     {
-        cwi(isAutomatedTest, useIsmChangeUI);
+        BeginIsmChangeUiSession(isAutomatedTest, useIsmChangeUI);
     }
 
     internal static void ShutdownIsmSession()
     {
-        cwl();
+        EndIsmSession();
     }
 
     internal static void DisposeIsmSession()
     {
-        cwm();
+        ClearIsmSession();
     }
 
     internal static void InitializeApiUnitsForStartup()
     {
         IIsmApi ismApi = IsmApi.GetApi();
 
-        if (!ayt)
+        if (!IsmApplicationNameSet)
         {
             ismApi.SetApplicationName(dmi());
-            ayt = true;
+            IsmApplicationNameSet = true;
         }
 
         ismApi.SetApiUnits(IsmLengthUnit.IsmLengthUnitMeters,
@@ -236,23 +236,23 @@ internal partial class Module1
     /// </summary>
     internal static void StartIsmInBackground()
     {
-        if (!ayt)
+        if (!IsmApplicationNameSet)
         {
             IsmEntryPoint.BackgroundStartup(dmi());
         }
     }
 
     /// <summary>
-    /// The checks run in order, so when eqe() holds, office units win even if faj() also holds. SI
-    /// is used when neither holds.
+    /// The checks run in order, so when UsesOfficeUnits() holds, office units win even if
+    /// UsesMetricDecimalUnits() also holds. SI is used when neither holds.
     /// </summary>
     internal static void ApplyUserUnits(IIsmApi ismApi)
     {
-        if (eqe())
+        if (UsesOfficeUnits())
         {
             ismApi.SetUserUnits(IsmUserUnits.IsmUserUnitsOffice);
         }
-        else if (faj())
+        else if (UsesMetricDecimalUnits())
         {
             ismApi.SetUserUnits(IsmUserUnits.IsmUserUnitsMetricDecimal);
         }
@@ -360,7 +360,7 @@ internal partial class Module1
 
     internal static unsafe void ShowNewRepositoryDialog(NewIsmRepositoryDialog* dialog)
     {
-        fdo((QDialog*)dialog);
+        ShowDialog((QDialog*)dialog);
     }
 
     /// <summary>
@@ -428,7 +428,7 @@ internal partial class Module1
         int numAreas = (numLegs > 1) ? numLegs - 1 : 1; // either rectilinear or # of legs
         int maxBarIdSlots = numAreas * numRegions;
 
-        IList<string> barIds = dkv(cptTransRebar);
+        IList<string> barIds = GetBarIds(cptTransRebar);
         // New slots stay null so the caller can tell which regions still need an id.
         while (barIds.Count < maxBarIdSlots)
         {
@@ -598,11 +598,11 @@ internal partial class Module1
         InitializeSurfaceMemberRegion(ismSurfaceMember, ismObjExists);
         InitializeSurfaceMember(ismSurfaceMember, ismObjExists);
 
-        ismSurfaceMember.Use = fal() ? IsmSurfaceMemberUse.IsmSurfaceMemberUseMat : IsmSurfaceMemberUse.IsmSurfaceMemberUseFooting;
+        ismSurfaceMember.Use = IsFoundationMat() ? IsmSurfaceMemberUse.IsmSurfaceMemberUseMat : IsmSurfaceMemberUse.IsmSurfaceMemberUseFooting;
 
-        // The shadow Use is copied only when fak() holds; a copied value that counts as a footing
-        // is then set back to the plain footing use.
-        if (ismObjExists && fak())
+        // The shadow Use is copied only when CopiesFoundationUse() holds; a copied value that counts as
+        // a footing is then set back to the plain footing use.
+        if (ismObjExists && CopiesFoundationUse())
         {
             ((IIsmObject)ismSurfaceMember).CopyShadowProperty("Use");
 

@@ -92,15 +92,15 @@ internal sealed class EngineObject
 
 /// <summary>
 /// The engine's session, option and output state that Module1 reads and sets through its engine
-/// functions (dkn..dkt, cwh..cwm, eqe, faj, fal, fak, the DXF writer).
+/// functions (the session and option functions, the DXF writer).
 /// </summary>
 internal static class ConceptEngine
 {
     internal static bool IsmSessionActive, IsAutomatedTest, UseIsmChangeUI, IsmChangeUiSession;
     internal static bool ExportBalanceLoading, ExportSupportMembers;
-    /// <summary>User units in office units (eqe) or metric decimal units (faj); SI otherwise.</summary>
+    /// <summary>User units in office units or metric decimal units; SI otherwise.</summary>
     internal static bool UseOfficeUnits, UseMetricDecimalUnits;
-    /// <summary>Foundations are mats (fal); an existing foundation keeps its copied use (fak).</summary>
+    /// <summary>Foundations are mats; an existing foundation keeps its copied use.</summary>
     internal static bool FoundationIsMat, CopyFoundationUse;
     /// <summary>Widths of the current layer's and block's line weights.</summary>
     internal static double ByLayerLineWidth = 1.0, ByBlockLineWidth = 1.0;

@@ -14,7 +14,7 @@ internal unsafe partial class Module1
     /// <summary>The native library behind the DllImports (native/ConceptNative.c).</summary>
     internal const string LoadStagesDll = "ConceptNative";
 
-    internal static bool ayt;
+    internal static bool IsmApplicationNameSet;
     internal static ObjectId ActiveLayoutId;
     // Hidden texts of the engine: empty here.
     internal static readonly char* DefaultStoryName = EmptyNativeText();
@@ -123,7 +123,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>A copy of the transverse rebar's bar ids; the caller pads or cuts it.</summary>
-    internal static IList<string> dkv(NativeHandle23* cptTransRebar)
+    internal static IList<string> GetBarIds(NativeHandle23* cptTransRebar)
     {
         return new List<string>(EngineObject.From(cptTransRebar).BarIds);
     }
@@ -192,11 +192,6 @@ internal unsafe partial class Module1
         ((Form)EngineObject.Target(dialog)).ShowDialog();
     }
 
-    internal static void fdo(QDialog* dialog)
-    {
-        ShowDialog(dialog);
-    }
-
     /// <summary>Shows the status dialog if it is hidden and repaints it.</summary>
     internal static void UpdateDialog(UIDialog* dialog)
     {
@@ -222,19 +217,19 @@ internal unsafe partial class Module1
 
     #region Session and options
 
-    internal static void dkn()
+    internal static void ResetIsmSessionFlags()
     {
         ConceptEngine.IsmSessionActive = false;
         ConceptEngine.ExportBalanceLoading = false;
         ConceptEngine.ExportSupportMembers = false;
     }
 
-    internal static bool dkq() { return ConceptEngine.IsmSessionActive; }
-    internal static void dkr(bool exportBalanceLoading) { ConceptEngine.ExportBalanceLoading = exportBalanceLoading; }
-    internal static bool dks() { return ConceptEngine.ExportBalanceLoading; }
-    internal static void dkt(bool exportSupportMembers) { ConceptEngine.ExportSupportMembers = exportSupportMembers; }
+    internal static bool IsIsmSessionActive() { return ConceptEngine.IsmSessionActive; }
+    internal static void StoreExportBalanceLoading(bool exportBalanceLoading) { ConceptEngine.ExportBalanceLoading = exportBalanceLoading; }
+    internal static bool GetExportBalanceLoading() { return ConceptEngine.ExportBalanceLoading; }
+    internal static void StoreExportSupportMembers(bool exportSupportMembers) { ConceptEngine.ExportSupportMembers = exportSupportMembers; }
 
-    internal static void cwh(bool isAutomatedTest, bool useIsmChangeUI)
+    internal static void BeginIsmSession(bool isAutomatedTest, bool useIsmChangeUI)
     {
         ConceptEngine.IsmSessionActive = true;
         ConceptEngine.IsmChangeUiSession = false;
@@ -242,18 +237,18 @@ internal unsafe partial class Module1
         ConceptEngine.UseIsmChangeUI = useIsmChangeUI;
     }
 
-    internal static void cwi(bool isAutomatedTest, bool useIsmChangeUI)
+    internal static void BeginIsmChangeUiSession(bool isAutomatedTest, bool useIsmChangeUI)
     {
-        cwh(isAutomatedTest, useIsmChangeUI);
+        BeginIsmSession(isAutomatedTest, useIsmChangeUI);
         ConceptEngine.IsmChangeUiSession = true;
     }
 
-    internal static void cwl()
+    internal static void EndIsmSession()
     {
         ConceptEngine.IsmSessionActive = false;
     }
 
-    internal static void cwm()
+    internal static void ClearIsmSession()
     {
         ConceptEngine.IsmSessionActive = false;
         ConceptEngine.IsmChangeUiSession = false;
@@ -261,10 +256,10 @@ internal unsafe partial class Module1
         ConceptEngine.UseIsmChangeUI = false;
     }
 
-    internal static bool eqe() { return ConceptEngine.UseOfficeUnits; }
-    internal static bool faj() { return ConceptEngine.UseMetricDecimalUnits; }
-    internal static bool fal() { return ConceptEngine.FoundationIsMat; }
-    internal static bool fak() { return ConceptEngine.CopyFoundationUse; }
+    internal static bool UsesOfficeUnits() { return ConceptEngine.UseOfficeUnits; }
+    internal static bool UsesMetricDecimalUnits() { return ConceptEngine.UseMetricDecimalUnits; }
+    internal static bool IsFoundationMat() { return ConceptEngine.FoundationIsMat; }
+    internal static bool CopiesFoundationUse() { return ConceptEngine.CopyFoundationUse; }
     internal static double GetByLayerLineWidth() { return ConceptEngine.ByLayerLineWidth; }
     internal static double GetByBlockLineWidth() { return ConceptEngine.ByBlockLineWidth; }
 

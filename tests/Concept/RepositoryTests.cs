@@ -483,14 +483,14 @@ namespace Tests.Concept
         [Fact]
         public void InitializeApiUnitsNamesTheApplicationOnceAndSetsMetres()
         {
-            bool named = Module1.ayt;
+            bool named = Module1.IsmApplicationNameSet;
             try
             {
-                Module1.ayt = false;
+                Module1.IsmApplicationNameSet = false;
                 m_api.SetApplicationName("before");
                 SetMillimetres();
                 Module1.InitializeApiUnits();
-                Assert.True(Module1.ayt);
+                Assert.True(Module1.IsmApplicationNameSet);
                 Assert.Equal(Module1.dmi(), ApplicationNameWritten());
                 IIsmStory story = AddStory(m_api.CreateModel(), "Level 1", 3.5);
                 m_api.SetApplicationName("renamed");
@@ -502,7 +502,7 @@ namespace Tests.Concept
             finally
             {
                 m_api.SetApplicationName(Module1.dmi());
-                Module1.ayt = named;
+                Module1.IsmApplicationNameSet = named;
             }
         }
 
@@ -583,7 +583,7 @@ namespace Tests.Concept
 
         static void StartInBackgroundOnceNamed()
         {
-            Module1.ayt = true;
+            Module1.IsmApplicationNameSet = true;
             Module1.StartIsmInBackground();
             AppDomain.CurrentDomain.SetData("result", ApiStartedWithin(300) ? "started" : "not started");
         }
