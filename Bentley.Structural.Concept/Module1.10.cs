@@ -95,7 +95,7 @@ internal partial class Module1
     /// that names none, or one the model does not have, is recorded as a rebar without material and
     /// gets null.
     /// </summary>
-    internal static unsafe IIsmRebarMaterial czh(ValueType modelData, NativeHandle23* cptTransRebar)
+    internal static unsafe IIsmRebarMaterial GetTransverseRebarMaterial(ValueType modelData, NativeHandle23* cptTransRebar)
     {
         ManagedAppModelData appModelData = (ManagedAppModelData)modelData;
         string materialName = (string)GetEngineValue(EngineObject.From(cptTransRebar), "Material");
@@ -115,7 +115,7 @@ internal partial class Module1
     /// <summary>
     /// All the concept members (slabs, footings, walls, beams, columns) of the working model.
     /// </summary>
-    internal static IList<IIsmMember> cxg(ValueType modelData)
+    internal static IList<IIsmMember> GetConceptMembers(ValueType modelData)
     {
         return IsmUtil.GetConceptMembers(((ManagedAppModelData)modelData).GetModel());
     }
@@ -123,7 +123,7 @@ internal partial class Module1
     /// <summary>
     /// Creates the engine's layout line for an ISM beam and maps the beam to it.
     /// </summary>
-    internal static void cvq(ValueType appModelData, IIsmCurveMember curveMbr)
+    internal static void CreateBeamLayoutLine(ValueType appModelData, IIsmCurveMember curveMbr)
     {
         CreateLayoutLine(appModelData, curveMbr);
     }
@@ -131,7 +131,7 @@ internal partial class Module1
     /// <summary>
     /// Creates the engine's layout line for an ISM column and maps the column to it.
     /// </summary>
-    internal static void cvr(ValueType appModelData, IIsmCurveMember curveMbr)
+    internal static void CreateColumnLayoutLine(ValueType appModelData, IIsmCurveMember curveMbr)
     {
         CreateLayoutLine(appModelData, curveMbr);
     }
@@ -311,7 +311,7 @@ internal partial class Module1
     {
         ManagedAppModelData appModelData = (ManagedAppModelData)modelData;
         IIsmStory importStory = appModelData.GetImportStory();
-        foreach (IIsmMember member in cxg(modelData))
+        foreach (IIsmMember member in GetConceptMembers(modelData))
         {
             if (member.Story == null)
             {

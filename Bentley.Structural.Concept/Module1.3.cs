@@ -278,14 +278,14 @@ internal partial class Module1
 
                 if (IsmUtil.IsBeam(curveMbr))
                 {
-                    cvq(appModelData, curveMbr); // create beam layout line
+                    CreateBeamLayoutLine(appModelData, curveMbr);
                     // Removing the member means the later pass over section users does not build a
                     // second layout line from it.
                     curveMbrsUsedBySections.Remove(curveMbr); // single member will be used to create layout line for all sections with that type
                 }
                 else if (IsmUtil.IsColumn(curveMbr))
                 {
-                    cvr(appModelData, curveMbr); // create column layout line
+                    CreateColumnLayoutLine(appModelData, curveMbr);
                     curveMbrsUsedBySections.Remove(curveMbr); // single member will be used to create layout line for all sections with that type
                 }
             }
@@ -399,7 +399,7 @@ internal partial class Module1
     internal static IIsmStory GetCommonStory(ValueType modelData)
     {
         // Gather a list of all the members
-        IList<IIsmMember> ismMembers = cxg(modelData);
+        IList<IIsmMember> ismMembers = GetConceptMembers(modelData);
         IIsmStory modelStory = null;
         foreach (IIsmMember mbr in ismMembers)
         {
@@ -453,7 +453,7 @@ internal partial class Module1
 
         ismPerpRebar.Spacing = stirrupSpacingMM;
 
-        ((IIsmRebar)ismPerpRebar).Material = czh(modelData, cptTransRebar);
+        ((IIsmRebar)ismPerpRebar).Material = GetTransverseRebarMaterial(modelData, cptTransRebar);
     }
 
     internal static IIsmOpenUTieRebar CreateOpenUTieRebar(string rebarId, IList<IIsmSpanningMember> members)

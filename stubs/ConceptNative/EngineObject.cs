@@ -106,7 +106,7 @@ internal static class ConceptEngine
     internal static double ByLayerLineWidth = 1.0, ByBlockLineWidth = 1.0;
     /// <summary>Id of the application model the ISM read dialog works on.</summary>
     internal static string ApplicationModelId;
-    /// <summary>The beam and column layout lines made from ISM members (Module1.cvq, cvr).</summary>
+    /// <summary>The beam and column layout lines made from ISM members.</summary>
     internal static readonly List<EngineObject> LayoutLines = new List<EngineObject>();
     /// <summary>DXF entities written by Module1's Write* functions, in the current colour and clip.</summary>
     internal static TextWriter DxfOutput = new StringWriter();
