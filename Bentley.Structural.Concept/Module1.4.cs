@@ -10,15 +10,15 @@ using System.Security;
 
 internal partial class Module1
 {
-   [DllImport(LoadStagesDll, EntryPoint = "dzb", CallingConvention = CallingConvention.Cdecl)]
+   [DllImport(LoadStagesDll, CallingConvention = CallingConvention.Cdecl)]
    [SuppressUnmanagedCodeSecurity]
    internal static extern unsafe double GetPointX(APoint2D* point);
 
-   [DllImport(LoadStagesDll, EntryPoint = "dzc", CallingConvention = CallingConvention.Cdecl)]
+   [DllImport(LoadStagesDll, CallingConvention = CallingConvention.Cdecl)]
    [SuppressUnmanagedCodeSecurity]
    internal static extern unsafe double GetPointY(APoint2D* point);
 
-   [DllImport(LoadStagesDll, EntryPoint = "ebr", CallingConvention = CallingConvention.Cdecl)]
+   [DllImport(LoadStagesDll, CallingConvention = CallingConvention.Cdecl)]
    [SuppressUnmanagedCodeSecurity]
    internal static extern unsafe APoint2D* GetPoint2D(NativeRecord20* record);
 

@@ -1,5 +1,5 @@
 /* Stands in for the native half of the application's module: the functions that Module1 declares as
-   native (Module1.4.cs: dzb, dzc, ebr; Module1.5.cs: Min, Abs, IsWithinTolerance,
+   native (Module1.4.cs: GetPointX, GetPointY, GetPoint2D; Module1.5.cs: Min, Abs, IsWithinTolerance,
    SortWithNativeComparator). Built by the build with the machine's cc into libConceptNative.so. */
 #include <math.h>
 #include <stdlib.h>
@@ -18,11 +18,11 @@ typedef struct AComparator
     ElementCompare compare;
 } AComparator;
 
-double dzb(const APoint2D *point) { return point->x; }
+double GetPointX(const APoint2D *point) { return point->x; }
 
-double dzc(const APoint2D *point) { return point->y; }
+double GetPointY(const APoint2D *point) { return point->y; }
 
-APoint2D *ebr(NativeRecord20 *record) { return &record->point; }
+APoint2D *GetPoint2D(NativeRecord20 *record) { return &record->point; }
 
 double Min(double p0, double p1) { return p0 < p1 ? p0 : p1; }
 
