@@ -7,7 +7,7 @@ internal partial struct ManagedAppModelData
     /// below the story and one above it, mapped in that order. Each is written to its slot as a new
     /// handle that the engine frees; a slot with no object mapped keeps its value.
     /// </summary>
-    public unsafe void GetRequiredCptSupportObjects(string ismId, NativeHandle23* cptObjBelow, NativeHandle23* cptObjAbove)
+    public unsafe void GetRequiredCptSupportObjects(string ismId, AppObjectHandle* cptObjBelow, AppObjectHandle* cptObjAbove)
     {
         IList<int> cptUids = TryGetCptUidsFromIsmId(ismId);
         if (cptUids.Count > 0)

@@ -24,7 +24,7 @@ internal partial struct ManagedAppModelData
         this.m_exportBalanceLoading = exportBalanceLoading;
     }
 
-    public unsafe void AddObjectMapping(IIsmObject ismObj, NativeHandle23* cptObj)
+    public unsafe void AddObjectMapping(IIsmObject ismObj, AppObjectHandle* cptObj)
     {
         // Reduces the native object to its integer uid, so the maps key on that uid and not on the
         // handle.
@@ -52,7 +52,7 @@ internal partial struct ManagedAppModelData
         m_mapCptIdToIsmIdList[cptUid].Add(ismId);
     }
 
-    public unsafe void AddObjectMappings(IList<IIsmObject> ismObjs, NativeHandle23* appObj)
+    public unsafe void AddObjectMappings(IList<IIsmObject> ismObjs, AppObjectHandle* appObj)
     {
         AddObjectMappings(IsmUtil.GetObjectIds(ismObjs), Module1.GetObjectUid(Module1.GetObjectHandle((NativeRecord34*)appObj)));
     }
@@ -65,7 +65,7 @@ internal partial struct ManagedAppModelData
         }
     }
 
-    public unsafe void RemoveObjectMapping(IIsmObject ismObj, NativeHandle23* cptObj)
+    public unsafe void RemoveObjectMapping(IIsmObject ismObj, AppObjectHandle* cptObj)
     {
         RemoveObjectMapping(ismObj.Id, Module1.GetObjectUid(Module1.GetObjectHandle((NativeRecord34*)cptObj)));
     }
@@ -194,7 +194,7 @@ internal partial struct ManagedAppModelData
     /// <summary>
     /// Works out the uid once and removes every listed id against it.
     /// </summary>
-    public unsafe void RemoveObjectMappings(IList<string> ismIds, NativeHandle23* cptObj)
+    public unsafe void RemoveObjectMappings(IList<string> ismIds, AppObjectHandle* cptObj)
     {
         int cptUid = Module1.GetObjectUid(Module1.GetObjectHandle((NativeRecord34*)cptObj));
         foreach (string ismId in ismIds)
@@ -225,7 +225,7 @@ internal partial struct ManagedAppModelData
 
     #region testy func
 
-    public unsafe void GetRequiredCptSupportObjects(IIsmObject ismObject, NativeHandle23* cptObjBelow, NativeHandle23* cptObjAbove)
+    public unsafe void GetRequiredCptSupportObjects(IIsmObject ismObject, AppObjectHandle* cptObjBelow, AppObjectHandle* cptObjAbove)
     {
         GetRequiredCptSupportObjects(ismObject.Id, cptObjBelow, cptObjAbove);
     }

@@ -43,7 +43,7 @@ internal partial class Module1
     /// Copies the engine concrete's values into the ISM concrete; a value the engine concrete does
     /// not have is left unset, so HasSameConcreteProperties counts it as different.
     /// </summary>
-    internal static unsafe void PopulateIsmConcrete(NativeHandle23* cptConcrete, IIsmConcrete ismConcrete)
+    internal static unsafe void PopulateIsmConcrete(AppObjectHandle* cptConcrete, IIsmConcrete ismConcrete)
     {
         EngineObject concrete = EngineObject.From(cptConcrete);
         ismConcrete.Name = (string)GetEngineValue(concrete, "Name");
@@ -61,7 +61,7 @@ internal partial class Module1
     /// <summary>
     /// Adds a rebar material to the model with the engine rebar material's values.
     /// </summary>
-    internal static unsafe IIsmRebarMaterial PopulateIsmRebarMaterial(NativeHandle23* cptRebarMat, IIsmModel ismModel)
+    internal static unsafe IIsmRebarMaterial PopulateIsmRebarMaterial(AppObjectHandle* cptRebarMat, IIsmModel ismModel)
     {
         EngineObject rebarMat = EngineObject.From(cptRebarMat);
         IIsmRebarMaterial ismRebarMat = ismModel.AddRebarMaterial(null);
@@ -76,7 +76,7 @@ internal partial class Module1
     /// Fills ismLoadCase, or a new load case of the working model when it is null, from the engine
     /// loading. The load cause follows the loading type (MapLoadingType).
     /// </summary>
-    internal static unsafe IIsmLoadCase PopulateIsmLoadCase(NativeHandle23* cptLoading, IIsmLoadCase ismLoadCase, ValueType modelData)
+    internal static unsafe IIsmLoadCase PopulateIsmLoadCase(AppObjectHandle* cptLoading, IIsmLoadCase ismLoadCase, ValueType modelData)
     {
         EngineObject loading = EngineObject.From(cptLoading);
         if (ismLoadCase == null)
@@ -95,7 +95,7 @@ internal partial class Module1
     /// that names none, or one the model does not have, is recorded as a rebar without material and
     /// gets null.
     /// </summary>
-    internal static unsafe IIsmRebarMaterial GetTransverseRebarMaterial(ValueType modelData, NativeHandle23* cptTransRebar)
+    internal static unsafe IIsmRebarMaterial GetTransverseRebarMaterial(ValueType modelData, AppObjectHandle* cptTransRebar)
     {
         ManagedAppModelData appModelData = (ManagedAppModelData)modelData;
         string materialName = (string)GetEngineValue(EngineObject.From(cptTransRebar), "Material");
@@ -150,7 +150,7 @@ internal partial class Module1
         ConceptEngine.LayoutLines.Add(layoutLine);
 
         // The mapping keys on the engine uid, so the slot is needed only while it is made.
-        NativeHandle23 cptObj;
+        AppObjectHandle cptObj;
         EngineObject.Store(&cptObj, layoutLine);
         ((ManagedAppModelData)appModelData).AddObjectMapping(curveMbr, &cptObj);
         EngineObject.Free(&cptObj);
@@ -160,7 +160,7 @@ internal partial class Module1
     /// Stores the ids of the ISM objects made for the engine object on it, where the engine reads
     /// them back (GetBarIds) when the object is exported again.
     /// </summary>
-    internal static unsafe void ApplyToObjects(NativeHandle23* appObject, IList<string> ids)
+    internal static unsafe void ApplyToObjects(AppObjectHandle* appObject, IList<string> ids)
     {
         List<string> objectIds = EngineObject.From(appObject).BarIds;
         objectIds.Clear();

@@ -419,7 +419,7 @@ internal partial class Module1
     /// cut to fit. Example: numLegs 4 and numRegions 3 give 3 areas and 9 slots; numLegs 0 or 1
     /// gives 1 area, so 3 slots.
     /// </summary>
-    internal static unsafe IList<string> BuildTransverseRebarNames(NativeHandle23* cptTransRebar, int numRegions, int numLegs)
+    internal static unsafe IList<string> BuildTransverseRebarNames(AppObjectHandle* cptTransRebar, int numRegions, int numLegs)
     {
         // numLegs == 0: rectilinear only.
         // numLegs > 0: at least one non-rectilinear region.
@@ -446,7 +446,7 @@ internal partial class Module1
     /// Spacing is stored as given, so stirrupSpacingMM must already be in the units the API
     /// expects.
     /// </summary>
-    internal static unsafe void ConfigurePerpendicularRebar(IIsmPerpendicularRebar ismPerpRebar, IIsmCurve3D layoutPath, IIsmPoint3D S, IIsmPoint3D T, double stirrupSpacingMM, NativeHandle23* cptTransRebar, ValueType modelData)
+    internal static unsafe void ConfigurePerpendicularRebar(IIsmPerpendicularRebar ismPerpRebar, IIsmCurve3D layoutPath, IIsmPoint3D S, IIsmPoint3D T, double stirrupSpacingMM, AppObjectHandle* cptTransRebar, ValueType modelData)
     {
         ismPerpRebar.SetSAxisTAxis(S, T);
         ismPerpRebar.LayoutPath = layoutPath;

@@ -110,7 +110,7 @@ internal partial class Module1
    /// existing ISM object, and removes the new object again.
    /// Returns true if the two objects have the same property values; otherwise, false.
    /// </summary>
-   internal static unsafe bool HasSameConcreteProperties(IIsmConcrete ismConcrete, NativeHandle23* cptConcrete, IIsmModel ismModel)
+   internal static unsafe bool HasSameConcreteProperties(IIsmConcrete ismConcrete, AppObjectHandle* cptConcrete, IIsmModel ismModel)
    {
       bool modified = false;
       IIsmConcrete newIsmConcrete = ismModel.AddConcrete(null);
@@ -147,7 +147,7 @@ internal partial class Module1
       return !modified;
    }
 
-   internal static unsafe bool HasSameRebarMaterial(IIsmRebarMaterial ismRebarMat, NativeHandle23* cptRebarMat,
+   internal static unsafe bool HasSameRebarMaterial(IIsmRebarMaterial ismRebarMat, AppObjectHandle* cptRebarMat,
                                           IIsmModel ismModel)
    {
       bool modified = false;
@@ -170,7 +170,7 @@ internal partial class Module1
       return !modified;
    }
 
-   internal static unsafe bool HasSameLoadCase(IIsmLoadCase ismLoadCase, NativeHandle23* cptLoading, ValueType modelData)
+   internal static unsafe bool HasSameLoadCase(IIsmLoadCase ismLoadCase, AppObjectHandle* cptLoading, ValueType modelData)
    {
       IIsmLoadCase newIsmLoadCase = PopulateIsmLoadCase(cptLoading, null, modelData);
       // When no load case can be built, the case is reported as different. There is then no

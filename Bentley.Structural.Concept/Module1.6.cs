@@ -605,7 +605,7 @@ internal partial class Module1
 
 	#region Native helpers
 
-	internal static unsafe void ApplyToObjects(NativeHandle23* appObject, IList<IIsmObject> objList)
+	internal static unsafe void ApplyToObjects(AppObjectHandle* appObject, IList<IIsmObject> objList)
 	{
 		ApplyToObjects(appObject, IsmUtil.GetObjectIds(objList));
 	}
@@ -620,7 +620,7 @@ internal partial class Module1
 		ShowDialog((QDialog*)dialog);
 	}
 
-	internal static unsafe bool IsStandardLoadingType(NativeHandle23* loading)
+	internal static unsafe bool IsStandardLoadingType(AppObjectHandle* loading)
 	{
 		ALoadingType.Type loadingType = GetLoadingType(loading);
 		int typeValue = (int)loadingType;

@@ -97,8 +97,8 @@ internal unsafe partial class Module1
     internal static void ReleaseNativeHandle21(NativeHandle21* @this) { EngineObject.Free(@this); }
     internal static void CopyNativeHandle22(NativeHandle22* @this, NativeHandle22* rhs) { CopyEngineHandle(@this, rhs); }
     internal static void ReleaseNativeHandle22(NativeHandle22* @this) { EngineObject.Free(@this); }
-    internal static void CopyNativeHandle23(NativeHandle23* @this, NativeHandle23* rhs) { CopyEngineHandle(@this, rhs); }
-    internal static void ReleaseNativeHandle23(NativeHandle23* @this) { EngineObject.Free(@this); }
+    internal static void CopyAppObjectHandle(AppObjectHandle* @this, AppObjectHandle* rhs) { CopyEngineHandle(@this, rhs); }
+    internal static void ReleaseAppObjectHandle(AppObjectHandle* @this) { EngineObject.Free(@this); }
     internal static void CopyNativeHandle24(NativeHandle24* @this, NativeHandle24* rhs) { CopyEngineHandle(@this, rhs); }
     internal static void ReleaseNativeHandle24(NativeHandle24* @this) { EngineObject.Free(@this); }
 
@@ -117,13 +117,13 @@ internal unsafe partial class Module1
         return ((EngineObject)GCHandle.FromIntPtr(new IntPtr(p)).Target).Uid;
     }
 
-    internal static ALoadingType.Type GetLoadingType(NativeHandle23* loading)
+    internal static ALoadingType.Type GetLoadingType(AppObjectHandle* loading)
     {
         return EngineObject.From(loading).LoadingType;
     }
 
     /// <summary>A copy of the transverse rebar's bar ids; the caller pads or cuts it.</summary>
-    internal static IList<string> GetBarIds(NativeHandle23* cptTransRebar)
+    internal static IList<string> GetBarIds(AppObjectHandle* cptTransRebar)
     {
         return new List<string>(EngineObject.From(cptTransRebar).BarIds);
     }

@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests.Concept
 {
     // Builds ISM objects from the engine's objects as the engine has Module1 do it. Engine objects are
-    // EngineObjects behind a NativeHandle23 slot; an object "exists" when it was read from a repository,
+    // EngineObjects behind a AppObjectHandle slot; an object "exists" when it was read from a repository,
     // which gives it the shadow values that the Copy*/Initialize* functions bring back.
     public unsafe class BuildIsmTests
     {
@@ -52,7 +52,7 @@ namespace Tests.Concept
         // Runs the call with the engine object behind a slot, as the engine hands it over.
         static T WithSlot<T>(EngineObject engineObject, Func<IntPtr, T> call)
         {
-            NativeHandle23 slot;
+            AppObjectHandle slot;
             EngineObject.Store(&slot, engineObject);
             try
             {
@@ -64,7 +64,7 @@ namespace Tests.Concept
             }
         }
 
-        static NativeHandle23* H(IntPtr slot) { return (NativeHandle23*)slot; }
+        static AppObjectHandle* H(IntPtr slot) { return (AppObjectHandle*)slot; }
 
         [Fact]
         public void InitializeMembersSetDefaultsOnNewObjectsAndKeepSynchronizedValuesOnExistingOnes()

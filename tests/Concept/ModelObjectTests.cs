@@ -73,9 +73,9 @@ namespace Tests.Concept
                 .Invoke(modelData, new object[] { engineObject.Uid });
         }
 
-        static NativeHandle23 Slot(EngineObject engineObject)
+        static AppObjectHandle Slot(EngineObject engineObject)
         {
-            NativeHandle23 slot;
+            AppObjectHandle slot;
             EngineObject.Store(&slot, engineObject);
             return slot;
         }
@@ -83,7 +83,7 @@ namespace Tests.Concept
         // The engine objects mapped below and above the ISM object, read through fresh slots.
         static EngineObject[] SupportObjects(ManagedAppModelData modelData, string ismId)
         {
-            NativeHandle23 below = new NativeHandle23(), above = new NativeHandle23();
+            AppObjectHandle below = new AppObjectHandle(), above = new AppObjectHandle();
             modelData.GetRequiredCptSupportObjects(ismId, &below, &above);
             EngineObject[] found = { EngineObject.From(&below), EngineObject.From(&above) };
             EngineObject.Free(&below);
@@ -156,7 +156,7 @@ namespace Tests.Concept
             IIsmCurveMember column = CurveMember(model, "C1", IsmCurveMemberUse.Column, Line(0, 0, 0, 0, 0, 6));
             IIsmCurveMember beam = CurveMember(model, "B1", IsmCurveMemberUse.Beam, Line(0, 0, 3, 6, 0, 3));
             EngineObject below = new EngineObject(), above = new EngineObject(), line = new EngineObject();
-            NativeHandle23 belowSlot = Slot(below), aboveSlot = Slot(above), lineSlot = Slot(line);
+            AppObjectHandle belowSlot = Slot(below), aboveSlot = Slot(above), lineSlot = Slot(line);
             ManagedAppModelData modelData = ModelData(model);
 
             modelData.AddObjectMapping(column, &belowSlot);

@@ -8,17 +8,17 @@ using Microsoft.VisualC;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [MiscellaneousBits(64), DebugInfoInPDB, NativeCppClass]
-internal struct NativeHandle23
+internal struct AppObjectHandle
 {
     private long m_value;
 
-    public static unsafe void CopyFrom(NativeHandle23* @this, NativeHandle23* rhs)
+    public static unsafe void CopyFrom(AppObjectHandle* @this, AppObjectHandle* rhs)
     {
-        Module1.CopyNativeHandle23(@this, rhs);
+        Module1.CopyAppObjectHandle(@this, rhs);
     }
 
-    public static unsafe void Release(NativeHandle23* @this)
+    public static unsafe void Release(AppObjectHandle* @this)
     {
-        Module1.ReleaseNativeHandle23(@this);
+        Module1.ReleaseAppObjectHandle(@this);
     }
 }
