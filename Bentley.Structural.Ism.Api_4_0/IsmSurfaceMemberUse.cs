@@ -12,7 +12,8 @@ namespace Bentley.Structural.Ism.Api_4_0
         PipeRack = 6,
 
         eSlab = Slab,
-        // The concept module's slab builders (Module1.8.cs) mark their two-way slabs as formed in place.
+        // The concept module's slab builders (Module1.TestModelBuilders.cs) mark their two-way slabs as
+        // formed in place.
         FormedInPlace = Slab,
         IsmSurfaceMemberUseWall = Wall,
         eWall = Wall,

@@ -55,7 +55,8 @@ namespace Bentley.Structural.Concept
             UpdateIsmFromConcept,
             UpdateIsmFromRss,
             Verification,
-            // The names the application uses (Module1.5.cs): the modes between these two take a story id.
+            // The names the application uses (Module1.AccessorsAndReading.cs): the modes between these
+            // two take a story id.
             FilterByDefaultIsmStory = InfoOnly,
             FilterByLevel = Verification,
         }

@@ -1,6 +1,6 @@
 /* Stands in for the native half of the application's module: the functions that Module1 declares as
-   native (Module1.4.cs: GetPointX, GetPointY, GetPoint2D; Module1.5.cs: Min, Abs, IsWithinTolerance,
-   SortWithNativeComparator). Built by the build with the machine's cc into libConceptNative.so. */
+   native (Module1.IsmUtilities.cs: GetPointX, GetPointY, GetPoint2D; Module1.AccessorsAndReading.cs:
+   Min, Abs, IsWithinTolerance, SortWithNativeComparator). Built by the build with the machine's cc into libConceptNative.so. */
 #include <math.h>
 #include <stdlib.h>
 
