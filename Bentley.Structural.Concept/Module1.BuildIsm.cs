@@ -67,7 +67,7 @@ internal partial class Module1
         IIsmRebarMaterial ismRebarMat = ismModel.AddRebarMaterial(null);
         ismRebarMat.Name = (string)GetEngineValue(rebarMat, "Name");
         ismRebarMat.Area = (double?)GetEngineValue(rebarMat, "Area");
-        ((IIsmPropertyHolder)ismRebarMat).SetProperty("Coating", (IsmRebarCoating?)GetEngineValue(rebarMat, "Coating"));
+        ismRebarMat.SetProperty("Coating", (IsmRebarCoating?)GetEngineValue(rebarMat, "Coating"));
         ismRebarMat.YieldStress = (double?)GetEngineValue(rebarMat, "YieldStress");
         return ismRebarMat;
     }
@@ -83,7 +83,7 @@ internal partial class Module1
         {
             ismLoadCase = ((ManagedAppModelData)modelData).GetModel().AddLoadCase(null);
         }
-        ((IIsmObject)ismLoadCase).Name = (string)GetEngineValue(loading, "Name");
+        ismLoadCase.Name = (string)GetEngineValue(loading, "Name");
         ismLoadCase.LoadCause = MapLoadingType(GetLoadingType(cptLoading));
         ismLoadCase.AnalysisKind = (IsmAnalysisKind?)GetEngineValue(loading, "AnalysisKind");
         ismLoadCase.IncludesSelfWeightLoads = (bool?)GetEngineValue(loading, "IncludesSelfWeightLoads");
@@ -143,7 +143,7 @@ internal partial class Module1
     private static unsafe void CreateLayoutLine(ValueType appModelData, IIsmCurveMember curveMbr)
     {
         EngineObject layoutLine = new EngineObject();
-        layoutLine.Properties["Name"] = ((IIsmObject)curveMbr).Name;
+        layoutLine.Properties["Name"] = curveMbr.Name;
         layoutLine.Properties["Use"] = curveMbr.Use;
         layoutLine.Properties["Location"] = curveMbr.Location;
         layoutLine.Properties["Section"] = curveMbr.Section;

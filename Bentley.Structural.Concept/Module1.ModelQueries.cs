@@ -47,7 +47,7 @@ internal partial class Module1
 			// A surface member that is not a wall, slab or footing is described by its type and
 			// its use, defaulting to use 0 when none is set.
 			IsmSurfaceMemberUse use = GetSurfaceMemberUseOrDefault(surfaceMember, 0);
-			return typeDescription + ':' + ((IsmSurfaceMemberUse)use).ToString();
+			return typeDescription + ':' + use.ToString();
 		}
 		else if (IsmObjectType.CurveMember == @object.IsmType)
 		{
@@ -60,7 +60,7 @@ internal partial class Module1
 			// A curve member that is neither a beam nor a column is described by its type and its
 			// use, defaulting to use 0 when none is set.
 			IsmCurveMemberUse use = GetCurveMemberUseOrDefault(curveMember, 0);
-			return typeDescription + ':' + ((IsmCurveMemberUse)use).ToString();
+			return typeDescription + ':' + use.ToString();
 		}
 		return typeDescription;
 	}

@@ -453,7 +453,7 @@ internal partial class Module1
 
         ismPerpRebar.Spacing = stirrupSpacingMM;
 
-        ((IIsmRebar)ismPerpRebar).Material = GetTransverseRebarMaterial(modelData, cptTransRebar);
+        ismPerpRebar.Material = GetTransverseRebarMaterial(modelData, cptTransRebar);
     }
 
     internal static IIsmOpenUTieRebar CreateOpenUTieRebar(string rebarId, IList<IIsmSpanningMember> members)
@@ -464,8 +464,8 @@ internal partial class Module1
         // A null rebarId is passed through to CopyRebarProperties as false for generateIds.
         bool generateIds = rebarId != null;
         CopyRebarProperties(rebar, generateIds);
-        ((IIsmRebar)rebar).StartHook = IsmRebarHook.IsmRebarHookStandard135;
-        ((IIsmRebar)rebar).EndHook = IsmRebarHook.IsmRebarHookStandard135;
+        rebar.StartHook = IsmRebarHook.IsmRebarHookStandard135;
+        rebar.EndHook = IsmRebarHook.IsmRebarHookStandard135;
         return rebar;
     }
 
@@ -475,8 +475,8 @@ internal partial class Module1
         AddSpanningMembersToRebar(rebar, members);
         bool generateIds = rebarId != null;
         CopyRebarProperties(rebar, generateIds);
-        ((IIsmRebar)rebar).StartHook = IsmRebarHook.IsmRebarHookStandard135;
-        ((IIsmRebar)rebar).EndHook = IsmRebarHook.IsmRebarHookStandard135;
+        rebar.StartHook = IsmRebarHook.IsmRebarHookStandard135;
+        rebar.EndHook = IsmRebarHook.IsmRebarHookStandard135;
         return rebar;
     }
 
@@ -486,8 +486,8 @@ internal partial class Module1
         AddSpanningMembersToRebar(rebar, members);
         bool generateIds = rebarId != null;
         CopyRebarProperties(rebar, generateIds);
-        ((IIsmRebar)rebar).StartHook = IsmRebarHook.IsmRebarHookStandard135;
-        ((IIsmRebar)rebar).EndHook = IsmRebarHook.IsmRebarHookStandard135;
+        rebar.StartHook = IsmRebarHook.IsmRebarHookStandard135;
+        rebar.EndHook = IsmRebarHook.IsmRebarHookStandard135;
         return rebar;
     }
 
@@ -523,9 +523,9 @@ internal partial class Module1
         {
             // We need to bring over any new attributes while preserving any attributes that may already exist on this object
             // from a previous synchronization.
-            ((IIsmObject)ismCurveMbr).CopyShadowProperty("Name");
+            ismCurveMbr.CopyShadowProperty("Name");
             ismCurveMbr.CopyCompatibleShadowSystemKind();
-            ((IIsmObject)ismCurveMbr).CopyShadowProperty("Orientation");
+            ismCurveMbr.CopyShadowProperty("Orientation");
         }
     }
 
@@ -536,9 +536,9 @@ internal partial class Module1
         {
             // We need to bring over any new attributes while preserving any attributes that may already exist on this object
             // from a previous synchronization.
-            ((IIsmObject)ismSurfMbr).CopyShadowProperty("Name");
+            ismSurfMbr.CopyShadowProperty("Name");
             ismSurfMbr.CopyCompatibleShadowSystemKind();
-            ((IIsmObject)ismSurfMbr).CopyShadowProperty("RAxisOrientation");
+            ismSurfMbr.CopyShadowProperty("RAxisOrientation");
         }
     }
 
@@ -556,16 +556,16 @@ internal partial class Module1
         {
             // We need to bring over any new attributes while preserving any attributes that may already exist on this object
             // from a previous synchronization.
-            ((IIsmObject)ismBeam).CopyShadowProperty("PlacementPoint");
+            ismBeam.CopyShadowProperty("PlacementPoint");
         }
 
         // The default load resistance is written on every call and only replaced by the shadow
         // value when the object already exists.
         const string LoadResistance = "LoadResistance";
-        ((IIsmPropertyHolder)ismBeam).SetProperty(LoadResistance, (IsmLoadResistance)IsmLoadResistance.IsmLoadResistanceDimension);
+        ismBeam.SetProperty(LoadResistance, IsmLoadResistance.IsmLoadResistanceDimension);
         if (ismObjExists)
         {
-            ((IIsmObject)ismBeam).CopyShadowProperty(LoadResistance);
+            ismBeam.CopyShadowProperty(LoadResistance);
         }
     }
 
@@ -580,14 +580,14 @@ internal partial class Module1
         {
             // We need to bring over any new attributes while preserving any attributes that may already exist on this object
             // from a previous synchronization.
-            ((IIsmObject)ismColumn).CopyShadowProperty("PlacementPoint");
+            ismColumn.CopyShadowProperty("PlacementPoint");
         }
 
         const string LoadResistance = "LoadResistance";
-        ((IIsmPropertyHolder)ismColumn).SetProperty(LoadResistance, (IsmLoadResistance)IsmLoadResistance.IsmLoadResistanceDimension);
+        ismColumn.SetProperty(LoadResistance, IsmLoadResistance.IsmLoadResistanceDimension);
         if (ismObjExists)
         {
-            ((IIsmObject)ismColumn).CopyShadowProperty(LoadResistance);
+            ismColumn.CopyShadowProperty(LoadResistance);
         }
     }
 
@@ -604,7 +604,7 @@ internal partial class Module1
         // a footing is then set back to the plain footing use.
         if (ismObjExists && CopiesFoundationUse())
         {
-            ((IIsmObject)ismSurfaceMember).CopyShadowProperty("Use");
+            ismSurfaceMember.CopyShadowProperty("Use");
 
             if (IsmUtil.IsFooting(ismSurfaceMember))
             {
@@ -613,10 +613,10 @@ internal partial class Module1
         }
 
         const string LoadResistance = "LoadResistance";
-        ((IIsmPropertyHolder)ismSurfaceMember).SetProperty(LoadResistance, (IsmLoadResistance)IsmLoadResistance.IsmLoadResistanceArea);
+        ismSurfaceMember.SetProperty(LoadResistance, IsmLoadResistance.IsmLoadResistanceArea);
         if (ismObjExists)
         {
-            ((IIsmObject)ismSurfaceMember).CopyShadowProperty(LoadResistance);
+            ismSurfaceMember.CopyShadowProperty(LoadResistance);
         }
     }
 
@@ -640,19 +640,19 @@ internal partial class Module1
         InitializeSurfaceMember(ismWall, ismObjExists);
 
         ismWall.Use = IsmSurfaceMemberUse.IsmSurfaceMemberUseWall;
-        ((IIsmSurfaceMemberRegion)ismWall).PlacementSurface = IsmPlacementSurface.IsmPlacementSurfaceMiddle;
+        ismWall.PlacementSurface = IsmPlacementSurface.IsmPlacementSurfaceMiddle;
         if (ismObjExists)
         {
             // We need to bring over any new attributes while preserving any attributes that may already exist on this object
             // from a previous synchronization.
-            ((IIsmObject)ismWall).CopyShadowProperty("PlacementSurface");
+            ismWall.CopyShadowProperty("PlacementSurface");
         }
 
         const string LoadResistance = "LoadResistance";
-        ((IIsmPropertyHolder)ismWall).SetProperty(LoadResistance, (IsmLoadResistance)IsmLoadResistance.IsmLoadResistanceDimension);
+        ismWall.SetProperty(LoadResistance, IsmLoadResistance.IsmLoadResistanceDimension);
         if (ismObjExists)
         {
-            ((IIsmObject)ismWall).CopyShadowProperty(LoadResistance);
+            ismWall.CopyShadowProperty(LoadResistance);
         }
     }
 
@@ -662,10 +662,10 @@ internal partial class Module1
     /// </summary>
     internal static void InitializePointForceLoad(IIsmPointForceMemberLoad ismPointLoad, bool ismObjExists)
     {
-        ((IIsmForceMemberLoad)ismPointLoad).UseProjectedScale = false;
+        ismPointLoad.UseProjectedScale = false;
         if (ismObjExists)
         {
-            ((IIsmObject)ismPointLoad).CopyShadowProperty("Name");
+            ismPointLoad.CopyShadowProperty("Name");
         }
     }
 }

@@ -93,7 +93,7 @@ internal partial class Module1
             openings[i] = IsmSlabOpeningDef.New(openingOutlines[i].ToString(), GetTestSlabOutline(openingOutlines[i]), TestStoryElevation);
         }
         AddSlabFromDef(story, IsmSlabDef.New(slabOutline.ToString(), GetTestSlabOutline(slabOutline), TestStoryElevation, 200, 0,
-            IsmPlacementSurface.Top, null, ((IIsmObject)concrete).Name, null, openings));
+            IsmPlacementSurface.Top, null, concrete.Name, null, openings));
 
         for (int i = 0; i + 1 < columnPoints.Length; i += 2)
         {
