@@ -263,22 +263,19 @@ internal partial struct ManagedAppModelData
 
     public IIsmSurfaceMember FindSurfaceMember(IIsmSurfaceMember obj)
     {
-        string id = obj.Id;
-        IIsmObject foundObj = m_prefilterModel.FindObject(id);
+        IIsmObject foundObj = m_prefilterModel.FindObject(obj.Id);
         return foundObj != null ? Module1.CastToSurfaceMember(foundObj) : null;
     }
 
     public IIsmStory FindStory(IIsmStory obj)
     {
-        string id = obj.Id;
-        IIsmObject foundObj = m_prefilterModel.FindObject(id);
+        IIsmObject foundObj = m_prefilterModel.FindObject(obj.Id);
         return foundObj != null ? Module1.CastToStory(foundObj) : null;
     }
 
     public IIsmMember FindMember(IIsmMember obj)
     {
-        string id = obj.Id;
-        IIsmObject foundObj = m_prefilterModel.FindObject(id);
+        IIsmObject foundObj = m_prefilterModel.FindObject(obj.Id);
         return foundObj != null ? Module1.CastToMember(foundObj) : null;
     }
 

@@ -630,11 +630,11 @@ internal partial class Module1
             string result;
             // The default text is built from the unmanaged DefaultStoryName buffer on every call,
             // even when the story has a name.
-            string val2 = new string((char*)DefaultStoryName);
+            string defaultName = new string((char*)DefaultStoryName);
 
             result = story.Name;
 
-            return (result != (string)null) ? result.ToString() : val2.ToString();
+            return (result != null) ? result : defaultName;
         }
     }
 
@@ -648,11 +648,11 @@ internal partial class Module1
             string result;
             // The default text is built from the unmanaged DefaultSubStructureName buffer on every
             // call, even when the substructure has a name.
-            string val2 = new string((char*)DefaultSubStructureName);
+            string defaultName = new string((char*)DefaultSubStructureName);
 
             result = subStruct.Name;
 
-            return (result != (string)null) ? result.ToString() : val2.ToString();
+            return (result != null) ? result : defaultName;
         }
     }
 

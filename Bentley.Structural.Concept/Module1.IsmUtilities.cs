@@ -220,11 +220,10 @@ internal partial class Module1
 
    internal static double GetStoryElevationMm(IIsmStory ismStory)
    {
-      double defaultElevation = DefaultReferenceElevation;
       double? referenceElevation = ismStory.ReferenceElevation;
       // A story without a reference elevation uses DefaultReferenceElevation. For example, an ISM
       // elevation of 300 gives 3000 mm.
-      double elevation = referenceElevation.HasValue ? referenceElevation.Value : defaultElevation;
+      double elevation = referenceElevation.HasValue ? referenceElevation.Value : DefaultReferenceElevation;
       return elevation * 10.0;
    }
 

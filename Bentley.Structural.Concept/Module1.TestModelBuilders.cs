@@ -111,9 +111,7 @@ internal partial class Module1
 		sldef.m_PlacementSurface = IsmPlacementSurface.ViewStart;
 		sldef.m_concreteName = mixName;
 
-		IIsmSurfaceMember slab = AddSlabFromDef(story, sldef);
-
-		return slab;
+		return AddSlabFromDef(story, sldef);
 	}
 
 	/// <summary>

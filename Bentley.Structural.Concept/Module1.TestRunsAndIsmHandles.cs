@@ -437,8 +437,7 @@ internal unsafe partial class Module1
     {
         try
         {
-            IIsmLineSegment3D lineSegment3D3 = (IIsmLineSegment3D)obj;
-            return lineSegment3D3;
+            return (IIsmLineSegment3D)obj;
         }
         catch (InvalidCastException)
         {
