@@ -505,7 +505,7 @@ internal partial class Module1
 
 	internal unsafe static BulgeVertex GetBulgeVertexFromHandle(BulgeVertexHandle* a)
 	{
-		return GetBulgeVertexHandleTarget((NativeRecord60*)a);
+		return GetBulgeVertexHandleTarget((BulgeVertexHandleSlot*)a);
 	}
 
 	internal unsafe static List<Point2d> GetPointListFromHandle(PointListHandle* a)
@@ -740,7 +740,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeBlockTableHandle(NativeRecord58* a)
+	internal unsafe static void FreeBlockTableHandle(BlockTableHandleSlot* a)
 	{
 		IntPtr target = new IntPtr(*(long*)a);
 		GCHandle handle = (GCHandle)target;
@@ -749,7 +749,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static BlockTable GetBlockTableHandleTarget(NativeRecord58* a)
+	internal unsafe static BlockTable GetBlockTableHandleTarget(BlockTableHandleSlot* a)
 	{
 		IntPtr target = new IntPtr(*(long*)a);
 		GCHandle handle = (GCHandle)target;
@@ -758,7 +758,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeBlockTableRecordHandle(NativeRecord59* a)
+	internal unsafe static void FreeBlockTableRecordHandle(BlockTableRecordHandleSlot* a)
 	{
 		IntPtr target = new IntPtr(*(long*)a);
 		GCHandle handle = (GCHandle)target;
@@ -767,7 +767,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static BlockTableRecord GetBlockTableRecordHandleTarget(NativeRecord59* a)
+	internal unsafe static BlockTableRecord GetBlockTableRecordHandleTarget(BlockTableRecordHandleSlot* a)
 	{
 		IntPtr target = new IntPtr(*(long*)a);
 		GCHandle handle = (GCHandle)target;
@@ -812,7 +812,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeBulgeVertexCollectionHandle(NativeRecord61* a)
+	internal unsafe static void FreeBulgeVertexCollectionHandle(BulgeVertexCollectionHandleSlot* a)
 	{
 		IntPtr target = new IntPtr(*(long*)a);
 		GCHandle handle = (GCHandle)target;
@@ -821,7 +821,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static BulgeVertexCollection GetBulgeVertexCollectionHandleTarget(NativeRecord61* a)
+	internal unsafe static BulgeVertexCollection GetBulgeVertexCollectionHandleTarget(BulgeVertexCollectionHandleSlot* a)
 	{
 		IntPtr target = new IntPtr(*(long*)a);
 		GCHandle handle = (GCHandle)target;
@@ -866,7 +866,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeBulgeVertexHandle(NativeRecord60* a)
+	internal unsafe static void FreeBulgeVertexHandle(BulgeVertexHandleSlot* a)
 	{
 		IntPtr target = new IntPtr(*(long*)a);
 		GCHandle handle = (GCHandle)target;
@@ -875,7 +875,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static BulgeVertex GetBulgeVertexHandleTarget(NativeRecord60* a)
+	internal unsafe static BulgeVertex GetBulgeVertexHandleTarget(BulgeVertexHandleSlot* a)
 	{
 		IntPtr target = new IntPtr(*(long*)a);
 		GCHandle handle = (GCHandle)target;

@@ -69,7 +69,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static void FreeAttributeReferenceHandle(NativeRecord57* slot)
+    internal static void FreeAttributeReferenceHandle(AttributeReferenceHandleSlot* slot)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Free();
@@ -77,7 +77,7 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static AttributeReference GetAttributeReference(NativeRecord57* slot)
+    internal static AttributeReference GetAttributeReference(AttributeReferenceHandleSlot* slot)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         return (AttributeReference)handle.Target;
@@ -167,7 +167,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static void FreeArcHandle(NativeRecord56* slot)
+    internal static void FreeArcHandle(ArcHandleSlot* slot)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Free();
@@ -175,7 +175,7 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static Arc GetArc(NativeRecord56* slot)
+    internal static Arc GetArc(ArcHandleSlot* slot)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         return (Arc)handle.Target;
@@ -199,7 +199,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static void FreeCircleHandle(NativeRecord62* slot)
+    internal static void FreeCircleHandle(CircleHandleSlot* slot)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Free();
@@ -207,7 +207,7 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static Circle GetCircle(NativeRecord62* slot)
+    internal static Circle GetCircle(CircleHandleSlot* slot)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         return (Circle)handle.Target;
@@ -332,7 +332,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static NativeRecord58* SetBlockTableTarget(NativeRecord58* slot, BlockTable target)
+    internal static BlockTableHandleSlot* SetBlockTableTarget(BlockTableHandleSlot* slot, BlockTable target)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Target = target;
@@ -341,7 +341,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static NativeRecord59* SetBlockTableRecordTarget(NativeRecord59* slot, BlockTableRecord target)
+    internal static BlockTableRecordHandleSlot* SetBlockTableRecordTarget(BlockTableRecordHandleSlot* slot, BlockTableRecord target)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Target = target;
@@ -368,7 +368,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static NativeRecord61* SetBulgeVertexCollectionTarget(NativeRecord61* slot, BulgeVertexCollection target)
+    internal static BulgeVertexCollectionHandleSlot* SetBulgeVertexCollectionTarget(BulgeVertexCollectionHandleSlot* slot, BulgeVertexCollection target)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Target = target;
@@ -395,7 +395,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static NativeRecord60* SetBulgeVertexTarget(NativeRecord60* slot, BulgeVertex target)
+    internal static BulgeVertexHandleSlot* SetBulgeVertexTarget(BulgeVertexHandleSlot* slot, BulgeVertex target)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Target = target;
@@ -478,7 +478,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static NativeRecord57* SetAttributeReferenceTarget(NativeRecord57* slot, AttributeReference target)
+    internal static AttributeReferenceHandleSlot* SetAttributeReferenceTarget(AttributeReferenceHandleSlot* slot, AttributeReference target)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Target = target;
@@ -514,7 +514,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static NativeRecord56* SetArcTarget(NativeRecord56* slot, Arc target)
+    internal static ArcHandleSlot* SetArcTarget(ArcHandleSlot* slot, Arc target)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Target = target;
@@ -532,7 +532,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static NativeRecord62* SetCircleTarget(NativeRecord62* slot, Circle target)
+    internal static CircleHandleSlot* SetCircleTarget(CircleHandleSlot* slot, Circle target)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Target = target;
