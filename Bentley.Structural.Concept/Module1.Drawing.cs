@@ -342,7 +342,7 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void SetClipRectangle(Graphics2DDXF* a, int width, int height, NativeRecord25* clipRect)
+	internal unsafe static void SetClipRectangle(Graphics2DDXF* a, int width, int height, ClipRectangle* clipRect)
 	{
 		SetDxfClipRect(clipRect);
 	}

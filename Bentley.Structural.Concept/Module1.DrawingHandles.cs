@@ -601,9 +601,9 @@ internal unsafe partial class Module1
         // with unitScale 1000 gives the point (2500, 0, 3000). The force location is looked up
         // once per axis, so all three lookups must return the same record.
         return IsmApi.GetApi().GeometryApi.NewPoint3D(
-            GetLocationX(GetForceLocation((NativeRecord21*)point)) * unitScale,
-            GetLocationY(GetForceLocation((NativeRecord21*)point)) * unitScale,
-            GetLocationZ(GetForceLocation((NativeRecord21*)point)) * unitScale);
+            GetLocationX(GetForceLocation((ForceRecord*)point)) * unitScale,
+            GetLocationY(GetForceLocation((ForceRecord*)point)) * unitScale,
+            GetLocationZ(GetForceLocation((ForceRecord*)point)) * unitScale);
     }
 
     /// <summary>
@@ -615,8 +615,8 @@ internal unsafe partial class Module1
         // units as the point, not already converted. For example, point (1.2, 3.4) with zVal 0.5
         // and unitScale 1000 gives (1200, 3400, 500).
         return IsmApi.GetApi().GeometryApi.NewPoint3D(
-            GetPointX(GetPoint2D((NativeRecord20*)point2D)) * unitScale,
-            GetPointY(GetPoint2D((NativeRecord20*)point2D)) * unitScale,
+            GetPointX(GetPoint2D((PointRecord*)point2D)) * unitScale,
+            GetPointY(GetPoint2D((PointRecord*)point2D)) * unitScale,
             zVal * unitScale);
     }
 

@@ -20,7 +20,7 @@ internal partial class Module1
 
    [DllImport(LoadStagesDll, CallingConvention = CallingConvention.Cdecl)]
    [SuppressUnmanagedCodeSecurity]
-   internal static extern unsafe APoint2D* GetPoint2D(NativeRecord20* record);
+   internal static extern unsafe APoint2D* GetPoint2D(PointRecord* record);
 
     /// <summary>
     /// Initialize properties of IIsmSurfaceForceMemberLoad.UseProjectedScale to false, clear the
@@ -348,15 +348,15 @@ internal partial class Module1
       // Elevations arrive in mm and are divided by 10 into ISM units, the same as the plan
       // coordinates.
       double bottomElev = momWallBelowElev / 10.0;
-      corners[0] = api.GeometryApi.NewPoint3D(GetPointX(GetPoint2D((NativeRecord20*)momWallEnd0)) / 10.0,
-                                              GetPointY(GetPoint2D((NativeRecord20*)momWallEnd0)) / 10.0, bottomElev);
+      corners[0] = api.GeometryApi.NewPoint3D(GetPointX(GetPoint2D((PointRecord*)momWallEnd0)) / 10.0,
+                                              GetPointY(GetPoint2D((PointRecord*)momWallEnd0)) / 10.0, bottomElev);
       double topElev = momWallAboveElev / 10.0;
-      corners[1] = api.GeometryApi.NewPoint3D(GetPointX(GetPoint2D((NativeRecord20*)momWallEnd0)) / 10.0,
-                                              GetPointY(GetPoint2D((NativeRecord20*)momWallEnd0)) / 10.0, topElev);
-      corners[2] = api.GeometryApi.NewPoint3D(GetPointX(GetPoint2D((NativeRecord20*)momWallEnd1)) / 10.0,
-                                              GetPointY(GetPoint2D((NativeRecord20*)momWallEnd1)) / 10.0, topElev);
-      corners[3] = api.GeometryApi.NewPoint3D(GetPointX(GetPoint2D((NativeRecord20*)momWallEnd1)) / 10.0,
-                                              GetPointY(GetPoint2D((NativeRecord20*)momWallEnd1)) / 10.0, bottomElev);
+      corners[1] = api.GeometryApi.NewPoint3D(GetPointX(GetPoint2D((PointRecord*)momWallEnd0)) / 10.0,
+                                              GetPointY(GetPoint2D((PointRecord*)momWallEnd0)) / 10.0, topElev);
+      corners[2] = api.GeometryApi.NewPoint3D(GetPointX(GetPoint2D((PointRecord*)momWallEnd1)) / 10.0,
+                                              GetPointY(GetPoint2D((PointRecord*)momWallEnd1)) / 10.0, topElev);
+      corners[3] = api.GeometryApi.NewPoint3D(GetPointX(GetPoint2D((PointRecord*)momWallEnd1)) / 10.0,
+                                              GetPointY(GetPoint2D((PointRecord*)momWallEnd1)) / 10.0, bottomElev);
       return api.GeometryApi.NewClosedPolyline3D(corners);
    }
 }

@@ -111,7 +111,7 @@ internal static class ConceptEngine
     /// <summary>DXF entities written by Module1's Write* functions, in the current colour and clip.</summary>
     internal static TextWriter DxfOutput = new StringWriter();
     internal static NativeColor DxfColor;
-    internal static NativeRecord25? DxfClip;
+    internal static ClipRectangle? DxfClip;
     /// <summary>Where reported exceptions go.</summary>
     internal static TextWriter ExceptionLog = Console.Error;
 }

@@ -129,7 +129,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The location is the X, Y, Z at the start of the force record.</summary>
-    internal static void* GetForceLocation(NativeRecord21* p)
+    internal static void* GetForceLocation(ForceRecord* p)
     {
         return &p->X;
     }
@@ -272,7 +272,7 @@ internal unsafe partial class Module1
         ConceptEngine.DxfColor = *color;
     }
 
-    internal static void SetDxfClipRect(NativeRecord25* clipRect)
+    internal static void SetDxfClipRect(ClipRectangle* clipRect)
     {
         ConceptEngine.DxfClip = *clipRect;
     }
@@ -332,7 +332,7 @@ internal unsafe partial class Module1
     /// </summary>
     private static bool BeginDxfEntity(string type, double minX, double minY, double maxX, double maxY)
     {
-        NativeRecord25? clip = ConceptEngine.DxfClip;
+        ClipRectangle? clip = ConceptEngine.DxfClip;
         if (clip.HasValue && (maxX < clip.Value.MinX || minX > clip.Value.MaxX || maxY < clip.Value.MinY || minY > clip.Value.MaxY))
         {
             return false;

@@ -86,11 +86,11 @@ internal struct NativeRecord34 { private long m_value; }
 
 // Records whose fields the engine's functions read.
 internal struct APoint2D { internal double X, Y; }
-internal struct NativeRecord20 { internal APoint2D Point; }
+internal struct PointRecord { internal APoint2D Point; }
 internal struct NativePoint { internal double X, Y; }
 internal struct CptForce { internal double X, Y, Z; }
-internal struct NativeRecord21 { internal double X, Y, Z; }
-internal struct NativeRecord25 { internal double MinX, MinY, MaxX, MaxY; }
+internal struct ForceRecord { internal double X, Y, Z; }
+internal struct ClipRectangle { internal double MinX, MinY, MaxX, MaxY; }
 internal struct NativeColor { internal byte Red, Green, Blue; }
 internal unsafe struct NativeChar { internal char* Chars; }
 internal struct NativeBuffer { internal NativeChar Text; }

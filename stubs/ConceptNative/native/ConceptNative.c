@@ -4,9 +4,9 @@
 #include <math.h>
 #include <stdlib.h>
 
-/* A 2D point of the engine; a point record (NativeRecord20) begins with one. */
+/* A 2D point of the engine; a PointRecord begins with one. */
 typedef struct APoint2D { double x; double y; } APoint2D;
-typedef struct NativeRecord20 { APoint2D point; } NativeRecord20;
+typedef struct PointRecord { APoint2D point; } PointRecord;
 
 /* The base layout every comparator block begins with: the elements to sort and the comparison. */
 typedef int (*ElementCompare)(const void *left, const void *right);
@@ -22,7 +22,7 @@ double GetPointX(const APoint2D *point) { return point->x; }
 
 double GetPointY(const APoint2D *point) { return point->y; }
 
-APoint2D *GetPoint2D(NativeRecord20 *record) { return &record->point; }
+APoint2D *GetPoint2D(PointRecord *record) { return &record->point; }
 
 double Min(double p0, double p1) { return p0 < p1 ? p0 : p1; }
 
