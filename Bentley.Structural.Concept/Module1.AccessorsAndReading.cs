@@ -724,26 +724,26 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void SortConcreteStrengths(AConcreteStrengthComparator* a)
+    internal unsafe static void SortConcreteStrengths(AConcreteStrengthComparator* comparator)
     {
         // The typed comparator pointer is reinterpreted as the base comparator. The native sort
         // works only through that base layout. The other three sort wrappers do the same.
-        SortWithNativeComparator((AComparator*)a);
+        SortWithNativeComparator((AComparator*)comparator);
     }
 
-    internal unsafe static void SortRebarAreas(ARebarAreaComparator* a)
+    internal unsafe static void SortRebarAreas(ARebarAreaComparator* comparator)
     {
-        SortWithNativeComparator((AComparator*)a);
+        SortWithNativeComparator((AComparator*)comparator);
     }
 
-    internal unsafe static void SortStoryInfos(ImportDialogInfoSorter.AStoryInfoComparator* a)
+    internal unsafe static void SortStoryInfos(ImportDialogInfoSorter.AStoryInfoComparator* comparator)
     {
-        SortWithNativeComparator((AComparator*)a);
+        SortWithNativeComparator((AComparator*)comparator);
     }
 
-    internal unsafe static void SortSubStructureInfos(ImportDialogInfoSorter.ASubStructureInfoComparator* a)
+    internal unsafe static void SortSubStructureInfos(ImportDialogInfoSorter.ASubStructureInfoComparator* comparator)
     {
-        SortWithNativeComparator((AComparator*)a);
+        SortWithNativeComparator((AComparator*)comparator);
     }
 
     internal static string GetFilterDllPath()

@@ -18,19 +18,19 @@ internal partial class Module1
 		return new string((char*)GetCharPointer(GetNativeChars((NativeChar*)aString)));
 	}
 
-	internal unsafe static void ReportDwgImportException(ADwgImportException* a)
+	internal unsafe static void ReportDwgImportException(ADwgImportException* exception)
 	{
-		ReportException((AException*)a);
+		ReportException((AException*)exception);
 	}
 
-	internal unsafe static void LogImportStatus(ADwgImportLog* a, object @object, DXFReader.ImportStatus status)
+	internal unsafe static void LogImportStatus(ADwgImportLog* importLog, object @object, DXFReader.ImportStatus status)
 	{
-		RecordDatabaseObject(a, @object, status);
+		RecordDatabaseObject(importLog, @object, status);
 	}
 
-	internal unsafe static void DisplayStatusDialog(StatusDialog* a)
+	internal unsafe static void DisplayStatusDialog(StatusDialog* dialog)
 	{
-		UpdateDialog((UIDialog*)a);
+		UpdateDialog((UIDialog*)dialog);
 	}
 
 	internal unsafe static DXFReader.ImportStatus ImportMTextEntity(Entity entity, NativeDxfEntityCollection* dxfEntities)
@@ -173,7 +173,7 @@ internal partial class Module1
 	/// Always turns test mode on, whatever the factor. An undefined factor turns off paper-unit
 	/// scaling instead of storing it.
 	/// </summary>
-	internal unsafe static SetDxfReaderTestMode* SetUnitConversionFactor(SetDxfReaderTestMode* a, double unitConvFactorMom)
+	internal unsafe static SetDxfReaderTestMode* SetUnitConversionFactor(SetDxfReaderTestMode* testMode, double unitConvFactorMom)
 	{
 		TestModeOn = true;
 		if (IS_UNDEFINED(unitConvFactorMom))
@@ -187,14 +187,14 @@ internal partial class Module1
 		}
 		// Returns the same pointer so the caller can use it the way a constructor result would be
 		// used.
-		return a;
+		return testMode;
 	}
 
 	/// <summary>
 	/// Clears both flags. Enabled2PaperUnitsFactor keeps its last value but is ignored while
 	/// UseEnabled2PaperUnits is false.
 	/// </summary>
-	internal unsafe static void DisableTestMode(SetDxfReaderTestMode* a)
+	internal unsafe static void DisableTestMode(SetDxfReaderTestMode* testMode)
 	{
 		UseEnabled2PaperUnits = false;
 		TestModeOn = false;
@@ -208,7 +208,7 @@ internal partial class Module1
 	/// <summary>
 	/// Maps the tool's horizontal and vertical alignment to an MText attachment point.
 	/// </summary>
-	internal unsafe static AttachmentPoint GetAttachmentPoint(Graphics2DDXF* a, AGraphics.HorizontalTextControl hAlign, AGraphics.VerticalTextControl vAlign)
+	internal unsafe static AttachmentPoint GetAttachmentPoint(Graphics2DDXF* graphics, AGraphics.HorizontalTextControl hAlign, AGraphics.VerticalTextControl vAlign)
 	{
 		switch (vAlign)
 		{
@@ -250,16 +250,16 @@ internal partial class Module1
 		return AttachmentPoint.BottomLeft;
 	}
 
-	internal unsafe static void DrawPointEntity(Graphics2DDXF* a, NativePoint* point)
+	internal unsafe static void DrawPointEntity(Graphics2DDXF* graphics, NativePoint* point)
 	{
 		WritePoint(point);
 	}
 
-	internal unsafe static void ResetGraphicsState(Graphics2DDXF* a)
+	internal unsafe static void ResetGraphicsState(Graphics2DDXF* graphics)
 	{
 	}
 
-	internal unsafe static void DrawCircleEntity(Graphics2DDXF* a, NativeHandle03* circle)
+	internal unsafe static void DrawCircleEntity(Graphics2DDXF* graphics, NativeHandle03* circle)
 	{
 		WriteCircle(circle);
 	}
@@ -267,12 +267,12 @@ internal partial class Module1
 	/// <summary>
 	/// Only the polygon is passed on. The angle and spacing arguments are not used.
 	/// </summary>
-	internal unsafe static void DrawHatchPolygon(Graphics2DDXF* a, NativeHandle02* poly, double angle, double spacing)
+	internal unsafe static void DrawHatchPolygon(Graphics2DDXF* graphics, NativeHandle02* poly, double angle, double spacing)
 	{
 		WriteHatchPolygon(poly);
 	}
 
-	internal unsafe static void EndHatchDrawing(Graphics2DDXF* a)
+	internal unsafe static void EndHatchDrawing(Graphics2DDXF* graphics)
 	{
 	}
 
@@ -280,22 +280,22 @@ internal partial class Module1
 	/// Always returns false.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool CanSkipAttributes(Graphics2DDXF* a)
+	internal unsafe static bool CanSkipAttributes(Graphics2DDXF* graphics)
 	{
 		return false;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsVisibilityOverridden(Graphics2DDXF* a)
+	internal unsafe static bool IsVisibilityOverridden(Graphics2DDXF* graphics)
 	{
 		return true;
 	}
 
-	internal unsafe static void SetObjectLayer(Graphics2DDXF* a, AGraphics.ObjectLayer newLayer)
+	internal unsafe static void SetObjectLayer(Graphics2DDXF* graphics, AGraphics.ObjectLayer newLayer)
 	{
 	}
 
-	internal unsafe static void SetDrawPriority(Graphics2DDXF* a, int newPriority)
+	internal unsafe static void SetDrawPriority(Graphics2DDXF* graphics, int newPriority)
 	{
 	}
 
@@ -303,63 +303,63 @@ internal partial class Module1
 	/// Line, fill and text colour all go through the same routine, so the last one set applies to
 	/// everything written after it.
 	/// </summary>
-	internal unsafe static void SetLineColor(Graphics2DDXF* a, NativeColor* newColor)
+	internal unsafe static void SetLineColor(Graphics2DDXF* graphics, NativeColor* newColor)
 	{
 		SetDxfColor(newColor);
 	}
 
-	internal unsafe static void SetFillColor(Graphics2DDXF* a, NativeColor* newColor)
+	internal unsafe static void SetFillColor(Graphics2DDXF* graphics, NativeColor* newColor)
 	{
 		SetDxfColor(newColor);
 	}
 
-	internal unsafe static void SetTextColor(Graphics2DDXF* a, NativeColor* newColor)
+	internal unsafe static void SetTextColor(Graphics2DDXF* graphics, NativeColor* newColor)
 	{
 		SetDxfColor(newColor);
 	}
 
-	internal unsafe static void SetLineType(Graphics2DDXF* a, AGraphics.LineType newLineType)
+	internal unsafe static void SetLineType(Graphics2DDXF* graphics, AGraphics.LineType newLineType)
 	{
 	}
 
-	internal unsafe static void SetDrawMode(Graphics2DDXF* a, AGraphics.Mode newMode)
+	internal unsafe static void SetDrawMode(Graphics2DDXF* graphics, AGraphics.Mode newMode)
 	{
 	}
 
-	internal unsafe static void SetBackMode(Graphics2DDXF* a, AGraphics.BackMode newBackMode)
+	internal unsafe static void SetBackMode(Graphics2DDXF* graphics, AGraphics.BackMode newBackMode)
 	{
 	}
 
-	internal unsafe static void SetLineWidth(Graphics2DDXF* a, double newLineWidth)
+	internal unsafe static void SetLineWidth(Graphics2DDXF* graphics, double newLineWidth)
 	{
 	}
 
-	internal unsafe static void SetLineScale(Graphics2DDXF* a, double newLineScale)
+	internal unsafe static void SetLineScale(Graphics2DDXF* graphics, double newLineScale)
 	{
 	}
 
-	internal unsafe static void SetLineTypeScale(Graphics2DDXF* a, double newLineTypeScale)
+	internal unsafe static void SetLineTypeScale(Graphics2DDXF* graphics, double newLineTypeScale)
 	{
 	}
 
-	internal unsafe static void SetClipRectangle(Graphics2DDXF* a, int width, int height, ClipRectangle* clipRect)
+	internal unsafe static void SetClipRectangle(Graphics2DDXF* graphics, int width, int height, ClipRectangle* clipRect)
 	{
 		SetDxfClipRect(clipRect);
 	}
 
-	internal unsafe static void ResetClipRectangle(Graphics2DDXF* a)
+	internal unsafe static void ResetClipRectangle(Graphics2DDXF* graphics)
 	{
 	}
 
-	internal unsafe static void SetClipEnabled(Graphics2DDXF* a, [MarshalAs(UnmanagedType.U1)] bool on)
+	internal unsafe static void SetClipEnabled(Graphics2DDXF* graphics, [MarshalAs(UnmanagedType.U1)] bool on)
 	{
 	}
 
-	internal unsafe static void FlushDrawBuffer(Graphics2DDXF* a)
+	internal unsafe static void FlushDrawBuffer(Graphics2DDXF* graphics)
 	{
 	}
 
-	internal unsafe static void EndBlockDraw(Graphics2DDXF* a)
+	internal unsafe static void EndBlockDraw(Graphics2DDXF* graphics)
 	{
 	}
 
@@ -367,24 +367,24 @@ internal partial class Module1
 	/// Always returns false.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsRotationSupported(Graphics2DDXF* a)
+	internal unsafe static bool IsRotationSupported(Graphics2DDXF* graphics)
 	{
 		return false;
 	}
 
-	internal unsafe static void BeginGraphicsObject(Graphics2DDXF* a, int gfxObjID)
+	internal unsafe static void BeginGraphicsObject(Graphics2DDXF* graphics, int gfxObjID)
 	{
 	}
 
-	internal unsafe static void FlushGraphicsObject(Graphics2DDXF* a)
+	internal unsafe static void FlushGraphicsObject(Graphics2DDXF* graphics)
 	{
 	}
 
-	internal unsafe static void EndGraphicsObject(Graphics2DDXF* a, int gfxObjID)
+	internal unsafe static void EndGraphicsObject(Graphics2DDXF* graphics, int gfxObjID)
 	{
 	}
 
-	internal unsafe static void EndDrawSession(Graphics2DDXF* a)
+	internal unsafe static void EndDrawSession(Graphics2DDXF* graphics)
 	{
 	}
 
@@ -402,43 +402,43 @@ internal partial class Module1
 	/// Disposes the database the handle points to, then clears the target. The handle itself stays
 	/// allocated and must still be released with FreeDatabaseHandle.
 	/// </summary>
-	internal unsafe static void ReleaseDatabaseHandle(DatabaseHandle* a)
+	internal unsafe static void ReleaseDatabaseHandle(DatabaseHandle* slot)
 	{
-		IDisposable reference = GetDatabaseHandleTarget((DatabaseHandleSlot*)a);
+		IDisposable reference = GetDatabaseHandleTarget((DatabaseHandleSlot*)slot);
 		if (reference != null)
 		{
 			reference.Dispose();
 		}
-		SetDatabaseHandleTarget((DatabaseHandleSlot*)a, null);
+		SetDatabaseHandleTarget((DatabaseHandleSlot*)slot, null);
 	}
 
-	internal unsafe static Database GetDatabaseFromHandle(DatabaseHandle* a)
+	internal unsafe static Database GetDatabaseFromHandle(DatabaseHandle* slot)
 	{
-		return GetDatabaseHandleTarget((DatabaseHandleSlot*)a);
+		return GetDatabaseHandleTarget((DatabaseHandleSlot*)slot);
 	}
 
 	/// <summary>
 	/// Disposes the transaction, then clears the target. The handle stays allocated until
 	/// FreeTransactionHandle.
 	/// </summary>
-	internal unsafe static void ReleaseTransactionHandle(TransactionHandle* a)
+	internal unsafe static void ReleaseTransactionHandle(TransactionHandle* slot)
 	{
-		IDisposable reference = GetTransactionHandleTarget((TransactionHandleSlot*)a);
+		IDisposable reference = GetTransactionHandleTarget((TransactionHandleSlot*)slot);
 		if (reference != null)
 		{
 			reference.Dispose();
 		}
-		SetTransactionHandleTarget((TransactionHandleSlot*)a, null);
+		SetTransactionHandleTarget((TransactionHandleSlot*)slot, null);
 	}
 
-	internal unsafe static Transaction GetTransactionFromHandle(TransactionHandle* a)
+	internal unsafe static Transaction GetTransactionFromHandle(TransactionHandle* slot)
 	{
-		return GetTransactionHandleTarget((TransactionHandleSlot*)a);
+		return GetTransactionHandleTarget((TransactionHandleSlot*)slot);
 	}
 
-	internal unsafe static Plane GetPlaneFromHandle(PlaneHandle* a)
+	internal unsafe static Plane GetPlaneFromHandle(PlaneHandle* slot)
 	{
-		return GetPlaneHandleTarget((PlaneHandleSlot*)a);
+		return GetPlaneHandleTarget((PlaneHandleSlot*)slot);
 	}
 
 	/// <summary>
@@ -446,505 +446,505 @@ internal partial class Module1
 	/// the matching Free call. Storing into a slot that already holds a handle overwrites it
 	/// without freeing it.
 	/// </summary>
-	internal unsafe static UcsTableRecordHandle* StoreUcsTableRecordHandle(UcsTableRecordHandle* a, UcsTableRecord ptr)
+	internal unsafe static UcsTableRecordHandle* StoreUcsTableRecordHandle(UcsTableRecordHandle* slot, UcsTableRecord ptr)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(ptr);
-		*(long*)a = (long)value;
-		return a;
+		*(long*)slot = (long)value;
+		return slot;
 	}
 
-	internal unsafe static LayerTableRecordHandle* StoreLayerTableRecordHandle(LayerTableRecordHandle* a, LayerTableRecord ptr)
+	internal unsafe static LayerTableRecordHandle* StoreLayerTableRecordHandle(LayerTableRecordHandle* slot, LayerTableRecord ptr)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(ptr);
-		*(long*)a = (long)value;
-		return a;
+		*(long*)slot = (long)value;
+		return slot;
 	}
 
 	/// <summary>
 	/// Same pattern as StoreUcsTableRecordHandle. Each call allocates a handle that only
 	/// FreeEntityHandle releases.
 	/// </summary>
-	internal unsafe static EntityHandle* StoreEntityHandle(EntityHandle* a, Entity ptr)
+	internal unsafe static EntityHandle* StoreEntityHandle(EntityHandle* slot, Entity ptr)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(ptr);
-		*(long*)a = (long)value;
-		return a;
+		*(long*)slot = (long)value;
+		return slot;
 	}
 
-	internal unsafe static Entity GetEntityFromHandle(EntityHandle* a)
+	internal unsafe static Entity GetEntityFromHandle(EntityHandle* slot)
 	{
-		return GetEntityHandleTarget((EntityHandleSlot*)a);
+		return GetEntityHandleTarget((EntityHandleSlot*)slot);
 	}
 
 	/// <summary>
 	/// Returns the same object as GetEntityFromHandle.
 	/// </summary>
-	internal unsafe static Entity ResolveEntityHandle(EntityHandle* a)
+	internal unsafe static Entity ResolveEntityHandle(EntityHandle* slot)
 	{
-		return GetEntityHandleTarget((EntityHandleSlot*)a);
+		return GetEntityHandleTarget((EntityHandleSlot*)slot);
 	}
 
-	internal unsafe static Vertex2dHandle* StoreVertex2dHandle(Vertex2dHandle* a, Vertex2d ptr)
+	internal unsafe static Vertex2dHandle* StoreVertex2dHandle(Vertex2dHandle* slot, Vertex2d ptr)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(ptr);
-		*(long*)a = (long)value;
-		return a;
+		*(long*)slot = (long)value;
+		return slot;
 	}
 
-	internal unsafe static Vertex2d GetVertex2dFromHandle(Vertex2dHandle* a)
+	internal unsafe static Vertex2d GetVertex2dFromHandle(Vertex2dHandle* slot)
 	{
-		return GetVertex2dHandleTarget((Vertex2dHandleSlot*)a);
+		return GetVertex2dHandleTarget((Vertex2dHandleSlot*)slot);
 	}
 
-	internal unsafe static BulgeVertexHandle* StoreBulgeVertexHandle(BulgeVertexHandle* a, BulgeVertex ptr)
-	{
-		IntPtr value = (IntPtr)GCHandle.Alloc(ptr);
-		*(long*)a = (long)value;
-		return a;
-	}
-
-	internal unsafe static BulgeVertex GetBulgeVertexFromHandle(BulgeVertexHandle* a)
-	{
-		return GetBulgeVertexHandleTarget((BulgeVertexHandleSlot*)a);
-	}
-
-	internal unsafe static List<Point2d> GetPointListFromHandle(PointListHandle* a)
-	{
-		return GetPointListHandleTarget((PointListHandleSlot*)a);
-	}
-
-	internal unsafe static Curve2dHandle* StoreCurve2dHandle(Curve2dHandle* a, Curve2d ptr)
+	internal unsafe static BulgeVertexHandle* StoreBulgeVertexHandle(BulgeVertexHandle* slot, BulgeVertex ptr)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(ptr);
-		*(long*)a = (long)value;
-		return a;
+		*(long*)slot = (long)value;
+		return slot;
 	}
 
-	internal unsafe static Curve2d GetCurve2dFromHandle(Curve2dHandle* a)
+	internal unsafe static BulgeVertex GetBulgeVertexFromHandle(BulgeVertexHandle* slot)
 	{
-		return GetCurve2dHandleTarget((Curve2dHandleSlot*)a);
+		return GetBulgeVertexHandleTarget((BulgeVertexHandleSlot*)slot);
+	}
+
+	internal unsafe static List<Point2d> GetPointListFromHandle(PointListHandle* slot)
+	{
+		return GetPointListHandleTarget((PointListHandleSlot*)slot);
+	}
+
+	internal unsafe static Curve2dHandle* StoreCurve2dHandle(Curve2dHandle* slot, Curve2d ptr)
+	{
+		IntPtr value = (IntPtr)GCHandle.Alloc(ptr);
+		*(long*)slot = (long)value;
+		return slot;
+	}
+
+	internal unsafe static Curve2d GetCurve2dFromHandle(Curve2dHandle* slot)
+	{
+		return GetCurve2dHandleTarget((Curve2dHandleSlot*)slot);
 	}
 
 	/// <summary>
 	/// Disposes any spline already held before storing the new one. The caller must not keep using
 	/// the old spline after this call.
 	/// </summary>
-	internal unsafe static void ReplaceSplineHandle(SplineHandle* a, Spline ptr)
+	internal unsafe static void ReplaceSplineHandle(SplineHandle* slot, Spline ptr)
 	{
-		IDisposable reference = GetSpline((SplineHandleSlot*)a);
+		IDisposable reference = GetSpline((SplineHandleSlot*)slot);
 		if (reference != null)
 		{
 			reference.Dispose();
 		}
-		SetSplineTarget((SplineHandleSlot*)a, ptr);
+		SetSplineTarget((SplineHandleSlot*)slot, ptr);
 	}
 
-	internal unsafe static ArcHandle* StoreArcHandle(ArcHandle* a, Arc ptr)
+	internal unsafe static ArcHandle* StoreArcHandle(ArcHandle* slot, Arc ptr)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(ptr);
-		*(long*)a = (long)value;
-		return a;
+		*(long*)slot = (long)value;
+		return slot;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeDatabaseHandle(DatabaseHandleSlot* a)
+	internal unsafe static void FreeDatabaseHandle(DatabaseHandleSlot* slot)
 	{
 		// The slot holds the 64-bit handle value written by a Store call. The slot is zeroed after
 		// Free so a later Free or Get cannot reuse a handle that has already been released.
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static DatabaseHandleSlot* SetDatabaseHandleTarget(DatabaseHandleSlot* a, Database t)
+	internal unsafe static DatabaseHandleSlot* SetDatabaseHandleTarget(DatabaseHandleSlot* slot, Database t)
 	{
 		// Requires a handle already allocated in the slot. A zeroed slot gives an invalid handle,
 		// and setting its target throws.
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Target = t;
-		return a;
+		return slot;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static Database GetDatabaseHandleTarget(DatabaseHandleSlot* a)
+	internal unsafe static Database GetDatabaseHandleTarget(DatabaseHandleSlot* slot)
 	{
 		// Reading a slot that has been freed throws, because a zero value is not a valid GC
 		// handle. The cast also fails if the target is not a Database.
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (Database)handle.Target;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeTransactionHandle(TransactionHandleSlot* a)
+	internal unsafe static void FreeTransactionHandle(TransactionHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static TransactionHandleSlot* SetTransactionHandleTarget(TransactionHandleSlot* a, Transaction t)
+	internal unsafe static TransactionHandleSlot* SetTransactionHandleTarget(TransactionHandleSlot* slot, Transaction t)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Target = t;
-		return a;
+		return slot;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static Transaction GetTransactionHandleTarget(TransactionHandleSlot* a)
+	internal unsafe static Transaction GetTransactionHandleTarget(TransactionHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (Transaction)handle.Target;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreePlaneHandle(PlaneHandleSlot* a)
+	internal unsafe static void FreePlaneHandle(PlaneHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static PlaneHandleSlot* SetPlaneHandleTarget(PlaneHandleSlot* a, Plane t)
+	internal unsafe static PlaneHandleSlot* SetPlaneHandleTarget(PlaneHandleSlot* slot, Plane t)
 	{
 		// Replaces the object the handle points to without allocating a new handle or disposing
 		// the previous target.
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Target = t;
-		return a;
+		return slot;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static Plane GetPlaneHandleTarget(PlaneHandleSlot* a)
+	internal unsafe static Plane GetPlaneHandleTarget(PlaneHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (Plane)handle.Target;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeUcsTableHandle(UcsTableHandleSlot* a)
+	internal unsafe static void FreeUcsTableHandle(UcsTableHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static UcsTable GetUcsTableHandleTarget(UcsTableHandleSlot* a)
+	internal unsafe static UcsTable GetUcsTableHandleTarget(UcsTableHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (UcsTable)handle.Target;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreePoint3dCollectionHandle(Point3dCollectionHandleSlot* a)
+	internal unsafe static void FreePoint3dCollectionHandle(Point3dCollectionHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static Point3dCollection GetPoint3dCollectionHandleTarget(Point3dCollectionHandleSlot* a)
+	internal unsafe static Point3dCollection GetPoint3dCollectionHandleTarget(Point3dCollectionHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (Point3dCollection)handle.Target;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeDoubleCollectionHandle(DoubleCollectionHandleSlot* a)
+	internal unsafe static void FreeDoubleCollectionHandle(DoubleCollectionHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static DoubleCollection GetDoubleCollectionHandleTarget(DoubleCollectionHandleSlot* a)
+	internal unsafe static DoubleCollection GetDoubleCollectionHandleTarget(DoubleCollectionHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (DoubleCollection)handle.Target;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeBlockHandle(BlockHandleSlot* a)
+	internal unsafe static void FreeBlockHandle(BlockHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeLayerTableHandle(LayerTableHandleSlot* a)
+	internal unsafe static void FreeLayerTableHandle(LayerTableHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static LayerTable GetLayerTableHandleTarget(LayerTableHandleSlot* a)
+	internal unsafe static LayerTable GetLayerTableHandleTarget(LayerTableHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (LayerTable)handle.Target;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeLayerTableRecordHandle(LayerTableRecordHandleSlot* a)
+	internal unsafe static void FreeLayerTableRecordHandle(LayerTableRecordHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static LayerTableRecord GetLayerTableRecordHandleTarget(LayerTableRecordHandleSlot* a)
+	internal unsafe static LayerTableRecord GetLayerTableRecordHandleTarget(LayerTableRecordHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (LayerTableRecord)handle.Target;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeBlockTableHandle(BlockTableHandleSlot* a)
+	internal unsafe static void FreeBlockTableHandle(BlockTableHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static BlockTable GetBlockTableHandleTarget(BlockTableHandleSlot* a)
+	internal unsafe static BlockTable GetBlockTableHandleTarget(BlockTableHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (BlockTable)handle.Target;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeBlockTableRecordHandle(BlockTableRecordHandleSlot* a)
+	internal unsafe static void FreeBlockTableRecordHandle(BlockTableRecordHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static BlockTableRecord GetBlockTableRecordHandleTarget(BlockTableRecordHandleSlot* a)
+	internal unsafe static BlockTableRecord GetBlockTableRecordHandleTarget(BlockTableRecordHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (BlockTableRecord)handle.Target;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeEntityHandle(EntityHandleSlot* a)
+	internal unsafe static void FreeEntityHandle(EntityHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static Entity GetEntityHandleTarget(EntityHandleSlot* a)
+	internal unsafe static Entity GetEntityHandleTarget(EntityHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (Entity)handle.Target;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeHatchLoopHandle(HatchLoopHandleSlot* a)
+	internal unsafe static void FreeHatchLoopHandle(HatchLoopHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static HatchLoop GetHatchLoopHandleTarget(HatchLoopHandleSlot* a)
+	internal unsafe static HatchLoop GetHatchLoopHandleTarget(HatchLoopHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (HatchLoop)handle.Target;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeBulgeVertexCollectionHandle(BulgeVertexCollectionHandleSlot* a)
+	internal unsafe static void FreeBulgeVertexCollectionHandle(BulgeVertexCollectionHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static BulgeVertexCollection GetBulgeVertexCollectionHandleTarget(BulgeVertexCollectionHandleSlot* a)
+	internal unsafe static BulgeVertexCollection GetBulgeVertexCollectionHandleTarget(BulgeVertexCollectionHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (BulgeVertexCollection)handle.Target;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeCurve2dCollectionHandle(Curve2dCollectionHandleSlot* a)
+	internal unsafe static void FreeCurve2dCollectionHandle(Curve2dCollectionHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static Curve2dCollection GetCurve2dCollectionHandleTarget(Curve2dCollectionHandleSlot* a)
+	internal unsafe static Curve2dCollection GetCurve2dCollectionHandleTarget(Curve2dCollectionHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (Curve2dCollection)handle.Target;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeVertex2dHandle(Vertex2dHandleSlot* a)
+	internal unsafe static void FreeVertex2dHandle(Vertex2dHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static Vertex2d GetVertex2dHandleTarget(Vertex2dHandleSlot* a)
+	internal unsafe static Vertex2d GetVertex2dHandleTarget(Vertex2dHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (Vertex2d)handle.Target;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeBulgeVertexHandle(BulgeVertexHandleSlot* a)
+	internal unsafe static void FreeBulgeVertexHandle(BulgeVertexHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static BulgeVertex GetBulgeVertexHandleTarget(BulgeVertexHandleSlot* a)
+	internal unsafe static BulgeVertex GetBulgeVertexHandleTarget(BulgeVertexHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (BulgeVertex)handle.Target;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreePointListHandle(PointListHandleSlot* a)
+	internal unsafe static void FreePointListHandle(PointListHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static List<Point2d> GetPointListHandleTarget(PointListHandleSlot* a)
+	internal unsafe static List<Point2d> GetPointListHandleTarget(PointListHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (List<Point2d>)handle.Target;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeCurve2dHandle(Curve2dHandleSlot* a)
+	internal unsafe static void FreeCurve2dHandle(Curve2dHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static Curve2d GetCurve2dHandleTarget(Curve2dHandleSlot* a)
+	internal unsafe static Curve2d GetCurve2dHandleTarget(Curve2dHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (Curve2d)handle.Target;
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeNurbCurve2dHandle(NurbCurve2dHandleSlot* a)
+	internal unsafe static void FreeNurbCurve2dHandle(NurbCurve2dHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static NurbCurve2d GetNurbCurve2dHandleTarget(NurbCurve2dHandleSlot* a)
+	internal unsafe static NurbCurve2d GetNurbCurve2dHandleTarget(NurbCurve2dHandleSlot* slot)
 	{
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		return (NurbCurve2d)handle.Target;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeSplineHandle(SplineSlotHandle* a)
+	internal unsafe static void FreeSplineHandle(SplineSlotHandle* slot)
 	{
 		// Frees only the GC handle. The spline itself is not disposed here; ReplaceSplineHandle
 		// does that.
-		IntPtr target = new IntPtr(*(long*)a);
+		IntPtr target = new IntPtr(*(long*)slot);
 		GCHandle handle = (GCHandle)target;
 		handle.Free();
-		*(long*)a = 0L;
+		*(long*)slot = 0L;
 	}
 }
