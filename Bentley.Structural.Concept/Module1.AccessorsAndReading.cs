@@ -964,7 +964,7 @@ internal partial class Module1
                 // keeps it, even when it differs from its surface member's material.
                 if (region.Material == null)
                 {
-                    region.Material = ((IIsmSurfaceMemberRegion)surfMbr).Material;
+                    region.Material = surfMbr.Material;
                 }
             }
         }
@@ -986,7 +986,7 @@ internal partial class Module1
                 // The == operator on interface types compares references. A region is cleared only
                 // when it holds the very same material object as its surface member. A separate
                 // but identical material is kept.
-                if (region.Material == ((IIsmSurfaceMemberRegion)surfMbr).Material)
+                if (region.Material == surfMbr.Material)
                 {
                     region.Material = null;
                 }

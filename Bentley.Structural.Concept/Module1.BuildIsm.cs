@@ -267,9 +267,9 @@ internal partial class Module1
         }
         foreach (IIsmSurfaceMember surfaceMember in model.GetSurfaceMembers())
         {
-            if (((IIsmSurfaceMemberRegion)surfaceMember).Material == null)
+            if (surfaceMember.Material == null)
             {
-                ((IIsmSurfaceMemberRegion)surfaceMember).Material = concretes[0];
+                surfaceMember.Material = concretes[0];
             }
         }
     }

@@ -661,34 +661,32 @@ internal partial class Module1
 
 	internal static void PutCircleTiesInStandardForm(IList<IIsmCircleTieRebar> objectList)
 	{
-		// Each tie is cast to IIsmPerpendicularRebar so the standard-form call goes through that
-		// shared interface.
 		foreach (IIsmCircleTieRebar tie in objectList)
-			((IIsmPerpendicularRebar)tie).PutInStandardForm();
+			tie.PutInStandardForm();
 	}
 
 	internal static void PutCustomRebarsInStandardForm(IList<IIsmCustomPerpendicularRebar> objectList)
 	{
 		foreach (IIsmCustomPerpendicularRebar rebar in objectList)
-			((IIsmPerpendicularRebar)rebar).PutInStandardForm();
+			rebar.PutInStandardForm();
 	}
 
 	internal static void PutDiamondTiesInStandardForm(IList<IIsmDiamondTieRebar> objectList)
 	{
 		foreach (IIsmDiamondTieRebar tie in objectList)
-			((IIsmPerpendicularRebar)tie).PutInStandardForm();
+			tie.PutInStandardForm();
 	}
 
 	internal static void PutLappedTopTiesInStandardForm(IList<IIsmLappedTopRectangleTieRebar> objectList)
 	{
 		foreach (IIsmLappedTopRectangleTieRebar tie in objectList)
-			((IIsmPerpendicularRebar)tie).PutInStandardForm();
+			tie.PutInStandardForm();
 	}
 
 	internal static void PutOpenUTiesInStandardForm(IList<IIsmOpenUTieRebar> objectList)
 	{
 		foreach (IIsmOpenUTieRebar tie in objectList)
-			((IIsmPerpendicularRebar)tie).PutInStandardForm();
+			tie.PutInStandardForm();
 	}
 
 	#endregion
