@@ -49,9 +49,7 @@ using System.Collections.Generic;
             IList<IIsmStraightPerpendicularRebar> results = new List<IIsmStraightPerpendicularRebar>();
             foreach (IIsmStraightPerpendicularRebar rebar in rebarsToSearch)
             {
-                // Each rebar is cast to IIsmPerpendicularRebar to reach its layout path; a rebar
-                // that does not implement it throws.
-                IIsmLineSegment3D path = CastToLineSegment3D(((IIsmPerpendicularRebar) rebar).LayoutPath);
+                IIsmLineSegment3D path = CastToLineSegment3D(rebar.LayoutPath);
                 // A rebar without a layout path is skipped; the plan projection is taken only
                 // for a path.
                 if (path != null)
@@ -73,7 +71,7 @@ using System.Collections.Generic;
             IList<IIsmRectangleTieRebar> results = new List<IIsmRectangleTieRebar>();
             foreach (IIsmRectangleTieRebar rebar in rebarsToSearch)
             {
-                IIsmLineSegment3D path = CastToLineSegment3D(((IIsmPerpendicularRebar) rebar).LayoutPath);
+                IIsmLineSegment3D path = CastToLineSegment3D(rebar.LayoutPath);
                 if (path != null)
                 {
                     IIsmLineSegment2D path_2d = Bentley.Structural.Concept.IsmUtil.To2D(path);
@@ -91,7 +89,7 @@ using System.Collections.Generic;
             IList<IIsmOpenUTieRebar> results = new List<IIsmOpenUTieRebar>();
             foreach (IIsmOpenUTieRebar rebar in rebarsToSearch)
             {
-                IIsmLineSegment3D path = CastToLineSegment3D(((IIsmPerpendicularRebar) rebar).LayoutPath);
+                IIsmLineSegment3D path = CastToLineSegment3D(rebar.LayoutPath);
                 if (path != null)
                 {
                     IIsmLineSegment2D path_2d = Bentley.Structural.Concept.IsmUtil.To2D(path);
