@@ -107,8 +107,7 @@ internal partial class Module1
 			LineSegment2d lineSegment2d = curve as LineSegment2d;
 			if (lineSegment2d != null)
 			{
-				Point2d startPoint = lineSegment2d.StartPoint;
-				pointList.Add(startPoint);
+				pointList.Add(lineSegment2d.StartPoint);
 				result = DXFReader.ImportStatus.Drawn;
 			}
 			else
@@ -150,11 +149,10 @@ internal partial class Module1
 
 	internal unsafe static Matrix3d CreateOcsToWorldMatrix(Vector3d* ocsNormal, double ocsElevation)
 	{
-		Matrix3d result;
 		// The elevation is an offset along the object's own Z, applied before the plane-to-world transform.
 		Vector3d dispVector = new Vector3d(0.0, 0.0, ocsElevation);
 		Matrix3d matrix3d = Matrix3d.Displacement(dispVector);
-		result = Matrix3d.PlaneToWorld(*ocsNormal);
+		Matrix3d result = Matrix3d.PlaneToWorld(*ocsNormal);
 		// The right-hand matrix acts first: points are shifted by the elevation, then rotated
 		// into the plane of ocsNormal, so the elevation runs along the normal.
 		return result * matrix3d;
