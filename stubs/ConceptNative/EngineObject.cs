@@ -91,8 +91,8 @@ internal sealed class EngineObject
 }
 
 /// <summary>
-/// The engine's session, option and output state that Module1 reads and sets through its engine
-/// functions (the session and option functions, the DXF writer).
+/// The engine's session, option and output state that Module1 reads and sets through its session
+/// and option functions and its DXF writer.
 /// </summary>
 internal static class ConceptEngine
 {
