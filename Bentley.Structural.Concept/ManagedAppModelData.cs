@@ -24,11 +24,11 @@ internal partial struct ManagedAppModelData
         this.m_exportBalanceLoading = exportBalanceLoading;
     }
 
-    public unsafe void AddObjectMapping(IIsmObject ismObj, NativeHandle23* cptObj)
+    public unsafe void AddObjectMapping(IIsmObject ismObj, AppObjectHandle* cptObj)
     {
         // Reduces the native object to its integer uid, so the maps key on that uid and not on the
         // handle.
-        AddObjectMapping(ismObj.Id, Module1.esn(Module1.eix((NativeRecord34*)cptObj)));
+        AddObjectMapping(ismObj.Id, Module1.GetObjectUid(Module1.GetObjectHandle((NativeRecord34*)cptObj)));
     }
 
     /// <summary>
@@ -52,9 +52,9 @@ internal partial struct ManagedAppModelData
         m_mapCptIdToIsmIdList[cptUid].Add(ismId);
     }
 
-    public unsafe void AddObjectMappings(IList<IIsmObject> ismObjs, NativeHandle23* appObj)
+    public unsafe void AddObjectMappings(IList<IIsmObject> ismObjs, AppObjectHandle* appObj)
     {
-        AddObjectMappings(IsmUtil.GetObjectIds(ismObjs), Module1.esn(Module1.eix((NativeRecord34*)appObj)));
+        AddObjectMappings(IsmUtil.GetObjectIds(ismObjs), Module1.GetObjectUid(Module1.GetObjectHandle((NativeRecord34*)appObj)));
     }
 
     private void AddObjectMappings(IList<string> ismIds, int cptUid)
@@ -65,9 +65,9 @@ internal partial struct ManagedAppModelData
         }
     }
 
-    public unsafe void RemoveObjectMapping(IIsmObject ismObj, NativeHandle23* cptObj)
+    public unsafe void RemoveObjectMapping(IIsmObject ismObj, AppObjectHandle* cptObj)
     {
-        RemoveObjectMapping(ismObj.Id, Module1.esn(Module1.eix((NativeRecord34*)cptObj)));
+        RemoveObjectMapping(ismObj.Id, Module1.GetObjectUid(Module1.GetObjectHandle((NativeRecord34*)cptObj)));
     }
 
     /// <summary>
@@ -194,9 +194,9 @@ internal partial struct ManagedAppModelData
     /// <summary>
     /// Works out the uid once and removes every listed id against it.
     /// </summary>
-    public unsafe void RemoveObjectMappings(IList<string> ismIds, NativeHandle23* cptObj)
+    public unsafe void RemoveObjectMappings(IList<string> ismIds, AppObjectHandle* cptObj)
     {
-        int cptUid = Module1.esn(Module1.eix((NativeRecord34*)cptObj));
+        int cptUid = Module1.GetObjectUid(Module1.GetObjectHandle((NativeRecord34*)cptObj));
         foreach (string ismId in ismIds)
         {
             RemoveObjectMapping(ismId, cptUid);
@@ -225,7 +225,7 @@ internal partial struct ManagedAppModelData
 
     #region testy func
 
-    public unsafe void GetRequiredCptSupportObjects(IIsmObject ismObject, NativeHandle23* cptObjBelow, NativeHandle23* cptObjAbove)
+    public unsafe void GetRequiredCptSupportObjects(IIsmObject ismObject, AppObjectHandle* cptObjBelow, AppObjectHandle* cptObjAbove)
     {
         GetRequiredCptSupportObjects(ismObject.Id, cptObjBelow, cptObjAbove);
     }
@@ -263,22 +263,19 @@ internal partial struct ManagedAppModelData
 
     public IIsmSurfaceMember FindSurfaceMember(IIsmSurfaceMember obj)
     {
-        string id = obj.Id;
-        IIsmObject foundObj = m_prefilterModel.FindObject(id);
+        IIsmObject foundObj = m_prefilterModel.FindObject(obj.Id);
         return foundObj != null ? Module1.CastToSurfaceMember(foundObj) : null;
     }
 
     public IIsmStory FindStory(IIsmStory obj)
     {
-        string id = obj.Id;
-        IIsmObject foundObj = m_prefilterModel.FindObject(id);
+        IIsmObject foundObj = m_prefilterModel.FindObject(obj.Id);
         return foundObj != null ? Module1.CastToStory(foundObj) : null;
     }
 
     public IIsmMember FindMember(IIsmMember obj)
     {
-        string id = obj.Id;
-        IIsmObject foundObj = m_prefilterModel.FindObject(id);
+        IIsmObject foundObj = m_prefilterModel.FindObject(obj.Id);
         return foundObj != null ? Module1.CastToMember(foundObj) : null;
     }
 

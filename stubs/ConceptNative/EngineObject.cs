@@ -91,27 +91,27 @@ internal sealed class EngineObject
 }
 
 /// <summary>
-/// The engine's session, option and output state that Module1 reads and sets through its engine
-/// functions (dkn..dkt, cwh..cwm, eqe, faj, fal, fak, the DXF writer).
+/// The engine's session, option and output state that Module1 reads and sets through its session
+/// and option functions and its DXF writer.
 /// </summary>
 internal static class ConceptEngine
 {
     internal static bool IsmSessionActive, IsAutomatedTest, UseIsmChangeUI, IsmChangeUiSession;
     internal static bool ExportBalanceLoading, ExportSupportMembers;
-    /// <summary>User units in office units (eqe) or metric decimal units (faj); SI otherwise.</summary>
+    /// <summary>User units in office units or metric decimal units; SI otherwise.</summary>
     internal static bool UseOfficeUnits, UseMetricDecimalUnits;
-    /// <summary>Foundations are mats (fal); an existing foundation keeps its copied use (fak).</summary>
+    /// <summary>Foundations are mats; an existing foundation keeps its copied use.</summary>
     internal static bool FoundationIsMat, CopyFoundationUse;
     /// <summary>Widths of the current layer's and block's line weights.</summary>
     internal static double ByLayerLineWidth = 1.0, ByBlockLineWidth = 1.0;
     /// <summary>Id of the application model the ISM read dialog works on.</summary>
     internal static string ApplicationModelId;
-    /// <summary>The beam and column layout lines made from ISM members (Module1.cvq, cvr).</summary>
+    /// <summary>The beam and column layout lines made from ISM members.</summary>
     internal static readonly List<EngineObject> LayoutLines = new List<EngineObject>();
     /// <summary>DXF entities written by Module1's Write* functions, in the current colour and clip.</summary>
     internal static TextWriter DxfOutput = new StringWriter();
     internal static NativeColor DxfColor;
-    internal static NativeRecord25? DxfClip;
+    internal static ClipRectangle? DxfClip;
     /// <summary>Where reported exceptions go.</summary>
     internal static TextWriter ExceptionLog = Console.Error;
 }

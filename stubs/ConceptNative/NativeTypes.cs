@@ -44,13 +44,13 @@ internal struct UcsTableHandleSlot { private long m_value; }
 internal struct UcsTableRecordHandle { private long m_value; }
 internal struct Vertex2dHandle { private long m_value; }
 internal struct Vertex2dHandleSlot { private long m_value; }
-internal struct NativeRecord56 { private long m_value; }
-internal struct NativeRecord57 { private long m_value; }
-internal struct NativeRecord58 { private long m_value; }
-internal struct NativeRecord59 { private long m_value; }
-internal struct NativeRecord60 { private long m_value; }
-internal struct NativeRecord61 { private long m_value; }
-internal struct NativeRecord62 { private long m_value; }
+internal struct ArcHandleSlot { private long m_value; }
+internal struct AttributeReferenceHandleSlot { private long m_value; }
+internal struct BlockTableHandleSlot { private long m_value; }
+internal struct BlockTableRecordHandleSlot { private long m_value; }
+internal struct BulgeVertexHandleSlot { private long m_value; }
+internal struct BulgeVertexCollectionHandleSlot { private long m_value; }
+internal struct CircleHandleSlot { private long m_value; }
 internal struct ApiHandle { private long m_value; }
 internal struct GeometryApiHandle { private long m_value; }
 internal struct GeometryApiRef { private long m_value; }
@@ -86,11 +86,11 @@ internal struct NativeRecord34 { private long m_value; }
 
 // Records whose fields the engine's functions read.
 internal struct APoint2D { internal double X, Y; }
-internal struct NativeRecord20 { internal APoint2D Point; }
+internal struct PointRecord { internal APoint2D Point; }
 internal struct NativePoint { internal double X, Y; }
 internal struct CptForce { internal double X, Y, Z; }
-internal struct NativeRecord21 { internal double X, Y, Z; }
-internal struct NativeRecord25 { internal double MinX, MinY, MaxX, MaxY; }
+internal struct ForceRecord { internal double X, Y, Z; }
+internal struct ClipRectangle { internal double MinX, MinY, MaxX, MaxY; }
 internal struct NativeColor { internal byte Red, Green, Blue; }
 internal unsafe struct NativeChar { internal char* Chars; }
 internal struct NativeBuffer { internal NativeChar Text; }

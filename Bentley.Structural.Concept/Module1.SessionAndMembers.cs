@@ -155,35 +155,35 @@ internal partial class Module1
 
     internal static void ResetIsmState()
     {
-        dkn();
+        ResetIsmSessionFlags();
     }
 
-    internal static bool QueryIsmStatus() => dkq();
+    internal static bool QueryIsmStatus() => IsIsmSessionActive();
 
     internal static void SetExportBalanceLoading(bool exportBalanceLoading)
     {
-        dkr(exportBalanceLoading);
+        StoreExportBalanceLoading(exportBalanceLoading);
     }
 
-    internal static bool QueryExportOption() => dks();
+    internal static bool QueryExportOption() => GetExportBalanceLoading();
 
     internal static void SetExportSupportMembers(bool exportSupportMembers)
     {
-        dkt(exportSupportMembers);
+        StoreExportSupportMembers(exportSupportMembers);
     }
 
     /// <summary>
-    /// The application name is set only once per process, guarded by ayt; the API units are reset
-    /// to meters, newtons, kilograms, degrees and kelvin on every call.
+    /// The application name is set only once per process, guarded by IsmApplicationNameSet; the API
+    /// units are reset to meters, newtons, kilograms, degrees and kelvin on every call.
     /// </summary>
     internal static void InitializeApiUnits()
     {
         IIsmApi ismApi = IsmApi.GetApi();
 
-        if (!ayt)
+        if (!IsmApplicationNameSet)
         {
             ismApi.SetApplicationName(dmi());
-            ayt = true;
+            IsmApplicationNameSet = true;
         }
 
         ismApi.SetApiUnits(IsmLengthUnit.IsmLengthUnitMeters,
@@ -195,32 +195,32 @@ internal partial class Module1
 
     internal static void StartIsmSession(bool isAutomatedTest, bool useIsmChangeUI)
     {
-        cwh(isAutomatedTest, useIsmChangeUI);
+        BeginIsmSession(isAutomatedTest, useIsmChangeUI);
     }
 
     internal static void StartIsmChangeUiSession(bool isAutomatedTest, bool useIsmChangeUI)
     {
-        cwi(isAutomatedTest, useIsmChangeUI);
+        BeginIsmChangeUiSession(isAutomatedTest, useIsmChangeUI);
     }
 
     internal static void ShutdownIsmSession()
     {
-        cwl();
+        EndIsmSession();
     }
 
     internal static void DisposeIsmSession()
     {
-        cwm();
+        ClearIsmSession();
     }
 
     internal static void InitializeApiUnitsForStartup()
     {
         IIsmApi ismApi = IsmApi.GetApi();
 
-        if (!ayt)
+        if (!IsmApplicationNameSet)
         {
             ismApi.SetApplicationName(dmi());
-            ayt = true;
+            IsmApplicationNameSet = true;
         }
 
         ismApi.SetApiUnits(IsmLengthUnit.IsmLengthUnitMeters,
@@ -236,23 +236,23 @@ internal partial class Module1
     /// </summary>
     internal static void StartIsmInBackground()
     {
-        if (!ayt)
+        if (!IsmApplicationNameSet)
         {
             IsmEntryPoint.BackgroundStartup(dmi());
         }
     }
 
     /// <summary>
-    /// The checks run in order, so when eqe() holds, office units win even if faj() also holds. SI
-    /// is used when neither holds.
+    /// The checks run in order, so when UsesOfficeUnits() holds, office units win even if
+    /// UsesMetricDecimalUnits() also holds. SI is used when neither holds.
     /// </summary>
     internal static void ApplyUserUnits(IIsmApi ismApi)
     {
-        if (eqe())
+        if (UsesOfficeUnits())
         {
             ismApi.SetUserUnits(IsmUserUnits.IsmUserUnitsOffice);
         }
-        else if (faj())
+        else if (UsesMetricDecimalUnits())
         {
             ismApi.SetUserUnits(IsmUserUnits.IsmUserUnitsMetricDecimal);
         }
@@ -278,14 +278,14 @@ internal partial class Module1
 
                 if (IsmUtil.IsBeam(curveMbr))
                 {
-                    cvq(appModelData, curveMbr); // create beam layout line
+                    CreateBeamLayoutLine(appModelData, curveMbr);
                     // Removing the member means the later pass over section users does not build a
                     // second layout line from it.
                     curveMbrsUsedBySections.Remove(curveMbr); // single member will be used to create layout line for all sections with that type
                 }
                 else if (IsmUtil.IsColumn(curveMbr))
                 {
-                    cvr(appModelData, curveMbr); // create column layout line
+                    CreateColumnLayoutLine(appModelData, curveMbr);
                     curveMbrsUsedBySections.Remove(curveMbr); // single member will be used to create layout line for all sections with that type
                 }
             }
@@ -360,7 +360,7 @@ internal partial class Module1
 
     internal static unsafe void ShowNewRepositoryDialog(NewIsmRepositoryDialog* dialog)
     {
-        fdo((QDialog*)dialog);
+        ShowDialog((QDialog*)dialog);
     }
 
     /// <summary>
@@ -399,7 +399,7 @@ internal partial class Module1
     internal static IIsmStory GetCommonStory(ValueType modelData)
     {
         // Gather a list of all the members
-        IList<IIsmMember> ismMembers = cxg(modelData);
+        IList<IIsmMember> ismMembers = GetConceptMembers(modelData);
         IIsmStory modelStory = null;
         foreach (IIsmMember mbr in ismMembers)
         {
@@ -419,7 +419,7 @@ internal partial class Module1
     /// cut to fit. Example: numLegs 4 and numRegions 3 give 3 areas and 9 slots; numLegs 0 or 1
     /// gives 1 area, so 3 slots.
     /// </summary>
-    internal static unsafe IList<string> BuildTransverseRebarNames(NativeHandle23* cptTransRebar, int numRegions, int numLegs)
+    internal static unsafe IList<string> BuildTransverseRebarNames(AppObjectHandle* cptTransRebar, int numRegions, int numLegs)
     {
         // numLegs == 0: rectilinear only.
         // numLegs > 0: at least one non-rectilinear region.
@@ -428,7 +428,7 @@ internal partial class Module1
         int numAreas = (numLegs > 1) ? numLegs - 1 : 1; // either rectilinear or # of legs
         int maxBarIdSlots = numAreas * numRegions;
 
-        IList<string> barIds = dkv(cptTransRebar);
+        IList<string> barIds = GetBarIds(cptTransRebar);
         // New slots stay null so the caller can tell which regions still need an id.
         while (barIds.Count < maxBarIdSlots)
         {
@@ -446,14 +446,14 @@ internal partial class Module1
     /// Spacing is stored as given, so stirrupSpacingMM must already be in the units the API
     /// expects.
     /// </summary>
-    internal static unsafe void ConfigurePerpendicularRebar(IIsmPerpendicularRebar ismPerpRebar, IIsmCurve3D layoutPath, IIsmPoint3D S, IIsmPoint3D T, double stirrupSpacingMM, NativeHandle23* cptTransRebar, ValueType modelData)
+    internal static unsafe void ConfigurePerpendicularRebar(IIsmPerpendicularRebar ismPerpRebar, IIsmCurve3D layoutPath, IIsmPoint3D S, IIsmPoint3D T, double stirrupSpacingMM, AppObjectHandle* cptTransRebar, ValueType modelData)
     {
         ismPerpRebar.SetSAxisTAxis(S, T);
         ismPerpRebar.LayoutPath = layoutPath;
 
         ismPerpRebar.Spacing = stirrupSpacingMM;
 
-        ((IIsmRebar)ismPerpRebar).Material = czh(modelData, cptTransRebar);
+        ismPerpRebar.Material = GetTransverseRebarMaterial(modelData, cptTransRebar);
     }
 
     internal static IIsmOpenUTieRebar CreateOpenUTieRebar(string rebarId, IList<IIsmSpanningMember> members)
@@ -464,8 +464,8 @@ internal partial class Module1
         // A null rebarId is passed through to CopyRebarProperties as false for generateIds.
         bool generateIds = rebarId != null;
         CopyRebarProperties(rebar, generateIds);
-        ((IIsmRebar)rebar).StartHook = IsmRebarHook.IsmRebarHookStandard135;
-        ((IIsmRebar)rebar).EndHook = IsmRebarHook.IsmRebarHookStandard135;
+        rebar.StartHook = IsmRebarHook.IsmRebarHookStandard135;
+        rebar.EndHook = IsmRebarHook.IsmRebarHookStandard135;
         return rebar;
     }
 
@@ -475,8 +475,8 @@ internal partial class Module1
         AddSpanningMembersToRebar(rebar, members);
         bool generateIds = rebarId != null;
         CopyRebarProperties(rebar, generateIds);
-        ((IIsmRebar)rebar).StartHook = IsmRebarHook.IsmRebarHookStandard135;
-        ((IIsmRebar)rebar).EndHook = IsmRebarHook.IsmRebarHookStandard135;
+        rebar.StartHook = IsmRebarHook.IsmRebarHookStandard135;
+        rebar.EndHook = IsmRebarHook.IsmRebarHookStandard135;
         return rebar;
     }
 
@@ -486,8 +486,8 @@ internal partial class Module1
         AddSpanningMembersToRebar(rebar, members);
         bool generateIds = rebarId != null;
         CopyRebarProperties(rebar, generateIds);
-        ((IIsmRebar)rebar).StartHook = IsmRebarHook.IsmRebarHookStandard135;
-        ((IIsmRebar)rebar).EndHook = IsmRebarHook.IsmRebarHookStandard135;
+        rebar.StartHook = IsmRebarHook.IsmRebarHookStandard135;
+        rebar.EndHook = IsmRebarHook.IsmRebarHookStandard135;
         return rebar;
     }
 
@@ -523,9 +523,9 @@ internal partial class Module1
         {
             // We need to bring over any new attributes while preserving any attributes that may already exist on this object
             // from a previous synchronization.
-            ((IIsmObject)ismCurveMbr).CopyShadowProperty("Name");
+            ismCurveMbr.CopyShadowProperty("Name");
             ismCurveMbr.CopyCompatibleShadowSystemKind();
-            ((IIsmObject)ismCurveMbr).CopyShadowProperty("Orientation");
+            ismCurveMbr.CopyShadowProperty("Orientation");
         }
     }
 
@@ -536,9 +536,9 @@ internal partial class Module1
         {
             // We need to bring over any new attributes while preserving any attributes that may already exist on this object
             // from a previous synchronization.
-            ((IIsmObject)ismSurfMbr).CopyShadowProperty("Name");
+            ismSurfMbr.CopyShadowProperty("Name");
             ismSurfMbr.CopyCompatibleShadowSystemKind();
-            ((IIsmObject)ismSurfMbr).CopyShadowProperty("RAxisOrientation");
+            ismSurfMbr.CopyShadowProperty("RAxisOrientation");
         }
     }
 
@@ -556,16 +556,16 @@ internal partial class Module1
         {
             // We need to bring over any new attributes while preserving any attributes that may already exist on this object
             // from a previous synchronization.
-            ((IIsmObject)ismBeam).CopyShadowProperty("PlacementPoint");
+            ismBeam.CopyShadowProperty("PlacementPoint");
         }
 
         // The default load resistance is written on every call and only replaced by the shadow
         // value when the object already exists.
         const string LoadResistance = "LoadResistance";
-        ((IIsmPropertyHolder)ismBeam).SetProperty(LoadResistance, (IsmLoadResistance)IsmLoadResistance.IsmLoadResistanceDimension);
+        ismBeam.SetProperty(LoadResistance, IsmLoadResistance.IsmLoadResistanceDimension);
         if (ismObjExists)
         {
-            ((IIsmObject)ismBeam).CopyShadowProperty(LoadResistance);
+            ismBeam.CopyShadowProperty(LoadResistance);
         }
     }
 
@@ -580,14 +580,14 @@ internal partial class Module1
         {
             // We need to bring over any new attributes while preserving any attributes that may already exist on this object
             // from a previous synchronization.
-            ((IIsmObject)ismColumn).CopyShadowProperty("PlacementPoint");
+            ismColumn.CopyShadowProperty("PlacementPoint");
         }
 
         const string LoadResistance = "LoadResistance";
-        ((IIsmPropertyHolder)ismColumn).SetProperty(LoadResistance, (IsmLoadResistance)IsmLoadResistance.IsmLoadResistanceDimension);
+        ismColumn.SetProperty(LoadResistance, IsmLoadResistance.IsmLoadResistanceDimension);
         if (ismObjExists)
         {
-            ((IIsmObject)ismColumn).CopyShadowProperty(LoadResistance);
+            ismColumn.CopyShadowProperty(LoadResistance);
         }
     }
 
@@ -598,13 +598,13 @@ internal partial class Module1
         InitializeSurfaceMemberRegion(ismSurfaceMember, ismObjExists);
         InitializeSurfaceMember(ismSurfaceMember, ismObjExists);
 
-        ismSurfaceMember.Use = fal() ? IsmSurfaceMemberUse.IsmSurfaceMemberUseMat : IsmSurfaceMemberUse.IsmSurfaceMemberUseFooting;
+        ismSurfaceMember.Use = IsFoundationMat() ? IsmSurfaceMemberUse.IsmSurfaceMemberUseMat : IsmSurfaceMemberUse.IsmSurfaceMemberUseFooting;
 
-        // The shadow Use is copied only when fak() holds; a copied value that counts as a footing
-        // is then set back to the plain footing use.
-        if (ismObjExists && fak())
+        // The shadow Use is copied only when CopiesFoundationUse() holds; a copied value that counts as
+        // a footing is then set back to the plain footing use.
+        if (ismObjExists && CopiesFoundationUse())
         {
-            ((IIsmObject)ismSurfaceMember).CopyShadowProperty("Use");
+            ismSurfaceMember.CopyShadowProperty("Use");
 
             if (IsmUtil.IsFooting(ismSurfaceMember))
             {
@@ -613,10 +613,10 @@ internal partial class Module1
         }
 
         const string LoadResistance = "LoadResistance";
-        ((IIsmPropertyHolder)ismSurfaceMember).SetProperty(LoadResistance, (IsmLoadResistance)IsmLoadResistance.IsmLoadResistanceArea);
+        ismSurfaceMember.SetProperty(LoadResistance, IsmLoadResistance.IsmLoadResistanceArea);
         if (ismObjExists)
         {
-            ((IIsmObject)ismSurfaceMember).CopyShadowProperty(LoadResistance);
+            ismSurfaceMember.CopyShadowProperty(LoadResistance);
         }
     }
 
@@ -640,19 +640,19 @@ internal partial class Module1
         InitializeSurfaceMember(ismWall, ismObjExists);
 
         ismWall.Use = IsmSurfaceMemberUse.IsmSurfaceMemberUseWall;
-        ((IIsmSurfaceMemberRegion)ismWall).PlacementSurface = IsmPlacementSurface.IsmPlacementSurfaceMiddle;
+        ismWall.PlacementSurface = IsmPlacementSurface.IsmPlacementSurfaceMiddle;
         if (ismObjExists)
         {
             // We need to bring over any new attributes while preserving any attributes that may already exist on this object
             // from a previous synchronization.
-            ((IIsmObject)ismWall).CopyShadowProperty("PlacementSurface");
+            ismWall.CopyShadowProperty("PlacementSurface");
         }
 
         const string LoadResistance = "LoadResistance";
-        ((IIsmPropertyHolder)ismWall).SetProperty(LoadResistance, (IsmLoadResistance)IsmLoadResistance.IsmLoadResistanceDimension);
+        ismWall.SetProperty(LoadResistance, IsmLoadResistance.IsmLoadResistanceDimension);
         if (ismObjExists)
         {
-            ((IIsmObject)ismWall).CopyShadowProperty(LoadResistance);
+            ismWall.CopyShadowProperty(LoadResistance);
         }
     }
 
@@ -662,10 +662,10 @@ internal partial class Module1
     /// </summary>
     internal static void InitializePointForceLoad(IIsmPointForceMemberLoad ismPointLoad, bool ismObjExists)
     {
-        ((IIsmForceMemberLoad)ismPointLoad).UseProjectedScale = false;
+        ismPointLoad.UseProjectedScale = false;
         if (ismObjExists)
         {
-            ((IIsmObject)ismPointLoad).CopyShadowProperty("Name");
+            ismPointLoad.CopyShadowProperty("Name");
         }
     }
 }

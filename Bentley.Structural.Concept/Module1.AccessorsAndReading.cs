@@ -630,11 +630,11 @@ internal partial class Module1
             string result;
             // The default text is built from the unmanaged DefaultStoryName buffer on every call,
             // even when the story has a name.
-            string val2 = new string((char*)DefaultStoryName);
+            string defaultName = new string((char*)DefaultStoryName);
 
             result = story.Name;
 
-            return (result != (string)null) ? result.ToString() : val2.ToString();
+            return (result != null) ? result : defaultName;
         }
     }
 
@@ -648,11 +648,11 @@ internal partial class Module1
             string result;
             // The default text is built from the unmanaged DefaultSubStructureName buffer on every
             // call, even when the substructure has a name.
-            string val2 = new string((char*)DefaultSubStructureName);
+            string defaultName = new string((char*)DefaultSubStructureName);
 
             result = subStruct.Name;
 
-            return (result != (string)null) ? result.ToString() : val2.ToString();
+            return (result != null) ? result : defaultName;
         }
     }
 
@@ -724,26 +724,26 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void SortConcreteStrengths(AConcreteStrengthComparator* a)
+    internal unsafe static void SortConcreteStrengths(AConcreteStrengthComparator* comparator)
     {
         // The typed comparator pointer is reinterpreted as the base comparator. The native sort
         // works only through that base layout. The other three sort wrappers do the same.
-        SortWithNativeComparator((AComparator*)a);
+        SortWithNativeComparator((AComparator*)comparator);
     }
 
-    internal unsafe static void SortRebarAreas(ARebarAreaComparator* a)
+    internal unsafe static void SortRebarAreas(ARebarAreaComparator* comparator)
     {
-        SortWithNativeComparator((AComparator*)a);
+        SortWithNativeComparator((AComparator*)comparator);
     }
 
-    internal unsafe static void SortStoryInfos(ImportDialogInfoSorter.AStoryInfoComparator* a)
+    internal unsafe static void SortStoryInfos(ImportDialogInfoSorter.AStoryInfoComparator* comparator)
     {
-        SortWithNativeComparator((AComparator*)a);
+        SortWithNativeComparator((AComparator*)comparator);
     }
 
-    internal unsafe static void SortSubStructureInfos(ImportDialogInfoSorter.ASubStructureInfoComparator* a)
+    internal unsafe static void SortSubStructureInfos(ImportDialogInfoSorter.ASubStructureInfoComparator* comparator)
     {
-        SortWithNativeComparator((AComparator*)a);
+        SortWithNativeComparator((AComparator*)comparator);
     }
 
     internal static string GetFilterDllPath()
@@ -964,7 +964,7 @@ internal partial class Module1
                 // keeps it, even when it differs from its surface member's material.
                 if (region.Material == null)
                 {
-                    region.Material = ((IIsmSurfaceMemberRegion)surfMbr).Material;
+                    region.Material = surfMbr.Material;
                 }
             }
         }
@@ -986,7 +986,7 @@ internal partial class Module1
                 // The == operator on interface types compares references. A region is cleared only
                 // when it holds the very same material object as its surface member. A separate
                 // but identical material is kept.
-                if (region.Material == ((IIsmSurfaceMemberRegion)surfMbr).Material)
+                if (region.Material == surfMbr.Material)
                 {
                     region.Material = null;
                 }

@@ -69,7 +69,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static void FreeAttributeReferenceHandle(NativeRecord57* slot)
+    internal static void FreeAttributeReferenceHandle(AttributeReferenceHandleSlot* slot)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Free();
@@ -77,7 +77,7 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static AttributeReference GetAttributeReference(NativeRecord57* slot)
+    internal static AttributeReference GetAttributeReference(AttributeReferenceHandleSlot* slot)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         return (AttributeReference)handle.Target;
@@ -167,7 +167,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static void FreeArcHandle(NativeRecord56* slot)
+    internal static void FreeArcHandle(ArcHandleSlot* slot)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Free();
@@ -175,7 +175,7 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static Arc GetArc(NativeRecord56* slot)
+    internal static Arc GetArc(ArcHandleSlot* slot)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         return (Arc)handle.Target;
@@ -199,7 +199,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static void FreeCircleHandle(NativeRecord62* slot)
+    internal static void FreeCircleHandle(CircleHandleSlot* slot)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Free();
@@ -207,7 +207,7 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static Circle GetCircle(NativeRecord62* slot)
+    internal static Circle GetCircle(CircleHandleSlot* slot)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         return (Circle)handle.Target;
@@ -332,7 +332,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static NativeRecord58* SetBlockTableTarget(NativeRecord58* slot, BlockTable target)
+    internal static BlockTableHandleSlot* SetBlockTableTarget(BlockTableHandleSlot* slot, BlockTable target)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Target = target;
@@ -341,7 +341,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static NativeRecord59* SetBlockTableRecordTarget(NativeRecord59* slot, BlockTableRecord target)
+    internal static BlockTableRecordHandleSlot* SetBlockTableRecordTarget(BlockTableRecordHandleSlot* slot, BlockTableRecord target)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Target = target;
@@ -368,7 +368,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static NativeRecord61* SetBulgeVertexCollectionTarget(NativeRecord61* slot, BulgeVertexCollection target)
+    internal static BulgeVertexCollectionHandleSlot* SetBulgeVertexCollectionTarget(BulgeVertexCollectionHandleSlot* slot, BulgeVertexCollection target)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Target = target;
@@ -395,7 +395,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static NativeRecord60* SetBulgeVertexTarget(NativeRecord60* slot, BulgeVertex target)
+    internal static BulgeVertexHandleSlot* SetBulgeVertexTarget(BulgeVertexHandleSlot* slot, BulgeVertex target)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Target = target;
@@ -478,7 +478,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static NativeRecord57* SetAttributeReferenceTarget(NativeRecord57* slot, AttributeReference target)
+    internal static AttributeReferenceHandleSlot* SetAttributeReferenceTarget(AttributeReferenceHandleSlot* slot, AttributeReference target)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Target = target;
@@ -514,7 +514,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static NativeRecord56* SetArcTarget(NativeRecord56* slot, Arc target)
+    internal static ArcHandleSlot* SetArcTarget(ArcHandleSlot* slot, Arc target)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Target = target;
@@ -532,7 +532,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static NativeRecord62* SetCircleTarget(NativeRecord62* slot, Circle target)
+    internal static CircleHandleSlot* SetCircleTarget(CircleHandleSlot* slot, Circle target)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Target = target;
@@ -601,9 +601,9 @@ internal unsafe partial class Module1
         // with unitScale 1000 gives the point (2500, 0, 3000). The force location is looked up
         // once per axis, so all three lookups must return the same record.
         return IsmApi.GetApi().GeometryApi.NewPoint3D(
-            GetLocationX(GetForceLocation((NativeRecord21*)point)) * unitScale,
-            GetLocationY(GetForceLocation((NativeRecord21*)point)) * unitScale,
-            GetLocationZ(GetForceLocation((NativeRecord21*)point)) * unitScale);
+            GetLocationX(GetForceLocation((ForceRecord*)point)) * unitScale,
+            GetLocationY(GetForceLocation((ForceRecord*)point)) * unitScale,
+            GetLocationZ(GetForceLocation((ForceRecord*)point)) * unitScale);
     }
 
     /// <summary>
@@ -615,8 +615,8 @@ internal unsafe partial class Module1
         // units as the point, not already converted. For example, point (1.2, 3.4) with zVal 0.5
         // and unitScale 1000 gives (1200, 3400, 500).
         return IsmApi.GetApi().GeometryApi.NewPoint3D(
-            GetPointX(GetPoint2D((NativeRecord20*)point2D)) * unitScale,
-            GetPointY(GetPoint2D((NativeRecord20*)point2D)) * unitScale,
+            GetPointX(GetPoint2D((PointRecord*)point2D)) * unitScale,
+            GetPointY(GetPoint2D((PointRecord*)point2D)) * unitScale,
             zVal * unitScale);
     }
 

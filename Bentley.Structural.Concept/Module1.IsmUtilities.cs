@@ -10,17 +10,17 @@ using System.Security;
 
 internal partial class Module1
 {
-   [DllImport(LoadStagesDll, EntryPoint = "dzb", CallingConvention = CallingConvention.Cdecl)]
+   [DllImport(LoadStagesDll, CallingConvention = CallingConvention.Cdecl)]
    [SuppressUnmanagedCodeSecurity]
    internal static extern unsafe double GetPointX(APoint2D* point);
 
-   [DllImport(LoadStagesDll, EntryPoint = "dzc", CallingConvention = CallingConvention.Cdecl)]
+   [DllImport(LoadStagesDll, CallingConvention = CallingConvention.Cdecl)]
    [SuppressUnmanagedCodeSecurity]
    internal static extern unsafe double GetPointY(APoint2D* point);
 
-   [DllImport(LoadStagesDll, EntryPoint = "ebr", CallingConvention = CallingConvention.Cdecl)]
+   [DllImport(LoadStagesDll, CallingConvention = CallingConvention.Cdecl)]
    [SuppressUnmanagedCodeSecurity]
-   internal static extern unsafe APoint2D* GetPoint2D(NativeRecord20* record);
+   internal static extern unsafe APoint2D* GetPoint2D(PointRecord* record);
 
     /// <summary>
     /// Initialize properties of IIsmSurfaceForceMemberLoad.UseProjectedScale to false, clear the
@@ -110,7 +110,7 @@ internal partial class Module1
    /// existing ISM object, and removes the new object again.
    /// Returns true if the two objects have the same property values; otherwise, false.
    /// </summary>
-   internal static unsafe bool HasSameConcreteProperties(IIsmConcrete ismConcrete, NativeHandle23* cptConcrete, IIsmModel ismModel)
+   internal static unsafe bool HasSameConcreteProperties(IIsmConcrete ismConcrete, AppObjectHandle* cptConcrete, IIsmModel ismModel)
    {
       bool modified = false;
       IIsmConcrete newIsmConcrete = ismModel.AddConcrete(null);
@@ -147,7 +147,7 @@ internal partial class Module1
       return !modified;
    }
 
-   internal static unsafe bool HasSameRebarMaterial(IIsmRebarMaterial ismRebarMat, NativeHandle23* cptRebarMat,
+   internal static unsafe bool HasSameRebarMaterial(IIsmRebarMaterial ismRebarMat, AppObjectHandle* cptRebarMat,
                                           IIsmModel ismModel)
    {
       bool modified = false;
@@ -170,7 +170,7 @@ internal partial class Module1
       return !modified;
    }
 
-   internal static unsafe bool HasSameLoadCase(IIsmLoadCase ismLoadCase, NativeHandle23* cptLoading, ValueType modelData)
+   internal static unsafe bool HasSameLoadCase(IIsmLoadCase ismLoadCase, AppObjectHandle* cptLoading, ValueType modelData)
    {
       IIsmLoadCase newIsmLoadCase = PopulateIsmLoadCase(cptLoading, null, modelData);
       // When no load case can be built, the case is reported as different. There is then no
@@ -220,11 +220,10 @@ internal partial class Module1
 
    internal static double GetStoryElevationMm(IIsmStory ismStory)
    {
-      double defaultElevation = DefaultReferenceElevation;
       double? referenceElevation = ismStory.ReferenceElevation;
       // A story without a reference elevation uses DefaultReferenceElevation. For example, an ISM
       // elevation of 300 gives 3000 mm.
-      double elevation = referenceElevation.HasValue ? referenceElevation.Value : defaultElevation;
+      double elevation = referenceElevation.HasValue ? referenceElevation.Value : DefaultReferenceElevation;
       return elevation * 10.0;
    }
 
@@ -349,15 +348,15 @@ internal partial class Module1
       // Elevations arrive in mm and are divided by 10 into ISM units, the same as the plan
       // coordinates.
       double bottomElev = momWallBelowElev / 10.0;
-      corners[0] = api.GeometryApi.NewPoint3D(GetPointX(GetPoint2D((NativeRecord20*)momWallEnd0)) / 10.0,
-                                              GetPointY(GetPoint2D((NativeRecord20*)momWallEnd0)) / 10.0, bottomElev);
+      corners[0] = api.GeometryApi.NewPoint3D(GetPointX(GetPoint2D((PointRecord*)momWallEnd0)) / 10.0,
+                                              GetPointY(GetPoint2D((PointRecord*)momWallEnd0)) / 10.0, bottomElev);
       double topElev = momWallAboveElev / 10.0;
-      corners[1] = api.GeometryApi.NewPoint3D(GetPointX(GetPoint2D((NativeRecord20*)momWallEnd0)) / 10.0,
-                                              GetPointY(GetPoint2D((NativeRecord20*)momWallEnd0)) / 10.0, topElev);
-      corners[2] = api.GeometryApi.NewPoint3D(GetPointX(GetPoint2D((NativeRecord20*)momWallEnd1)) / 10.0,
-                                              GetPointY(GetPoint2D((NativeRecord20*)momWallEnd1)) / 10.0, topElev);
-      corners[3] = api.GeometryApi.NewPoint3D(GetPointX(GetPoint2D((NativeRecord20*)momWallEnd1)) / 10.0,
-                                              GetPointY(GetPoint2D((NativeRecord20*)momWallEnd1)) / 10.0, bottomElev);
+      corners[1] = api.GeometryApi.NewPoint3D(GetPointX(GetPoint2D((PointRecord*)momWallEnd0)) / 10.0,
+                                              GetPointY(GetPoint2D((PointRecord*)momWallEnd0)) / 10.0, topElev);
+      corners[2] = api.GeometryApi.NewPoint3D(GetPointX(GetPoint2D((PointRecord*)momWallEnd1)) / 10.0,
+                                              GetPointY(GetPoint2D((PointRecord*)momWallEnd1)) / 10.0, topElev);
+      corners[3] = api.GeometryApi.NewPoint3D(GetPointX(GetPoint2D((PointRecord*)momWallEnd1)) / 10.0,
+                                              GetPointY(GetPoint2D((PointRecord*)momWallEnd1)) / 10.0, bottomElev);
       return api.GeometryApi.NewClosedPolyline3D(corners);
    }
 }

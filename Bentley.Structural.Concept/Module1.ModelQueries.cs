@@ -47,7 +47,7 @@ internal partial class Module1
 			// A surface member that is not a wall, slab or footing is described by its type and
 			// its use, defaulting to use 0 when none is set.
 			IsmSurfaceMemberUse use = GetSurfaceMemberUseOrDefault(surfaceMember, 0);
-			return typeDescription + ':' + ((IsmSurfaceMemberUse)use).ToString();
+			return typeDescription + ':' + use.ToString();
 		}
 		else if (IsmObjectType.CurveMember == @object.IsmType)
 		{
@@ -60,7 +60,7 @@ internal partial class Module1
 			// A curve member that is neither a beam nor a column is described by its type and its
 			// use, defaulting to use 0 when none is set.
 			IsmCurveMemberUse use = GetCurveMemberUseOrDefault(curveMember, 0);
-			return typeDescription + ':' + ((IsmCurveMemberUse)use).ToString();
+			return typeDescription + ':' + use.ToString();
 		}
 		return typeDescription;
 	}
@@ -605,7 +605,7 @@ internal partial class Module1
 
 	#region Native helpers
 
-	internal static unsafe void ApplyToObjects(NativeHandle23* appObject, IList<IIsmObject> objList)
+	internal static unsafe void ApplyToObjects(AppObjectHandle* appObject, IList<IIsmObject> objList)
 	{
 		ApplyToObjects(appObject, IsmUtil.GetObjectIds(objList));
 	}
@@ -620,7 +620,7 @@ internal partial class Module1
 		ShowDialog((QDialog*)dialog);
 	}
 
-	internal static unsafe bool IsStandardLoadingType(NativeHandle23* loading)
+	internal static unsafe bool IsStandardLoadingType(AppObjectHandle* loading)
 	{
 		ALoadingType.Type loadingType = GetLoadingType(loading);
 		int typeValue = (int)loadingType;
@@ -661,34 +661,32 @@ internal partial class Module1
 
 	internal static void PutCircleTiesInStandardForm(IList<IIsmCircleTieRebar> objectList)
 	{
-		// Each tie is cast to IIsmPerpendicularRebar so the standard-form call goes through that
-		// shared interface.
 		foreach (IIsmCircleTieRebar tie in objectList)
-			((IIsmPerpendicularRebar)tie).PutInStandardForm();
+			tie.PutInStandardForm();
 	}
 
 	internal static void PutCustomRebarsInStandardForm(IList<IIsmCustomPerpendicularRebar> objectList)
 	{
 		foreach (IIsmCustomPerpendicularRebar rebar in objectList)
-			((IIsmPerpendicularRebar)rebar).PutInStandardForm();
+			rebar.PutInStandardForm();
 	}
 
 	internal static void PutDiamondTiesInStandardForm(IList<IIsmDiamondTieRebar> objectList)
 	{
 		foreach (IIsmDiamondTieRebar tie in objectList)
-			((IIsmPerpendicularRebar)tie).PutInStandardForm();
+			tie.PutInStandardForm();
 	}
 
 	internal static void PutLappedTopTiesInStandardForm(IList<IIsmLappedTopRectangleTieRebar> objectList)
 	{
 		foreach (IIsmLappedTopRectangleTieRebar tie in objectList)
-			((IIsmPerpendicularRebar)tie).PutInStandardForm();
+			tie.PutInStandardForm();
 	}
 
 	internal static void PutOpenUTiesInStandardForm(IList<IIsmOpenUTieRebar> objectList)
 	{
 		foreach (IIsmOpenUTieRebar tie in objectList)
-			((IIsmPerpendicularRebar)tie).PutInStandardForm();
+			tie.PutInStandardForm();
 	}
 
 	#endregion

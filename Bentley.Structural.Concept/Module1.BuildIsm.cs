@@ -43,7 +43,7 @@ internal partial class Module1
     /// Copies the engine concrete's values into the ISM concrete; a value the engine concrete does
     /// not have is left unset, so HasSameConcreteProperties counts it as different.
     /// </summary>
-    internal static unsafe void PopulateIsmConcrete(NativeHandle23* cptConcrete, IIsmConcrete ismConcrete)
+    internal static unsafe void PopulateIsmConcrete(AppObjectHandle* cptConcrete, IIsmConcrete ismConcrete)
     {
         EngineObject concrete = EngineObject.From(cptConcrete);
         ismConcrete.Name = (string)GetEngineValue(concrete, "Name");
@@ -61,13 +61,13 @@ internal partial class Module1
     /// <summary>
     /// Adds a rebar material to the model with the engine rebar material's values.
     /// </summary>
-    internal static unsafe IIsmRebarMaterial PopulateIsmRebarMaterial(NativeHandle23* cptRebarMat, IIsmModel ismModel)
+    internal static unsafe IIsmRebarMaterial PopulateIsmRebarMaterial(AppObjectHandle* cptRebarMat, IIsmModel ismModel)
     {
         EngineObject rebarMat = EngineObject.From(cptRebarMat);
         IIsmRebarMaterial ismRebarMat = ismModel.AddRebarMaterial(null);
         ismRebarMat.Name = (string)GetEngineValue(rebarMat, "Name");
         ismRebarMat.Area = (double?)GetEngineValue(rebarMat, "Area");
-        ((IIsmPropertyHolder)ismRebarMat).SetProperty("Coating", (IsmRebarCoating?)GetEngineValue(rebarMat, "Coating"));
+        ismRebarMat.SetProperty("Coating", (IsmRebarCoating?)GetEngineValue(rebarMat, "Coating"));
         ismRebarMat.YieldStress = (double?)GetEngineValue(rebarMat, "YieldStress");
         return ismRebarMat;
     }
@@ -76,14 +76,14 @@ internal partial class Module1
     /// Fills ismLoadCase, or a new load case of the working model when it is null, from the engine
     /// loading. The load cause follows the loading type (MapLoadingType).
     /// </summary>
-    internal static unsafe IIsmLoadCase PopulateIsmLoadCase(NativeHandle23* cptLoading, IIsmLoadCase ismLoadCase, ValueType modelData)
+    internal static unsafe IIsmLoadCase PopulateIsmLoadCase(AppObjectHandle* cptLoading, IIsmLoadCase ismLoadCase, ValueType modelData)
     {
         EngineObject loading = EngineObject.From(cptLoading);
         if (ismLoadCase == null)
         {
             ismLoadCase = ((ManagedAppModelData)modelData).GetModel().AddLoadCase(null);
         }
-        ((IIsmObject)ismLoadCase).Name = (string)GetEngineValue(loading, "Name");
+        ismLoadCase.Name = (string)GetEngineValue(loading, "Name");
         ismLoadCase.LoadCause = MapLoadingType(GetLoadingType(cptLoading));
         ismLoadCase.AnalysisKind = (IsmAnalysisKind?)GetEngineValue(loading, "AnalysisKind");
         ismLoadCase.IncludesSelfWeightLoads = (bool?)GetEngineValue(loading, "IncludesSelfWeightLoads");
@@ -95,7 +95,7 @@ internal partial class Module1
     /// that names none, or one the model does not have, is recorded as a rebar without material and
     /// gets null.
     /// </summary>
-    internal static unsafe IIsmRebarMaterial czh(ValueType modelData, NativeHandle23* cptTransRebar)
+    internal static unsafe IIsmRebarMaterial GetTransverseRebarMaterial(ValueType modelData, AppObjectHandle* cptTransRebar)
     {
         ManagedAppModelData appModelData = (ManagedAppModelData)modelData;
         string materialName = (string)GetEngineValue(EngineObject.From(cptTransRebar), "Material");
@@ -107,7 +107,7 @@ internal partial class Module1
         if (rebarMat == null)
         {
             // The id list is shared by every copy of the boxed model data.
-            appModelData.AddCptRebarIdWithNoMaterial(esn(eix((NativeRecord34*)cptTransRebar)));
+            appModelData.AddCptRebarIdWithNoMaterial(GetObjectUid(GetObjectHandle((NativeRecord34*)cptTransRebar)));
         }
         return rebarMat;
     }
@@ -115,7 +115,7 @@ internal partial class Module1
     /// <summary>
     /// All the concept members (slabs, footings, walls, beams, columns) of the working model.
     /// </summary>
-    internal static IList<IIsmMember> cxg(ValueType modelData)
+    internal static IList<IIsmMember> GetConceptMembers(ValueType modelData)
     {
         return IsmUtil.GetConceptMembers(((ManagedAppModelData)modelData).GetModel());
     }
@@ -123,7 +123,7 @@ internal partial class Module1
     /// <summary>
     /// Creates the engine's layout line for an ISM beam and maps the beam to it.
     /// </summary>
-    internal static void cvq(ValueType appModelData, IIsmCurveMember curveMbr)
+    internal static void CreateBeamLayoutLine(ValueType appModelData, IIsmCurveMember curveMbr)
     {
         CreateLayoutLine(appModelData, curveMbr);
     }
@@ -131,7 +131,7 @@ internal partial class Module1
     /// <summary>
     /// Creates the engine's layout line for an ISM column and maps the column to it.
     /// </summary>
-    internal static void cvr(ValueType appModelData, IIsmCurveMember curveMbr)
+    internal static void CreateColumnLayoutLine(ValueType appModelData, IIsmCurveMember curveMbr)
     {
         CreateLayoutLine(appModelData, curveMbr);
     }
@@ -143,14 +143,14 @@ internal partial class Module1
     private static unsafe void CreateLayoutLine(ValueType appModelData, IIsmCurveMember curveMbr)
     {
         EngineObject layoutLine = new EngineObject();
-        layoutLine.Properties["Name"] = ((IIsmObject)curveMbr).Name;
+        layoutLine.Properties["Name"] = curveMbr.Name;
         layoutLine.Properties["Use"] = curveMbr.Use;
         layoutLine.Properties["Location"] = curveMbr.Location;
         layoutLine.Properties["Section"] = curveMbr.Section;
         ConceptEngine.LayoutLines.Add(layoutLine);
 
         // The mapping keys on the engine uid, so the slot is needed only while it is made.
-        NativeHandle23 cptObj;
+        AppObjectHandle cptObj;
         EngineObject.Store(&cptObj, layoutLine);
         ((ManagedAppModelData)appModelData).AddObjectMapping(curveMbr, &cptObj);
         EngineObject.Free(&cptObj);
@@ -158,9 +158,9 @@ internal partial class Module1
 
     /// <summary>
     /// Stores the ids of the ISM objects made for the engine object on it, where the engine reads
-    /// them back (dkv) when the object is exported again.
+    /// them back (GetBarIds) when the object is exported again.
     /// </summary>
-    internal static unsafe void ApplyToObjects(NativeHandle23* appObject, IList<string> ids)
+    internal static unsafe void ApplyToObjects(AppObjectHandle* appObject, IList<string> ids)
     {
         List<string> objectIds = EngineObject.From(appObject).BarIds;
         objectIds.Clear();
@@ -267,9 +267,9 @@ internal partial class Module1
         }
         foreach (IIsmSurfaceMember surfaceMember in model.GetSurfaceMembers())
         {
-            if (((IIsmSurfaceMemberRegion)surfaceMember).Material == null)
+            if (surfaceMember.Material == null)
             {
-                ((IIsmSurfaceMemberRegion)surfaceMember).Material = concretes[0];
+                surfaceMember.Material = concretes[0];
             }
         }
     }
@@ -311,7 +311,7 @@ internal partial class Module1
     {
         ManagedAppModelData appModelData = (ManagedAppModelData)modelData;
         IIsmStory importStory = appModelData.GetImportStory();
-        foreach (IIsmMember member in cxg(modelData))
+        foreach (IIsmMember member in GetConceptMembers(modelData))
         {
             if (member.Story == null)
             {
