@@ -47,7 +47,7 @@ internal partial class Module1
         {
             ret = (IIsmConstantSection)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
             ret = null;
         }
@@ -64,7 +64,7 @@ internal partial class Module1
         {
             ret = (IIsmMember)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
             ret = null;
         }
@@ -82,7 +82,7 @@ internal partial class Module1
         {
             ret = obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
 
             throw;
@@ -100,7 +100,7 @@ internal partial class Module1
         {
             ret = (IIsmRebarMaterial)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
             ret = null;
         }
@@ -116,7 +116,7 @@ internal partial class Module1
         {
             ret = (IIsmCurveMember)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
             ret = null;
         }
@@ -133,7 +133,7 @@ internal partial class Module1
         {
             ret = (IIsmSurfaceMember)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
             ret = null;
         }
@@ -155,7 +155,7 @@ internal partial class Module1
         {
             ret = (IIsmCurveMember)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
 
             throw;
@@ -174,7 +174,7 @@ internal partial class Module1
         {
             ret = (IIsmSurfaceMember)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
 
             throw;
@@ -192,7 +192,7 @@ internal partial class Module1
         {
             ret = (IIsmParallelRebar)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
             ret = null;
         }
@@ -210,7 +210,7 @@ internal partial class Module1
         {
             ret = (IIsmSurfaceMemberRegion)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
 
             throw;
@@ -307,7 +307,7 @@ internal partial class Module1
         {
             ret = (IIsmPointForceMemberLoad)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
 
             throw;
@@ -326,7 +326,7 @@ internal partial class Module1
         {
             ret = (IIsmCurveForceMemberLoad)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
 
             throw;
@@ -345,7 +345,7 @@ internal partial class Module1
         {
             ret = (IIsmSurfaceForceMemberLoad)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
 
             throw;
@@ -366,7 +366,7 @@ internal partial class Module1
         {
             ret = (IIsmStraightPerpendicularRebar)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
 
             throw;
@@ -385,7 +385,7 @@ internal partial class Module1
         {
             ret = (IIsmRectangleTieRebar)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
 
             throw;
@@ -404,7 +404,7 @@ internal partial class Module1
         {
             ret = (IIsmOpenUTieRebar)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
 
             throw;
@@ -446,7 +446,7 @@ internal partial class Module1
         {
             ret = (IIsmSurfaceMemberModifier)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
 
             throw;
@@ -464,7 +464,7 @@ internal partial class Module1
         {
             ret = (IIsmRectangleTieRebar)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
             ret = null;
         }
@@ -481,7 +481,7 @@ internal partial class Module1
         {
             ret = (IIsmOpenUTieRebar)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
             ret = null;
         }
@@ -498,7 +498,7 @@ internal partial class Module1
         {
             ret = (IIsmStraightPerpendicularRebar)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
             ret = null;
         }
@@ -516,7 +516,7 @@ internal partial class Module1
         {
             ret = obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
 
             throw;
@@ -535,7 +535,7 @@ internal partial class Module1
         {
             ret = (IIsmFixedParametricSection)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
 
             throw;
@@ -554,7 +554,7 @@ internal partial class Module1
         {
             ret = (IIsmCustomSection)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
 
             throw;
@@ -573,7 +573,7 @@ internal partial class Module1
         {
             ret = (IIsmBuiltUpSection)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
 
             throw;
@@ -592,7 +592,7 @@ internal partial class Module1
         {
             ret = (IIsmVaryingSection)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
 
             throw;
@@ -611,7 +611,7 @@ internal partial class Module1
         {
             ret = (IIsmConcrete)obj;
         }
-        catch (InvalidCastException exception1)
+        catch (InvalidCastException)
         {
 
             throw;

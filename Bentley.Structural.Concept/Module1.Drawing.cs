@@ -78,16 +78,16 @@ internal partial class Module1
 			return DXFReader.ImportStatus.Unsupported;
 		}
 		Curve2d[] curves = compositeCurve2d.GetCurves();
-		int num = 0;
+		int index = 0;
 		// An empty composite still reports Drawn, even though no points were added.
 		if (0 < curves.Length)
 		{
 			do
 			{
-				ConvertCurveToDxf(curves[num], pointList);
-				num++;
+				ConvertCurveToDxf(curves[index], pointList);
+				index++;
 			}
-			while (num < curves.Length);
+			while (index < curves.Length);
 		}
 		return DXFReader.ImportStatus.Drawn;
 	}
@@ -444,16 +444,16 @@ internal partial class Module1
 	/// the matching Free call. Storing into a slot that already holds a handle overwrites it
 	/// without freeing it.
 	/// </summary>
-	internal unsafe static UcsTableRecordHandle* StoreUcsTableRecordHandle(UcsTableRecordHandle* slot, UcsTableRecord ptr)
+	internal unsafe static UcsTableRecordHandle* StoreUcsTableRecordHandle(UcsTableRecordHandle* slot, UcsTableRecord target)
 	{
-		IntPtr value = (IntPtr)GCHandle.Alloc(ptr);
+		IntPtr value = (IntPtr)GCHandle.Alloc(target);
 		*(long*)slot = (long)value;
 		return slot;
 	}
 
-	internal unsafe static LayerTableRecordHandle* StoreLayerTableRecordHandle(LayerTableRecordHandle* slot, LayerTableRecord ptr)
+	internal unsafe static LayerTableRecordHandle* StoreLayerTableRecordHandle(LayerTableRecordHandle* slot, LayerTableRecord target)
 	{
-		IntPtr value = (IntPtr)GCHandle.Alloc(ptr);
+		IntPtr value = (IntPtr)GCHandle.Alloc(target);
 		*(long*)slot = (long)value;
 		return slot;
 	}
@@ -462,9 +462,9 @@ internal partial class Module1
 	/// Same pattern as StoreUcsTableRecordHandle. Each call allocates a handle that only
 	/// FreeEntityHandle releases.
 	/// </summary>
-	internal unsafe static EntityHandle* StoreEntityHandle(EntityHandle* slot, Entity ptr)
+	internal unsafe static EntityHandle* StoreEntityHandle(EntityHandle* slot, Entity target)
 	{
-		IntPtr value = (IntPtr)GCHandle.Alloc(ptr);
+		IntPtr value = (IntPtr)GCHandle.Alloc(target);
 		*(long*)slot = (long)value;
 		return slot;
 	}
@@ -482,9 +482,9 @@ internal partial class Module1
 		return GetEntityHandleTarget((EntityHandleSlot*)slot);
 	}
 
-	internal unsafe static Vertex2dHandle* StoreVertex2dHandle(Vertex2dHandle* slot, Vertex2d ptr)
+	internal unsafe static Vertex2dHandle* StoreVertex2dHandle(Vertex2dHandle* slot, Vertex2d target)
 	{
-		IntPtr value = (IntPtr)GCHandle.Alloc(ptr);
+		IntPtr value = (IntPtr)GCHandle.Alloc(target);
 		*(long*)slot = (long)value;
 		return slot;
 	}
@@ -494,9 +494,9 @@ internal partial class Module1
 		return GetVertex2dHandleTarget((Vertex2dHandleSlot*)slot);
 	}
 
-	internal unsafe static BulgeVertexHandle* StoreBulgeVertexHandle(BulgeVertexHandle* slot, BulgeVertex ptr)
+	internal unsafe static BulgeVertexHandle* StoreBulgeVertexHandle(BulgeVertexHandle* slot, BulgeVertex target)
 	{
-		IntPtr value = (IntPtr)GCHandle.Alloc(ptr);
+		IntPtr value = (IntPtr)GCHandle.Alloc(target);
 		*(long*)slot = (long)value;
 		return slot;
 	}
@@ -511,9 +511,9 @@ internal partial class Module1
 		return GetPointListHandleTarget((PointListHandleSlot*)slot);
 	}
 
-	internal unsafe static Curve2dHandle* StoreCurve2dHandle(Curve2dHandle* slot, Curve2d ptr)
+	internal unsafe static Curve2dHandle* StoreCurve2dHandle(Curve2dHandle* slot, Curve2d target)
 	{
-		IntPtr value = (IntPtr)GCHandle.Alloc(ptr);
+		IntPtr value = (IntPtr)GCHandle.Alloc(target);
 		*(long*)slot = (long)value;
 		return slot;
 	}
@@ -527,19 +527,19 @@ internal partial class Module1
 	/// Disposes any spline already held before storing the new one. The caller must not keep using
 	/// the old spline after this call.
 	/// </summary>
-	internal unsafe static void ReplaceSplineHandle(SplineHandle* slot, Spline ptr)
+	internal unsafe static void ReplaceSplineHandle(SplineHandle* slot, Spline target)
 	{
 		IDisposable reference = GetSpline((SplineHandleSlot*)slot);
 		if (reference != null)
 		{
 			reference.Dispose();
 		}
-		SetSplineTarget((SplineHandleSlot*)slot, ptr);
+		SetSplineTarget((SplineHandleSlot*)slot, target);
 	}
 
-	internal unsafe static ArcHandle* StoreArcHandle(ArcHandle* slot, Arc ptr)
+	internal unsafe static ArcHandle* StoreArcHandle(ArcHandle* slot, Arc target)
 	{
-		IntPtr value = (IntPtr)GCHandle.Alloc(ptr);
+		IntPtr value = (IntPtr)GCHandle.Alloc(target);
 		*(long*)slot = (long)value;
 		return slot;
 	}
